@@ -183,7 +183,7 @@ namespace PicoBlogger
             // after it or it would be overwritten.
             updateUI();
 
-            if (justView == blogAccountParent.WritePost)
+            if (justView == blogAccountParent.NewPost)
             {
                 Back.Text = "OK";
             }
@@ -294,7 +294,7 @@ namespace PicoBlogger
 
         private void Back_Click(object sender, System.EventArgs e)
         {
-            if (justView == blogAccountParent.WritePost)
+            if (justView == blogAccountParent.NewPost)
             {
                 // In WritePost mode, Back also sends the current row to the post being written. It
                 // reads BlogAccountsArray[selectedIndex], so it needs at least one account.
@@ -407,7 +407,7 @@ namespace PicoBlogger
                     Enabled = true;
                     Cursor.Current = Cursors.Default;
                 }
-                else if (justView == blogAccountParent.WritePost)
+                else if (justView == blogAccountParent.NewPost)
                 {
                     PicoSplash.picoModel.newPost.postToControl.reset((((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[selectedIndex])).BlogName, selectedIndex);
                     Close();

@@ -24,6 +24,15 @@ namespace PicoBlogger
         Generic = 0x10
     }
 
+    /// <summary>
+    /// Which folder a file name is looked up in; PicoDB.GetPath keeps every file in the program's folder.
+    /// </summary>
+    public enum checkFolder
+    {
+        Main,
+        My
+    }
+
     public enum blogAccountParent
     {
         NewPost,

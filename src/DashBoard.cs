@@ -548,6 +548,7 @@ namespace PicoBlogger
             // board colours.
             this.waitBox = new CustomWaiting(HomePageIndex);
             this.waitBox.startAnimation.Enabled = false;
+            this.waitBox.Visible = false;
             this.panel1.Controls.Add(this.waitBox);
 
             // The form fills the working area below its own top edge. All sizes after this line

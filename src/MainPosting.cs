@@ -625,7 +625,7 @@ namespace PicoBlogger
 					// rows and the current row ignore Enter.
 					if(failed.Count>0 && selectedOutboxIndex>outBox.Count && (selectedOutboxIndex-outBox.Count)<=failed.Count)
 					{
-						PostItem tempPostItem1=PicoSplash.picoModel.picoDb.
+						UserPostInfo tempPostItem1=PicoSplash.picoModel.picoDb.
 							targetPostItem(((PostItem)(failedPanel.Controls[selectedOutboxIndex-1-outBox.Count])).PostIndex);
 
 						PicoSplash.picoModel.InitiateNewPost(
@@ -766,7 +766,7 @@ namespace PicoBlogger
 					if(Drafts.Count>0 && selectedDraftIndex>=0 &&
 						selectedDraftIndex<Drafts.Count)
 					{
-						PostItem tempPostItem1=PicoSplash.picoModel.picoDb.
+						UserPostInfo tempPostItem1=PicoSplash.picoModel.picoDb.
 							targetPostItem(((PostItem)(savedPanel.Controls[selectedDraftIndex])).PostIndex);
 
 						// render this post 
@@ -1495,7 +1495,7 @@ namespace PicoBlogger
 				&& selectedOutboxIndex<=outBox.Count+failed.Count)
 			{
 				// get the PostItem corresponding to this UserPostInfo
-				PostItem tempPostItem1=PicoSplash.picoModel.picoDb.
+				UserPostInfo tempPostItem1=PicoSplash.picoModel.picoDb.
 					targetPostItem(((PostItem)(failedPanel.Controls[selectedOutboxIndex-1-outBox.Count])).PostIndex);
 
 				// render this post 
@@ -1509,7 +1509,7 @@ namespace PicoBlogger
 				selectedDraftIndex<Drafts.Count)
 			{
 				// get the PostItem corresponding to this UserPostInfo
-				PostItem tempPostItem=PicoSplash.picoModel.picoDb.
+				UserPostInfo tempPostItem=PicoSplash.picoModel.picoDb.
 					targetPostItem(((PostItem)(savedPanel.Controls[selectedDraftIndex])).PostIndex);
 
 				// render this post 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Microsoft.WindowsMobile.PocketOutlook;
-using Microsoft.WindowsMobile.PocketOutlook.MessageInterception;
 
 namespace PicoBlogger
 {

@@ -635,7 +635,7 @@ namespace PicoBlogger
 				// The post type stays a single kind only while every attachment is that same kind.
 				// Any mix of kinds, or an unrecognised file, makes it Generic, and Generic never
 				// reverts.
-				if (currentPostType == ThumbnailType.None || currentPostType == ThumbnailType.Photo)
+				if (currentPostType == ThumbnailType.Text || currentPostType == ThumbnailType.Photo)
 				{
 					currentPostType = ThumbnailType.Photo;
 				}
@@ -649,7 +649,7 @@ namespace PicoBlogger
 				medFile.type = ThumbnailType.Audio;
                 medFile.MimType = "Audio/" + fileExt;
 
-				if (currentPostType == ThumbnailType.None || currentPostType == ThumbnailType.Audio)
+				if (currentPostType == ThumbnailType.Text || currentPostType == ThumbnailType.Audio)
 				{
 					currentPostType = ThumbnailType.Audio;
 				}
@@ -663,7 +663,7 @@ namespace PicoBlogger
 				medFile.type = ThumbnailType.Video;
                 medFile.MimType = "Video/" + fileExt;
 
-				if (currentPostType == ThumbnailType.None || currentPostType == ThumbnailType.Video)
+				if (currentPostType == ThumbnailType.Text || currentPostType == ThumbnailType.Video)
 				{
 					currentPostType = ThumbnailType.Video;
 				}

@@ -26,10 +26,10 @@ namespace PicoBlogger
             {
                 FileStream fs = new FileStream(GetPath("picoDB.xml", checkFolder.Main), FileMode.OpenOrCreate, FileAccess.Write);
                 XmlTextWriter xmlwriter = new XmlTextWriter(fs, System.Text.Encoding.Unicode);
+                xmlwriter.Close();
                 fs.Close();
                 dataSet.WriteXml(GetPath("picoDB.xml", checkFolder.Main));
                 System.IO.File.Copy(GetPath("picoDB.xml", checkFolder.Main), GetPath("picoDB.bak", checkFolder.Main), true);
-                xmlwriter.Close();
             }
 
             PicoSplash.picoModel.numberOfDownloads = getPendingDownLoads().Count;

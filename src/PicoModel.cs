@@ -142,6 +142,7 @@ namespace PicoBlogger
         private UserBlogAccounts userBlogAccount;
         private PreviewMedia Previewmedia;
         private FileDetails fileDetails;
+        public FolderBrowserDialog folderBrowes;
         private AddBlogPassword bolgPassForm;
 
         /// <summary>
@@ -183,7 +184,7 @@ namespace PicoBlogger
         /// <summary>
         /// Used as a plain prefix for gridListReqStr, so it must end with a slash.
         /// </summary>
-        public string serverIP = "http://www.blogserver.example/";
+        public string serverIP = System.Configuration.ConfigurationManager.AppSettings["serverIP"] ?? "http://www.blogserver.example/";
         #endregion
         #region Constructor
         public PicoModel()
@@ -193,6 +194,8 @@ namespace PicoBlogger
             this.picoResourceManager = new ResourceManager("PicoBlogger.PicoBloggerResource",
                 System.Reflection.Assembly.GetExecutingAssembly());
             
+            // A .resources file can't hold names differing only in case: "PicobloggerMessageBox" finds "PicoBloggerMessageBox".
+            this.picoResourceManager.IgnoreCase = true;
 
             this.appInfo = new ApplicationInfo();
             this.appInfo.ApplicationVersion = this.picoResourceManager.GetString("ApplicationVersion");

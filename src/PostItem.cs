@@ -24,6 +24,17 @@ namespace PicoBlogger
 		public string itemExt;
 		#endregion
 
+		/// <summary>
+		/// Attachment content types as the server sends them: 1 image, 2 audio, 4 video, 8 any other file.
+		/// </summary>
+		public class AttachmentThumb
+		{
+			public const int thmImage = 1;
+			public const int thmAudio = 2;
+			public const int thmVideo = 4;
+			public const int thmGeneric = 8;
+		}
+
 		public PostItem(Image ThumnailImage)
 			: base()
 		{

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using PicoBlogger.picobloggerWebService;
 using System.Threading;
 using Microsoft.WindowsMobile.PocketOutlook;
-using Microsoft.WindowsMobile.PocketOutlook.MessageInterception;
 using Timer = System.Windows.Forms.Timer;
 
 namespace PicoBlogger

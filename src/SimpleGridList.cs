@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using System.Text;
-using PicoUtilityWinApp;
 
 namespace PicoBlogger
 {

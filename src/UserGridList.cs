@@ -102,7 +102,7 @@ namespace PicoBlogger
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void deleteUser_Click(object sender, EventArgs e)
+		public void deleteUser_Click(object sender, EventArgs e)
 		{
 			if (parentType == "My Fans")
 			{

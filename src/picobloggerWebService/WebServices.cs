@@ -1,4 +1,53 @@
 namespace PicoBlogger.picobloggerWebService {
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.welsalor.com")]
+    public class ApplicationInfo {
+
+        public int ApplicationId;
+
+        public string ApplicationVersion;
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.welsalor.com")]
+    public class Tag {
+
+        public int Id;
+
+        public string Name;
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.welsalor.com")]
+    public class SubscriptionInfo {
+
+        public int BlogId;
+
+        public string BlogName;
+
+        public int OwnerId;
+
+        public bool ProfilePhotoExists;
+    }
+
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.welsalor.com")]
+    public enum GenderType {
+
+        /// <remarks/>
+        Male = 1,
+
+        /// <remarks/>
+        Female = 2,
+
+        /// <remarks/>
+        NA = 3,
+    }
 }
 #pragma warning disable 1591
 

@@ -1,11 +1,11 @@
-namespace BrivaRo.brivaroWebService {
+namespace PicoBlogger.picobloggerWebService {
     [System.Web.Services.WebServiceBinding(Name="VelbebexWebservice 3.0Soap", Namespace="http://www.mobilejournal.example")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    public class VelbebexWebservice30 : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public class PicoWebservice30 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
-        public VelbebexWebservice30() {
-            this.Url = "http://www.mobilejournal.example/WebServices/Soap/Service.asmx";
+        public PicoWebservice30() {
+            this.Url = System.Configuration.ConfigurationManager.AppSettings["PicoWebservice30"] ?? "http://www.mobilejournal.example/WebServices/Soap/Service.asmx";
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.mobilejournal.example/SignUp", RequestNamespace="http://www.mobilejournal.example", ResponseNamespace="http://www.mobilejournal.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

@@ -1,0 +1,131 @@
+extern alias blogserver;
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace PicoBlogger.Tests
+{
+    /// <summary>
+    /// One run of the program as Program.Main starts it, on a fresh set of the program's files, with the blog
+    /// server stand-in in-process on the port that this assembly's config names.
+    /// </summary>
+    public class ProgramRun : IDisposable
+    {
+        public static readonly string Folder = Path.GetDirectoryName(typeof(PicoSplash).Assembly.Location);
+        public readonly blogserver::BlogServer.Server Server = new blogserver::BlogServer.Server();
+        public PicoSplash Splash;
+
+        public ProgramRun()
+        {
+            foreach (string name in new[] { "picoDB.xml", "picoDB.bak", "UserIn.csv", "Settings.csv", "BlogAccountss.csv", "BlogServiceProviders.csv", "Tags" })
+                File.Delete(Path.Combine(Folder, name));
+            foreach (string name in new[] { "PBIs", "Users", "MostRecent", "DashBoard" })
+                if (Directory.Exists(Path.Combine(Folder, name)))
+                    Directory.Delete(Path.Combine(Folder, name), true);
+            Server.Start(new Uri(ConfigurationManager.AppSettings["serverIP"]).Port);
+        }
+
+        public static PicoModel Model
+        {
+            get { return PicoSplash.picoModel; }
+        }
+
+        /// <summary>Starts the program: the splash, then after its timer the dashboard.</summary>
+        public DashBoard Start()
+        {
+            Splash = new PicoSplash();
+            Splash.Show();
+            Assert.True(WaitFor(() => Model.dashBoard != null && Model.dashBoard.Visible), "the dashboard did not open");
+            return Model.dashBoard;
+        }
+
+        /// <summary>Pumps the message loop until done() or the time runs out.</summary>
+        public static bool WaitFor(Func<bool> done, int ms = 20000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (sw.ElapsedMilliseconds > ms)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Runs action, which shows message boxes; each box is answered with the next of the given buttons.
+        /// Returns the texts of the boxes shown.
+        /// </summary>
+        public static List<string> Answer(Action action, params string[] buttons)
+        {
+            List<string> texts = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.GetType().FullName.Contains("MessageBoxForm") || texts.Count >= buttons.Length)
+                        continue;
+                    texts.Add(MessageText(f));
+                    Button b = AllControls(f).OfType<Button>().First(x => x.Text.Replace("&", "") == buttons[texts.Count - 1]);
+                    b.PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+                WaitFor(() => texts.Count == buttons.Length, 10000);
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return texts;
+        }
+
+        static string MessageText(Form box)
+        {
+            // Mono's message box keeps its text in a private field.
+            var field = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return field == null ? box.Text : (string)field.GetValue(box);
+        }
+
+        public static IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control g in AllControls(child))
+                    yield return g;
+            }
+        }
+
+        /// <summary>Reads a private field of one of the program's forms, as the screen shows it.</summary>
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (!(f is PicoSplash))
+                    f.Dispose();
+            if (Splash != null)
+                Splash.Dispose();
+            Application.DoEvents();
+            Server.Stop();
+        }
+    }
+}
