@@ -12,6 +12,14 @@ namespace PicoBlogger
 	/// </summary>
 	public class AttachmentsView : System.Windows.Forms.Control
 	{
+		/// <summary>
+		/// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+		}
+
 		private NewPostView parent=null;
 		private SolidBrush sbBack, sbBlue;
 		private Bitmap OffScreen;
@@ -201,7 +209,7 @@ namespace PicoBlogger
 			if(type==ThumbnailType.Photo){
 				try{
 					if(File.Exists(fName)){ 
-						newImage= new Bitmap(fName);			
+						newImage= PicoModel.ReadBitmap(fName);			
 						PicoSplash.picoModel.CalculateWithAspectRatio(new Size(newImage.Width,newImage.Height),new Size(imgWidth,imgHeight),out newSize); 
 						resizedImage=PicoModel.GetThumbnailImage(newImage,newSize.Width,newSize.Height);
 						attachList.Add(resizedImage);

@@ -805,7 +805,7 @@ namespace PicoBlogger
             {
                 if (PicoSplash.picoModel.targetBlog.photoExist)
                 {
-                    BlogAccount = new Bitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + PicoSplash.picoModel.targetBlog.blogUserName + w.ToString() + h.ToString());
+                    BlogAccount = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + PicoSplash.picoModel.targetBlog.blogUserName + w.ToString() + h.ToString());
                 }
                 else
                 {

@@ -233,7 +233,7 @@ namespace PicoBlogger
 			// resource.
 			try
 			{
-				profIcon=new Bitmap(PicoSplash.picoModel.myDocumentsPath+@"\\Users\\"+targetUser.Name);
+				profIcon=PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath+@"\\Users\\"+targetUser.Name);
 			}
 			catch(Exception)
 			{

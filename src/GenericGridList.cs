@@ -19,6 +19,14 @@ namespace PicoBlogger
     /// </summary>
     public class GenericGridList : Control
     {
+        /// <summary>
+        /// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+        }
+
  
         public int NewWidth
         {
@@ -387,7 +395,7 @@ namespace PicoBlogger
                         // and rePaintControl must build exactly the same name.
                         if (File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + ((PostEntry)this.gridListImages[r]).thumbnailId + this.newWidth.ToString() + this.newHeight.ToString()))
                         {
-                            b = new Bitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + ((PostEntry)this.gridListImages[r]).thumbnailId + this.newWidth.ToString() + this.newHeight.ToString());
+                            b = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + ((PostEntry)this.gridListImages[r]).thumbnailId + this.newWidth.ToString() + this.newHeight.ToString());
                         }
                         else
                         {
@@ -542,7 +550,7 @@ namespace PicoBlogger
         /// </summary>
         private void rePaintControl(object sender, EventArgs e)
         {
-            Bitmap b = new Bitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + ((PostEntry)this.gridListImages[this.selectedReDrawIndex]).thumbnailId + this.newWidth.ToString() + this.newHeight.ToString());
+            Bitmap b = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + ((PostEntry)this.gridListImages[this.selectedReDrawIndex]).thumbnailId + this.newWidth.ToString() + this.newHeight.ToString());
             this.drawImage = PicoModel.GetmostRecentImage(b, b.Width, b.Height);
             this.drawImages[this.selectedReDrawIndex] = this.drawImage;
             b.Dispose();

@@ -4,7 +4,6 @@ namespace PicoBlogger
     using System.Collections;
     using System.Drawing;
     using System.IO;
-    using System.Net;
     using System.Net.Sockets;
     using System.Text;
     using System.Threading;
@@ -157,7 +156,7 @@ namespace PicoBlogger
         // it cannot open a path written with backslashes.
         private Bitmap cachedImage(PostEntry post)
         {
-            return new Bitmap(new MemoryStream(File.ReadAllBytes(this.cachePath(post))));
+            return PicoModel.ReadBitmap(this.cachePath(post));
         }
 
         /// <summary>

@@ -280,7 +280,7 @@ namespace PicoBlogger
                             hrWebResponse.Close();
                             file.Close();
                         }
-                        smallImage = new Bitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + currentDownLoading.attachId + ImageWidth + ImageHeight);
+                        smallImage = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + currentDownLoading.attachId + ImageWidth + ImageHeight);
                     }
                     else
                         smallImage = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("ImageNotFound"));
@@ -418,7 +418,7 @@ namespace PicoBlogger
                         else if ((currentItem.contentType == PostItem.AttachmentThumb.thmVideo))//if video  type
                             smallImage = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("Video"));
                         else if ((currentItem.contentType == PostItem.AttachmentThumb.thmImage))//if image type
-                            smallImage = new Bitmap(PicoSplash.picoModel.downloadsPath + currentItem.attachTitel + "." + currentItem.attachExt);
+                            smallImage = PicoModel.ReadBitmap(PicoSplash.picoModel.downloadsPath + currentItem.attachTitel + "." + currentItem.attachExt);
                         else
                             smallImage = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("ImageNotFound"));
                         //if there is some problem in calculation of scalling ,( usually because of server fault) use image ont found icone
@@ -722,7 +722,7 @@ namespace PicoBlogger
                         else if ((currentItem.contentType == PostItem.AttachmentThumb.thmVideo))//if video  type
                             smallImage = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("Video"));
                         else if ((currentItem.contentType == PostItem.AttachmentThumb.thmImage))//if image type
-                            smallImage = new Bitmap(PicoSplash.picoModel.downloadsPath + currentItem.attachTitel + "." + currentItem.attachExt);
+                            smallImage = PicoModel.ReadBitmap(PicoSplash.picoModel.downloadsPath + currentItem.attachTitel + "." + currentItem.attachExt);
                         else
                             smallImage = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("ImageNotFound"));
                         //if there is some problem in calculation of scalling ,( usually because of server fault) use image ont found icone
@@ -808,7 +808,7 @@ namespace PicoBlogger
                         else if ((currentItem.contentType == PostItem.AttachmentThumb.thmVideo))//if video  type
                             smallImage = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("Video"));
                         else if ((currentItem.contentType == PostItem.AttachmentThumb.thmImage))//if image type
-                            smallImage = new Bitmap(PicoSplash.picoModel.downloadsPath + currentItem.attachTitel + "." + currentItem.attachExt);
+                            smallImage = PicoModel.ReadBitmap(PicoSplash.picoModel.downloadsPath + currentItem.attachTitel + "." + currentItem.attachExt);
                         else
                             smallImage = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("ImageNotFound"));
                         //if there is some problem in calculation of scalling ,( usually because of server fault) use image ont found icone

@@ -137,32 +137,33 @@ namespace PicoBlogger
             panel1.Width = Width;
             panel1.Height = Height;
 
-            // Cells 50 units wide after a 20-unit margin, 40 units high after reduceHeight and a
-            // 30-unit margin; one page fills the grid.
-            maxCoulmn = (Width - ((int)(deviceDpiX * 20))) / ((int)(deviceDpiX * 50));
-            maxRows = (Height - PicoSplash.picoModel.reduceHeight - (int)(deviceDpiY * 30)) / ((int)(deviceDpiY * 40));
-            pageSize = maxCoulmn * maxRows;
-
             panel3 = new customPanel();
             panel3.Visible = false;
             panel3.Paint += new PaintEventHandler(panel3_Paint);
             panel3.KeyDown += new KeyEventHandler(panel3_KeyDown);
             panel1.Controls.Add(panel3);
 
-            Cursor.Current = Cursors.WaitCursor;
-            User[] users;
-            loadPage(pageIndex, out users);
-            Cursor.Current = Cursors.Default;
+            // One page fills the grid: the columns and rows are counted as the grid counts them
+            // when it paints (cells 50 by 40 units after a 20-unit margin).
+            int gridHeight = panel1.Height - PicoSplash.picoModel.reduceHeight - (int)(deviceDpiY * 10);
+            maxCoulmn = (Width - (int)(deviceDpiX * 20)) / (int)(deviceDpiX * 50);
+            maxRows = (gridHeight - (int)(deviceDpiY * 20)) / (int)(deviceDpiY * 40);
+            pageSize = maxCoulmn * maxRows;
 
             gridList = new UserGridList(maxRows, maxCoulmn, parentStr, blogId, this);
-            gridList.drawUsers = users;
-            gridList.Size = new Size(Width, panel1.Height - PicoSplash.picoModel.reduceHeight - (int)(deviceDpiY * 10));
+            gridList.Size = new Size(Width, gridHeight);
             gridList.Location = new Point(0, 0);
             panel1.Controls.Add(gridList);
 
             panel3.Size = new Size(Width - (int)(5 * deviceDpiX) * 2, PicoSplash.picoModel.reduceHeight + (int)(6 * deviceDpiY));
             panel3.Location = new Point((int)(5 * deviceDpiX), gridList.Height + (int)(3 * deviceDpiY));
             label1.Location = new Point(Width / 2 - label1.Width / 2, Height / 2);
+
+            Cursor.Current = Cursors.WaitCursor;
+            User[] users;
+            loadPage(pageIndex, out users);
+            gridList.drawUsers = users;
+            Cursor.Current = Cursors.Default;
             showPage();
         }
 
@@ -250,9 +251,10 @@ namespace PicoBlogger
         {
             // Ceiling division: 21 users with a page size of 10 gives 3 pages.
             totalPages = totalNumber % pageSize > 0 ? totalNumber / pageSize + 1 : totalNumber / pageSize;
-            gridList.Visible = gridList.drawUsers.Length > 0;
-            label1.Visible = !gridList.Visible;
-            menuItem2.Enabled = gridList.Visible;
+            bool any = gridList.drawUsers.Length > 0;
+            gridList.Visible = any;
+            label1.Visible = !any;
+            menuItem2.Enabled = any;
             panel3.Visible = totalPages > 1;
             panel3.Invalidate();
         }

@@ -1433,6 +1433,14 @@ namespace PicoBlogger
         #region Scaling and Resizing Methods
 
         /// <summary>
+        /// Loads an image file through the file APIs, which take the program's backslashed paths on every platform.
+        /// </summary>
+        public static Bitmap ReadBitmap(string path)
+        {
+            return new Bitmap(new MemoryStream(File.ReadAllBytes(path)));
+        }
+
+        /// <summary>
         /// Resize the image to Thumbnail image size
         /// </summary>
         public static System.Drawing.Bitmap GetThumbnailImage(System.Drawing.Bitmap image,

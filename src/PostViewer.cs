@@ -888,7 +888,7 @@ namespace PicoBlogger
 							photoFile.Close();
 						}
 					}
-					commentImage=new Bitmap(photoPath);
+					commentImage=PicoModel.ReadBitmap(photoPath);
 				}
 				catch(Exception)
 				{
@@ -1099,7 +1099,7 @@ namespace PicoBlogger
 				// Uses the author photo cached under the same Users folder, named by author name
 				// plus the box size w and h. If it is missing or the name is rejected, the default
 				// photo is scaled to fit the box.
-				authorPhoto=new Bitmap(PicoSplash.picoModel.myDocumentsPath.ToString()+"\\\\Users\\\\"+targetPost.AuthorName+w.ToString()+h.ToString());
+				authorPhoto=PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath.ToString()+"\\\\Users\\\\"+targetPost.AuthorName+w.ToString()+h.ToString());
                 _image = PicoModel.GetmostRecentImage(authorPhoto, authorPhoto.Width, authorPhoto.Height);
 			}
 			catch(Exception)

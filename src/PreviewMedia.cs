@@ -80,7 +80,7 @@ namespace PicoBlogger
 				{
 					try
 					{
-						thumbnailImage = new Bitmap(FilePath);
+						thumbnailImage = PicoModel.ReadBitmap(FilePath);
 					
 						Size tempSize = new Size();
 						// The photo is scaled to fit the form's current size and keeps its aspect

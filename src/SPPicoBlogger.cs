@@ -12,6 +12,14 @@ namespace PicoBlogger
     internal class commentGridList : Control
     {
         /// <summary>
+        /// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+        }
+
+        /// <summary>
         /// Starts true so the first row is highlighted as soon as the list appears.
         /// </summary>
         public bool selectedItem = true;
@@ -126,7 +134,7 @@ namespace PicoBlogger
                                 fh.Close();
                             }
                         }
-                        bmRecentBlog = new Bitmap(photoPath);
+                        bmRecentBlog = PicoModel.ReadBitmap(photoPath);
                         userPhoto = bmRecentBlog;
                     }
                     catch (Exception)

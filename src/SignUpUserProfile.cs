@@ -843,7 +843,7 @@ namespace PicoBlogger
             // file name and no extension. The Save handler writes the same path as a BMP after a
             // successful upload.
             if (File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\Users\\" + PicoSplash.picoModel.userProfile.Name))
-                bitMap = new Bitmap(PicoSplash.picoModel.myDocumentsPath + "\\Users\\" + PicoSplash.picoModel.userProfile.Name);
+                bitMap = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath + "\\Users\\" + PicoSplash.picoModel.userProfile.Name);
             else
                 bitMap = new Bitmap((Image)PicoSplash.picoModel.picoResourceManager.GetObject("UserPhoto"));
 
@@ -2090,7 +2090,7 @@ namespace PicoBlogger
 
             graphics.Dispose();
 
-            Bitmap miniBitmap = new Bitmap(path);
+            Bitmap miniBitmap = PicoModel.ReadBitmap(path);
 
             Size size;
             PicoSplash.picoModel.CalculateWithAspectRatio(new Size(miniBitmap.Width, miniBitmap.Height), new Size((int)(160 * yRatio), (int)(120 * xRatio)), out size);

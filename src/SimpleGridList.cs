@@ -16,6 +16,14 @@ namespace PicoBlogger
 	/// </summary>
 	public class SimpleGridList: Control
 	{
+		/// <summary>
+		/// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+		}
+
 		private SolidBrush sbBack = new SolidBrush(SystemColors.ActiveCaption);
 		private Pen pen = new Pen(SystemColors.ActiveCaption);
 		public int imageWidth;
@@ -163,7 +171,7 @@ namespace PicoBlogger
 							// example, id 12 at 94x94 becomes PBIs129494.
 							if(System.IO.File.Exists(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+((AttachmentInfo)drawAttachments[i]).attachId+newWidth+newHeight))
 							{
-								drawAttachment = new Bitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+((AttachmentInfo)drawAttachments[i]).attachId+newWidth+newHeight);
+								drawAttachment = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+((AttachmentInfo)drawAttachments[i]).attachId+newWidth+newHeight);
 							}
 							else
 							{
@@ -295,7 +303,7 @@ namespace PicoBlogger
 		private void rePaintControl(object sender,EventArgs e)
 		{
     		Bitmap newAttachment;
-			newAttachment = new Bitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+((AttachmentInfo)drawAttachments[selectedReDrawIndex]).attachId+newWidth+newHeight);
+			newAttachment = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+((AttachmentInfo)drawAttachments[selectedReDrawIndex]).attachId+newWidth+newHeight);
 			Image imagesReadyToDraw = PicoModel.GetmostRecentImage(newAttachment,newAttachment.Width,newAttachment.Height);
 			drawImages[selectedReDrawIndex] = imagesReadyToDraw;
 			newAttachment.Dispose();

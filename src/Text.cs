@@ -5,6 +5,14 @@ using System.Windows.Forms;
 
 namespace PicoBlogger{
 	public class Text : System.Windows.Forms.Control{
+		/// <summary>
+		/// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+		}
+
 		Pen p = new Pen(SystemColors.ActiveCaption);
 		SolidBrush	sbBack;
 		SolidBrush	sbBlack;

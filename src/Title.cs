@@ -11,6 +11,14 @@ namespace PicoBlogger
     /// </summary>
     public class Title : Control
     {
+        /// <summary>
+        /// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+        }
+
         private Pen pen = new Pen(SystemColors.ActiveCaption);
         private SolidBrush sbBack;
         private SolidBrush sbBlack;

@@ -19,6 +19,14 @@ namespace PicoBlogger
 	/// </summary>
 	public class UserGridList : Control
 	{
+		/// <summary>
+		/// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+		/// </summary>
+		protected override bool IsInputKey(Keys keyData)
+		{
+			return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+		}
+
         public bool imgExist = false;//to check whether the profile image exists or not
 		private Image drawImage;//profile image
 		private ArrayList drawImages;//array of profile images
@@ -387,7 +395,7 @@ namespace PicoBlogger
 		private void rePaintControl(object sender, EventArgs e)
 		{
 			//get path from index
-			Bitmap bm = new Bitmap(userPhotoPath(drawUsers[selectedReDrawIndex].Name));
+			Bitmap bm = PicoModel.ReadBitmap(userPhotoPath(drawUsers[selectedReDrawIndex].Name));
 			
 			drawImage = PicoModel.GetmostRecentImage(bm, bm.Width, bm.Height);
 			

@@ -285,7 +285,7 @@ namespace PicoBlogger
                 // bundled placeholder, so painting never fails for want of a photo.
                 if (this.targetUser.ProfilePhotoExists)
                 {
-                    bmp1 = new Bitmap(GetProfilePhotoPath());
+                    bmp1 = PicoModel.ReadBitmap(GetProfilePhotoPath());
                 }
                 else 
                 {

@@ -132,11 +132,10 @@ namespace PicoBlogger
             panel1.Width = Width;
             panel1.Height = Height;
 
-            // The page size is the one the search form asked the service for: cells 50 units wide
-            // after a 20-unit margin, 40 units high after reduceHeight and a 30-unit margin.
+            // Cells 50 units wide after a 20-unit margin, 40 units high after reduceHeight and a
+            // 30-unit margin, as the search form counts them.
             maxCoulmn = (Width - ((int)(deviceDpiX * 20))) / ((int)(deviceDpiX * 50));
             maxRows = (Height - PicoSplash.picoModel.reduceHeight - (int)(deviceDpiY * 30)) / ((int)(deviceDpiY * 40));
-            pageSize = maxCoulmn * maxRows;
 
             panel3 = new customPanel();
             panel3.Visible = false;
@@ -153,7 +152,9 @@ namespace PicoBlogger
                 gridList.Location = new Point(0, 0);
                 panel1.Controls.Add(gridList);
 
-                // Ceiling division: 10 users with a page size of 4 gives 3 pages.
+                // The page size is the one the search form asked the service for; the first page
+                // is full whenever there are more. Ceiling division: 10 users in pages of 4 gives 3.
+                pageSize = Math.Max(1, drawUsers.Length);
                 totalPages = totalNumber % pageSize > 0 ? totalNumber / pageSize + 1 : totalNumber / pageSize;
                 panel3.Size = new Size(Width - (int)(5 * deviceDpiX) * 2, PicoSplash.picoModel.reduceHeight + (int)(6 * deviceDpiY));
                 panel3.Location = new Point((int)(5 * deviceDpiX), gridList.Height + (int)(3 * deviceDpiY));

@@ -151,7 +151,7 @@ namespace PicoBlogger
 						// its own cached copy.
 						if(File.Exists(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+thumbnailpath+w+h))
 						{
-							picoImage.Image = new Bitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+thumbnailpath+w+h);
+							picoImage.Image = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+thumbnailpath+w+h);
 						}else{
 							HttpWebRequest HttpWReq =(HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP+"Webservices/rest/RestWebService.aspx/attachments/"+thumbnailpath+"?width="+w+"&height="+h);
 							HttpWebResponse result = (HttpWebResponse) HttpWReq.GetResponse();
@@ -171,7 +171,7 @@ namespace PicoBlogger
 							HttpWReq.Abort();
 							result.Close();
 							tmpfile.Close();
-							picoImage.Image = new Bitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+thumbnailpath+w+h);
+							picoImage.Image = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\PBIs\\\\PBIs"+thumbnailpath+w+h);
 						}
 					}
 					catch(Exception)
@@ -257,7 +257,7 @@ namespace PicoBlogger
 			Image userPhoto;
 			if(photoExist == true)
 			{
-				userPhoto = new Bitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight);
+				userPhoto = PicoModel.ReadBitmap(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight);
 			}
 			else{ 
 				userPhoto = new Bitmap((System.Drawing.Image)PicoSplash.picoModel.picoResourceManager.GetObject("UserPhoto"));

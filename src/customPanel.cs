@@ -10,6 +10,14 @@ namespace PicoBlogger
     /// </summary>
     public class customPanel : Control
     {
+        /// <summary>
+        /// The arrow keys reach KeyDown, as on the device, instead of moving the focus.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right || base.IsInputKey(keyData);
+        }
+
         #region Constructors
 
         public customPanel()
