@@ -126,6 +126,23 @@ namespace PicoBlogger.Tests
                 Splash.Dispose();
             Application.DoEvents();
             Server.Stop();
+            // The helper process that the splash started from the program's folder runs on after the program, as
+            // on the device: end it, so that the next run starts its own.
+            foreach (Process p in Process.GetProcesses())
+            {
+                try
+                {
+                    string commandLine = File.ReadAllText("/proc/" + p.Id + "/cmdline");
+                    if (commandLine.Contains(Folder) && commandLine.Contains("ZalriZaProcess.exe"))
+                    {
+                        p.Kill();
+                        p.WaitForExit(5000);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
         }
     }
 }

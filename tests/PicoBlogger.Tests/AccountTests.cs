@@ -1,0 +1,218 @@
+extern alias blogserver;
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PicoBlogger.Tests
+{
+    /// <summary>The account jobs: sign in, sign up, sign out, view and edit the profile, password, exit, about.</summary>
+    public class AccountTests
+    {
+        static string FilePath(string name)
+        {
+            return Path.Combine(ProgramRun.Folder, name);
+        }
+
+        /// <summary>Calls the private handler that a menu item or link calls.</summary>
+        static void Call(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        static void Type(object form, string box, string text)
+        {
+            ProgramRun.Field<TextBox>(form, box).Text = text;
+        }
+
+        static byte[] Png(Color color)
+        {
+            using (Bitmap b = new Bitmap(40, 30))
+            using (MemoryStream m = new MemoryStream())
+            {
+                using (Graphics g = Graphics.FromImage(b))
+                    g.Clear(color);
+                b.Save(m, ImageFormat.Png);
+                return m.ToArray();
+            }
+        }
+
+        /// <summary>Options > Sign In on the signed-out dashboard: the SignIn form.</summary>
+        static SignIn OpenSignIn(DashBoard dash)
+        {
+            Call(dash, "menuItem6_Click");
+            return ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
+        }
+
+        /// <summary>Signs in through the SignIn form; returns the texts of the boxes answered with OK.</summary>
+        static System.Collections.Generic.List<string> SignInAs(SignIn form, string user, string password, int boxes = 0)
+        {
+            Type(form, "txt_UserName", user);
+            Type(form, "txt_Password", password);
+            return ProgramRun.Answer(() => Call(form, "options_Click"), Enumerable.Repeat("OK", boxes).ToArray());
+        }
+
+        static blogserver::BlogServer.UserRec AddAnn(ProgramRun run)
+        {
+            var ann = run.Server.Store.AddUser("ann", "pw1");
+            ann.Profile.FirstName = "Ann";
+            ann.Profile.City = "Oslo";
+            ann.Profile.Email = "ann@example.com";
+            ann.Profile.MobileNumber = "5551234";
+            ann.Photo = Png(Color.Red);
+            run.Server.Store.AddBlog(ann.Id, 100, "annblog", "ann", "");
+            return ann;
+        }
+
+        [Fact]
+        public void Sign_in_saves_token_blogs_profile_and_photo_and_a_remembered_user_signs_in_without_typing_the_password()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                var ann = AddAnn(run);
+                DashBoard dash = run.Start();
+                SignIn form = OpenSignIn(dash);
+                ProgramRun.Field<CheckBox>(form, "RememberPasswordCheckbox").Checked = true;
+                Type(form, "txt_UserName", "ann");
+                Type(form, "txt_Password", "pw1");
+                ProgramRun.Field<CheckBox>(form, "RememberPasswordCheckbox").Checked = true;
+                Call(form, "options_Click");
+
+                Assert.True(form.IsDisposed);
+                Assert.Equal("Dashboard - Hi ann,", dash.Text);
+                Assert.Equal("Sign Out", dash.signoutMenu.Text);
+                Assert.StartsWith(ann.Token + ",ann,pw1,Ann,", File.ReadAllText(FilePath("UserIn.csv")));
+                Assert.Contains("annblog", File.ReadAllText(FilePath("BlogAccountss.csv")));
+                Assert.Equal(Png(Color.Red), File.ReadAllBytes(Path.Combine(FilePath("Users"), "ann")));
+
+                // A remembered user: typing the name fills the password box, and Sign In uses the saved password.
+                File.Delete(FilePath("UserIn.csv"));
+                ProgramRun.Model.InitiateSignIn();
+                form = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
+                Type(form, "txt_UserName", "ann");
+                Assert.Equal("%%%%", form.txt_Password.Text);
+                Call(form, "options_Click");
+                Assert.StartsWith(ann.Token + ",ann,pw1,", File.ReadAllText(FilePath("UserIn.csv")));
+            }
+        }
+
+        [Fact]
+        public void Sign_in_asks_for_both_fields_and_shows_the_servers_error_for_a_wrong_password()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                AddAnn(run);
+                SignIn form = OpenSignIn(run.Start());
+                Assert.Equal(new[] { "Please fill in all the required fields." }, SignInAs(form, "ann", "", 1));
+                Assert.Equal(new[] { "The user name or password is not correct." }, SignInAs(form, "ann", "bad", 1));
+                Assert.False(File.Exists(FilePath("UserIn.csv")));
+                Assert.Equal("Dashboard", ProgramRun.Model.dashBoard.Text);
+            }
+        }
+
+        static SignUp OpenSignUp(DashBoard dash)
+        {
+            Call(OpenSignIn(dash), "SignUpLinkLabel_Click");
+            return ProgramRun.Field<SignUp>(ProgramRun.Model, "SignUpfrm");
+        }
+
+        static System.Collections.Generic.List<string> SignUpAs(SignUp form, string user, string password, string confirm, string button)
+        {
+            Type(form, "txt_UserName", user);
+            Type(form, "txt_Password", password);
+            Type(form, "txt_confirm", confirm);
+            Type(form, "txt_MobileNumber", "5559876");
+            Type(form, "txt_Email", "bob@example.com");
+            return ProgramRun.Answer(() => Call(form, "Ok_Click"), button);
+        }
+
+        [Fact]
+        public void Sign_up_creates_the_user_on_the_server_signs_in_and_greets_the_user()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = run.Start();
+                SignUp form = OpenSignUp(dash);
+                Assert.Equal(new[] { "Your account has been created. Do you want to complete your profile now?" }, SignUpAs(form, "bob", "pw2", "pw2", "No"));
+
+                var bob = run.Server.Store.Users.Single(u => u.Name == "bob");
+                Assert.Equal("pw2", bob.Password);
+                Assert.Equal("bob@example.com", bob.Profile.Email);
+                Assert.StartsWith(bob.Token + ",bob,pw2,", File.ReadAllText(FilePath("UserIn.csv")));
+                Assert.Equal("Dashboard - Hi bob,", dash.Text);
+                Assert.True(form.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void Sign_up_rejects_empty_fields_a_mismatched_confirmation_and_a_taken_name()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                AddAnn(run);
+                SignUp form = OpenSignUp(run.Start());
+                Assert.Equal(new[] { "Please fill in all the required fields." }, SignUpAs(form, "", "pw2", "pw2", "OK"));
+                Assert.Equal(new[] { "The password and its confirmation do not match." }, SignUpAs(form, "bob", "pw2", "pw3", "OK"));
+                Assert.Equal(new[] { "This user name is already taken. Please choose another one." }, SignUpAs(form, "ann", "pw2", "pw2", "OK"));
+                Assert.Single(run.Server.Store.Users);
+                Assert.False(File.Exists(FilePath("UserIn.csv")));
+            }
+        }
+
+        /// <summary>Starts the program and signs ann in through the SignIn form.</summary>
+        static DashBoard StartSignedIn(ProgramRun run)
+        {
+            AddAnn(run);
+            DashBoard dash = run.Start();
+            SignInAs(OpenSignIn(dash), "ann", "pw1");
+            Assert.Equal("Dashboard - Hi ann,", dash.Text);
+            return dash;
+        }
+
+        [Fact]
+        public void Sign_out_removes_the_users_files_clears_the_database_and_resets_the_menus()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = StartSignedIn(run);
+                ProgramRun.Model.picoDb.insertNewPost(new UserPostInfo { titel = "draft", body = "b", creationTime = "", sizeString = "", targetBlogPass = "", state = "saved", attachmentPaths = new System.Collections.ArrayList(), tags = "" });
+                Assert.NotEmpty(ProgramRun.Model.picoDb.getSavedPosts());
+
+                Assert.Equal(new[] { "Signing out deletes your profile data from this device. Do you want to sign out?" }, ProgramRun.Answer(() => Call(dash, "menuItem6_Click"), "Yes"));
+
+                foreach (string name in new[] { "UserIn.csv", "BlogAccountss.csv", "BlogServiceProviders.csv" })
+                    Assert.False(File.Exists(FilePath(name)), name);
+                Assert.Empty(ProgramRun.Model.picoDb.getSavedPosts());
+                Assert.Equal("Sign In", dash.signoutMenu.Text);
+                Assert.False(dash.menuItem23.Enabled);
+                Assert.Equal("Dashboard", dash.Text);
+            }
+        }
+
+        [Fact]
+        public void View_my_profile_shows_the_saved_fields_and_photo()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = StartSignedIn(run);
+                Call(dash, "menuItem10_Click");
+                ExistUserProfile view = ProgramRun.Field<ExistUserProfile>(ProgramRun.Model, "showExistUserProf");
+                Assert.True(view.Visible);
+                Assert.Equal("Ann", ProgramRun.Field<Label>(view, "firstnametext").Text);
+                Assert.Equal("Oslo", ProgramRun.Field<Label>(view, "citytext").Text);
+                Assert.Equal("ann@example.com", ProgramRun.Field<Label>(view, "emailtext").Text);
+
+                Panel header = ProgramRun.Field<Panel>(view, "titelPanel");
+                using (Bitmap shot = new Bitmap(header.Width, header.Height))
+                {
+                    header.DrawToBitmap(shot, new Rectangle(0, 0, header.Width, header.Height));
+                    Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(header.Height / 2, header.Height / 2).ToArgb());
+                }
+            }
+        }
+    }
+}
