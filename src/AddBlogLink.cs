@@ -222,9 +222,10 @@ namespace PicoBlogger
 			else
 			{
                 MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("EditUserMessage1"), PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                return;
 			}
-            // Runs on every path, so the accounts list always returns to its first entry and
-            // redraws when this form closes.
+            // Runs on every path but the fill-in message, so the accounts list returns to its
+            // first entry and redraws when this form closes.
             if (PicoSplash.picoModel.BlogAccountsform != null)
             {
                 PicoSplash.picoModel.BlogAccountsform.selectedIndex = 0;

@@ -441,6 +441,11 @@ namespace PicoBlogger
             // Resizes to the current row count on each paint. This keeps the panel in step after a
             // delete, but it also drops the narrower width set aside for the scroll bar.
             panel1.Size = new System.Drawing.Size(this.Width, (itemHeight * PicoSplash.picoModel.BlogAccountsArray.Count));
+            // Mono paints a panel of no rows too, and a Bitmap of height 0 throws there.
+            if (panel1.Height == 0)
+            {
+                return;
+            }
             System.Drawing.Bitmap tBitmap;
             System.Drawing.Graphics tGraphics;
             // The rows are drawn off-screen into a bitmap and copied in one step, which avoids

@@ -1425,6 +1425,7 @@ namespace PicoBlogger
                 this.panel3.Visible = false;
             }
             this.gridList.loadImages();
+            this.gridList.Visible = true;
             this.gridList.Focus();
             this.gridList.Invalidate();
         }
@@ -2183,7 +2184,7 @@ namespace PicoBlogger
                         NetworkStream n;
 
                         // The notice to port 15029 is best effort; no listener there is ignored.
-                        // The notice to 15040 below has no such guard.
+                        // So is the notice to 15040 below.
                         port = 15029;
                         ipAd = IPAddress.Parse("127.0.0.1");
                         server1 = new TcpClient(ipAd.ToString(), port); // using loop back address
@@ -2226,6 +2227,8 @@ namespace PicoBlogger
                     TcpClient server2;
                     NetworkStream n2;
 
+                    try
+                    {
                     port1 = 15040;
                     ipAd1 = IPAddress.Parse("127.0.0.1");
                     server2 = new TcpClient(ipAd1.ToString(), port1); // using loop back address
@@ -2238,6 +2241,10 @@ namespace PicoBlogger
                     server2 = null;
                     n2.Close();
                     n2 = null;
+                    }
+                    catch (Exception)
+                    {
+                    }
 
                     // The listener threads are stopped after the local files and database are
                     // reset, so no notice arrives halfway through sign-out.
@@ -2360,7 +2367,7 @@ namespace PicoBlogger
         /// Listens on loopback port 15037 for download notices from a local process. Each message
         /// is a sequence of fixed 8-byte ASCII integer fields, and every field is answered with the
         /// one-byte semaphore. The order is: download count, path length, then (only if the length
-        /// is above zero) the path bytes, a ThumbnailType value and a post id. The sender must keep
+        /// is above zero) the path bytes, the download's content type and a post id. The sender must keep
         /// this exact order, because each Read assumes the previous acknowledgement has already
         /// been sent.
         /// </summary>
@@ -2412,7 +2419,7 @@ namespace PicoBlogger
                             serverStream.WriteByte(this.semaphore);
                             as_k = new byte[8];
                             serverStream.Read(as_k, 0, 8);
-                            this.downLoadType = (ThumbnailType)Int32.Parse(System.Text.Encoding.ASCII.GetString(as_k, 0, as_k.Length));
+                            this.downLoadType = PostItem.AttachmentThumb.ToThumbnailType(Int32.Parse(System.Text.Encoding.ASCII.GetString(as_k, 0, as_k.Length)));
                             serverStream.WriteByte(this.semaphore);
                             as_k = new byte[8];
                             serverStream.Read(as_k, 0, 8);

@@ -202,6 +202,8 @@ namespace PicoBlogger
 			
 			
 			UpdateUI();
+			// The device fits a shown form to the screen, which raises Resize; Mono does not, so the layout runs here.
+			ExistUserProfile_Resize(this, EventArgs.Empty);
 		}
 		private void UpdateUI()
 		{

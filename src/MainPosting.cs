@@ -578,9 +578,11 @@ namespace PicoBlogger
 		private void tempPostItemOutbox_GotFocus(object sender, EventArgs e)
 		{
 			// control the vertical scroll bar
-			if(((Control)sender).Bottom>(this.Height-panel1.Top))
+			// Under Mono a row takes the focus when the form is shown, with the bar at its start: the bar is
+			// moved only within its range (out of range it throws, and the unhandled error ends the program).
+			if(((Control)sender).Bottom>(this.Height-panel1.Top) && vScrollBar1.Value<vScrollBar1.Maximum)
 				vScrollBar1.Value+=1;
-			else if(((PostItem)sender).ItemOrederNumber-noShowoutboxItems<0)
+			else if(((PostItem)sender).ItemOrederNumber-noShowoutboxItems<0 && vScrollBar1.Value>vScrollBar1.Minimum)
 				vScrollBar1.Value-=1;
 
 			// control visibility of buttons
@@ -740,9 +742,9 @@ namespace PicoBlogger
 		private void tempPostItemDrafts_GotFocus(object sender, EventArgs e)
 		{
 			// control the vertical scroll bar
-			if(((Control)sender).Bottom>(this.Height-savedPanel.Top))
+			if(((Control)sender).Bottom>(this.Height-savedPanel.Top) && vScrollBar1.Value<vScrollBar1.Maximum)
 				vScrollBar1.Value+=1;
-			else if(((PostItem)sender).ItemOrederNumber-noShowDraftItems<0)
+			else if(((PostItem)sender).ItemOrederNumber-noShowDraftItems<0 && vScrollBar1.Value>vScrollBar1.Minimum)
 				vScrollBar1.Value-=1;
 
 			retryMenu.Enabled=true;

@@ -435,7 +435,7 @@ namespace PicoBlogger
                     tempPostItem.itemState = currentItem.status;
                     tempPostItem.itemTitel = currentItem.attachTitel;
                     tempPostItem.itemExt = currentItem.attachExt;
-                    tempPostItem.itemType = (ThumbnailType)currentItem.contentType;
+                    tempPostItem.itemType = PostItem.AttachmentThumb.ToThumbnailType(currentItem.contentType);
                     tempPostItem.itemTotalSize = PicoSplash.picoModel.calculateSize(currentItem.attachSize);
                     // This number must follow the selectedIndex layout used by next_Focus and
                     // prev_Focus, or selection would land on the wrong row.
@@ -491,7 +491,8 @@ namespace PicoBlogger
         }
         /// <summary>
         /// Sets which menu items apply to the focused row's section, and moves the scroll bar one
-        /// step when the focused row sits below the visible area or above the filter panel.
+        /// step when the focused row sits below the visible area or above the filter panel (up only
+        /// while the bar is not at its top).
         /// </summary>
         private void tempPostItem_GotFocus(object sender, System.EventArgs e)
         {
@@ -506,7 +507,7 @@ namespace PicoBlogger
                 detailsMenue.Enabled = false;
                 if (((Control)sender).Bottom + sortFilterPanel.Height > this.Height)
                     VSBare.Value = VSBare.Value + 1;
-                else if (((PostItem)sender).Top < this.Location.Y + sortFilterPanel.Height)
+                else if (VSBare.Value > 0 && ((PostItem)sender).Top < this.Location.Y + sortFilterPanel.Height)
                     VSBare.Value = VSBare.Value - 1;
 
             }
@@ -523,7 +524,7 @@ namespace PicoBlogger
                     openMenu.Text = "Retry";
                     if (((Control)sender).Bottom + sortFilterPanel.Height + pendingPanel.Height > this.Height)
                         VSBare.Value = VSBare.Value + 1;
-                    else if (((PostItem)sender).Top < this.Location.Y + sortFilterPanel.Height + pendingPanel.Height)
+                    else if (VSBare.Value > 0 && ((PostItem)sender).Top < this.Location.Y + sortFilterPanel.Height + pendingPanel.Height)
                         VSBare.Value = VSBare.Value - 1;
                 }
                 else if(success.Count > 0 && selectedIndex > pending.Count+failed.Count && selectedIndex <= pending.Count + failed.Count + finishedPanel.Controls.Count)
@@ -531,7 +532,7 @@ namespace PicoBlogger
                     openMenu.Text = "Open";
                     if (((Control)sender).Bottom + sortFilterPanel.Height + pendingPanel.Height + failedPanel.Height > this.Height)
                         VSBare.Value = VSBare.Value + 1;
-                    else if (((PostItem)sender).Top < this.Location.Y + sortFilterPanel.Height + pendingPanel.Height + failedPanel.Height)
+                    else if (VSBare.Value > 0 && ((PostItem)sender).Top < this.Location.Y + sortFilterPanel.Height + pendingPanel.Height + failedPanel.Height)
                         VSBare.Value = VSBare.Value - 1;
                 }
             }

@@ -10,7 +10,8 @@ namespace PicoBlogger
     /// Lists users in a photo grid (gridList) with a paging bar (panel3). parentStr "My Fans" shows
     /// the subscribers of the blog blogId; "My Subscriptions" shows the blogs the user subscribes
     /// to, each as a User whose Id is the blog owner and whose PostCount carries the blog id (the
-    /// grid unsubscribes with it). Delete removes the selected fan or subscription.
+    /// grid unsubscribes with it). Options sends the selected user a private message, opens the
+    /// user's profile or blog, or deletes the selected fan or subscription.
     /// </summary>
     public class MyFans : Form
     {
@@ -19,6 +20,10 @@ namespace PicoBlogger
         private MainMenu mainMenu1;
         private MenuItem menuItem1;
         private MenuItem menuItem2;
+        private MenuItem menuItem3;
+        private MenuItem menuItem4;
+        private MenuItem menuItem5;
+        private MenuItem menuItem6;
         private Panel panel1;
         private Label label1;
 
@@ -61,6 +66,10 @@ namespace PicoBlogger
             this.mainMenu1 = new MainMenu();
             this.menuItem1 = new MenuItem();
             this.menuItem2 = new MenuItem();
+            this.menuItem3 = new MenuItem();
+            this.menuItem4 = new MenuItem();
+            this.menuItem5 = new MenuItem();
+            this.menuItem6 = new MenuItem();
             this.panel1 = new Panel();
             this.label1 = new Label();
             this.panel1.SuspendLayout();
@@ -78,8 +87,23 @@ namespace PicoBlogger
             // 
             // menuItem2
             // 
-            this.menuItem2.Text = "Delete";
-            this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+            this.menuItem2.MenuItems.Add(this.menuItem3);
+            this.menuItem2.MenuItems.Add(this.menuItem4);
+            this.menuItem2.MenuItems.Add(this.menuItem5);
+            this.menuItem2.MenuItems.Add(this.menuItem6);
+            this.menuItem2.Text = "Options";
+            // 
+            // menuItem3, menuItem4, menuItem5: Send PM, User Profile and View Blog act on the
+            // selected user through the grid, which is wired in the constructor
+            // 
+            this.menuItem3.Text = "Send PM";
+            this.menuItem4.Text = "User Profile";
+            this.menuItem5.Text = "View Blog";
+            // 
+            // menuItem6
+            // 
+            this.menuItem6.Text = "Delete";
+            this.menuItem6.Click += new System.EventHandler(this.menuItem2_Click);
             // 
             // panel1
             // 
@@ -154,6 +178,9 @@ namespace PicoBlogger
             gridList.Size = new Size(Width, gridHeight);
             gridList.Location = new Point(0, 0);
             panel1.Controls.Add(gridList);
+            menuItem3.Click += new System.EventHandler(gridList.sendPM_Click);
+            menuItem4.Click += new System.EventHandler(gridList.userProfile_Click);
+            menuItem5.Click += new System.EventHandler(gridList.viewBlog_Click);
 
             panel3.Size = new Size(Width - (int)(5 * deviceDpiX) * 2, PicoSplash.picoModel.reduceHeight + (int)(6 * deviceDpiY));
             panel3.Location = new Point((int)(5 * deviceDpiX), gridList.Height + (int)(3 * deviceDpiY));
@@ -181,7 +208,11 @@ namespace PicoBlogger
                 this.Text = PicoSplash.picoModel.picoResourceManager.GetString("ManageSubscriptionMenue");
             }
             menuItem1.Text = PicoSplash.picoModel.picoResourceManager.GetString("BackMenue");
-            menuItem2.Text = PicoSplash.picoModel.picoResourceManager.GetString("DeleteMenue");
+            menuItem2.Text = PicoSplash.picoModel.picoResourceManager.GetString("OptionMenue");
+            menuItem3.Text = PicoSplash.picoModel.picoResourceManager.GetString("SendPMMenue");
+            menuItem4.Text = PicoSplash.picoModel.picoResourceManager.GetString("UserProfileMenu");
+            menuItem5.Text = PicoSplash.picoModel.picoResourceManager.GetString("ViewBlogMenue");
+            menuItem6.Text = PicoSplash.picoModel.picoResourceManager.GetString("DeleteMenue");
             label1.Text = PicoSplash.picoModel.picoResourceManager.GetString("NoResultLabel");
         }
 

@@ -277,7 +277,8 @@ namespace PicoBlogger
             }
             else
             {
-                Post.Enabled = true;
+                // As updateSave_PostCommands: an empty post can't be posted.
+                Post.Enabled = Save.Enabled;
                 Save.Text = "Save";
             }
 

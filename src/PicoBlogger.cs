@@ -49,6 +49,9 @@ namespace PicoBlogger
 
         protected override void  OnPaint(PaintEventArgs e)
         {
+            // Mono paints a box not yet sized as 1 x 1, too narrow for the half-width dots image.
+            if (this.Width < 2)
+                return;
             Rectangle rect = this.ClientRectangle;
             // Everything is drawn to an off-screen bitmap first and copied to the screen in one
             // call, so the bar does not flicker on each timer tick.

@@ -179,9 +179,9 @@ namespace PicoBlogger
 			}
 
 
-			// A null or empty title falls through to "DateTime", so an empty stored title never
-			// selects "No Title" here.
-			if (PicoBlogger.PicoSplash.picoModel.DefaultMoblogTitle != null && PicoBlogger.PicoSplash.picoModel.DefaultMoblogTitle != "") {
+			// A null title falls through to "DateTime"; an empty stored title is "No Title", as Save
+			// stores it.
+			if (PicoBlogger.PicoSplash.picoModel.DefaultMoblogTitle != null) {
 				if (PicoBlogger.PicoSplash.picoModel.DefaultMoblogTitle == "") {
 					DefaultMoblogComboBox.SelectedItem= "No Title";
 				} else {
@@ -308,11 +308,12 @@ namespace PicoBlogger
 		private void menuItem1_Click(object sender, System.EventArgs e) {
 			bool settingsChanged = false;
 
-			// The stored path always ends with a backslash and the text box holds it without one.
-			// Comparing text + "\\" avoids a false change on every save.
-			if (PicoBlogger.PicoSplash.picoModel.downloadsPath != Convert.ToString(SelectFoderTextBox.Text) + "\\") {
+			// The stored path always ends with one backslash; the text box shows it as loaded or as
+			// the folder dialog gives it, with or without one. Comparing the text trimmed + "\\"
+			// avoids a false change on every save.
+			if (PicoBlogger.PicoSplash.picoModel.downloadsPath != Convert.ToString(SelectFoderTextBox.Text).TrimEnd('\\') + "\\") {
 				settingsChanged = true;
-				PicoBlogger.PicoSplash.picoModel.downloadsPath = Convert.ToString(SelectFoderTextBox.Text) + "\\";
+				PicoBlogger.PicoSplash.picoModel.downloadsPath = Convert.ToString(SelectFoderTextBox.Text).TrimEnd('\\') + "\\";
 			}
 			if (PicoBlogger.PicoSplash.picoModel.DownloadNotification != finishDownloadNotificationCheckBox.Checked) {
 				settingsChanged = true;
@@ -371,7 +372,8 @@ namespace PicoBlogger
 				PicoBlogger.PicoSplash.picoModel.DefaultAction = DefaultActionComboBox.SelectedItem.ToString();
 			}
 
-			if (DefaultMoblogComboBox.SelectedItem !=null && !DefaultMoblogComboBox.SelectedItem.ToString().Equals(PicoBlogger.PicoSplash.picoModel.DefaultMoblogTitle)) {
+			// "No Title" is stored as "", so it is compared as such.
+			if (DefaultMoblogComboBox.SelectedItem !=null && !DefaultMoblogComboBox.SelectedItem.ToString().Equals(PicoBlogger.PicoSplash.picoModel.DefaultMoblogTitle == "" ? "No Title" : PicoBlogger.PicoSplash.picoModel.DefaultMoblogTitle)) {
 
 
 				settingsChanged = true;

@@ -184,7 +184,7 @@ namespace PicoBlogger
         /// <summary>
         /// Used as a plain prefix for gridListReqStr, so it must end with a slash.
         /// </summary>
-        public string serverIP = System.Configuration.ConfigurationManager.AppSettings["serverIP"] ?? "http://www.blogserver.example/";
+        public string serverIP = PicoBlogger.picobloggerWebService.PicoWebservice30.Setting("serverIP") ?? "http://www.blogserver.example/";
         #endregion
         #region Constructor
         public PicoModel()

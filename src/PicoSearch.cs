@@ -1140,7 +1140,7 @@ namespace PicoBlogger {
                     else {
                         fromAgePost = "";
                     }
-                    searchStatus = pico.PostSearch(postKeyStrPost, includeBodyBoolPost, includeBoolPost, "", tagStrPost, false, fromAgePost, fromAgePost, null, sortByIntPost, sortOrderIntPost, pageIndex, maxPostCoulmn * maxPostRows, "", 3, 1, 0, out posts, out totalPostNumber);
+                    searchStatus = pico.PostSearch(postKeyStrPost, includeBodyBoolPost, includeBoolPost, "", tagStrPost, false, fromAgePost, toAgePost, null, sortByIntPost, sortOrderIntPost, pageIndex, maxPostCoulmn * maxPostRows, "", 3, 1, 0, out posts, out totalPostNumber);
                 }
                 else {
                     // A plain post search sends only the keyword, with the body included and fixed
@@ -1358,7 +1358,7 @@ namespace PicoBlogger {
                         else {
                             fromAgePost = "";
                         }
-                        pico.PostSearch(postKeyStrPost, includeBodyBoolPost, includeBoolPost, "", tagStrPost, false, fromAgePost, fromAgePost, null, sortByIntPost, sortOrderIntPost, 1, maxPostCoulmn * maxPostRows, "", 3, 1, 0, out posts, out totalPostNumber);
+                        pico.PostSearch(postKeyStrPost, includeBodyBoolPost, includeBoolPost, "", tagStrPost, false, fromAgePost, toAgePost, null, sortByIntPost, sortOrderIntPost, 1, maxPostCoulmn * maxPostRows, "", 3, 1, 0, out posts, out totalPostNumber);
                     }
                     else {
                         pico.PostSearch(postKeyStrPost, true, false, "", "", false, "", "", null, 1, 1, 1, maxPostCoulmn * maxPostRows, "", 1, 1, 0, out posts, out totalPostNumber);

@@ -41,6 +41,19 @@ namespace PicoBlogger
 			public const int thmAudio = 2;
 			public const int thmVideo = 4;
 			public const int thmGeneric = 8;
+
+			/// <summary>
+			/// The ThumbnailType that PreviewMedia takes for a content type: audio and video have the
+			/// other's value there.
+			/// </summary>
+			public static ThumbnailType ToThumbnailType(int contentType)
+			{
+				if (contentType == thmAudio)
+					return ThumbnailType.Audio;
+				if (contentType == thmVideo)
+					return ThumbnailType.Video;
+				return (ThumbnailType)contentType;
+			}
 		}
 
 		public PostItem(Image ThumnailImage)

@@ -289,8 +289,7 @@ namespace PicoBlogger
                                     //load tags
                                     XmlNodeList tagList = xmlPost.SelectSingleNode("TagList").SelectNodes("Tag");
 
-                                    // Tags are appended without clearing, so opening the same post
-                                    // again adds its tags a second time.
+                                    postSelected.tagsList.Clear();
                                     for (int i1 = 0; i1 < tagList.Count; i1++)
                                     {
                                         postSelected.tagsList.Add(tagList[i1].InnerText);
@@ -307,6 +306,7 @@ namespace PicoBlogger
                                     // Cleared first, so the attachment list always mirrors the
                                     // latest server response.
                                     postSelected.attachmentList.Clear();
+                                    postSelected.commentList.Clear();
                                     for (int i2 = 0; i2 < attachList.Count; i2++)
                                     {
                                         AttachmentInfo mycmnt = new AttachmentInfo();
@@ -808,6 +808,7 @@ namespace PicoBlogger
                                     //load tags
                                     XmlNodeList tagList = xmlPost.SelectSingleNode("TagList").SelectNodes("Tag");
 
+                                    postSelected.tagsList.Clear();
                                     for (int i1 = 0; i1 < tagList.Count; i1++)
                                     {
                                         postSelected.tagsList.Add(tagList[i1].InnerText);
@@ -822,6 +823,7 @@ namespace PicoBlogger
                                     //attachment list
                                     XmlNodeList attachList = xmlPost.SelectSingleNode("AttachmentList").SelectNodes("Attachment");
                                     postSelected.attachmentList.Clear();
+                                    postSelected.commentList.Clear();
                                     for (int i2 = 0; i2 < attachList.Count; i2++)
                                     {
                                         AttachmentInfo mycmnt = new AttachmentInfo();
@@ -1308,6 +1310,7 @@ namespace PicoBlogger
                                     //load tags
                                     XmlNodeList tagList = xmlPost.SelectSingleNode("TagList").SelectNodes("Tag");
 
+                                    postSelected.tagsList.Clear();
                                     for (int i1 = 0; i1 < tagList.Count; i1++)
                                     {
                                         postSelected.tagsList.Add(tagList[i1].InnerText);
@@ -1322,6 +1325,7 @@ namespace PicoBlogger
                                     //attachment list
                                     XmlNodeList attachList = xmlPost.SelectSingleNode("AttachmentList").SelectNodes("Attachment");
                                     postSelected.attachmentList.Clear();
+                                    postSelected.commentList.Clear();
                                     for (int i2 = 0; i2 < attachList.Count; i2++)
                                     {
                                         AttachmentInfo mycmnt = new AttachmentInfo();

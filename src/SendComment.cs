@@ -39,6 +39,8 @@ namespace PicoBlogger
             // come after it.
             UpdateUI();
             this.Text = type;
+            // The device fits a shown form to the screen, which raises Resize; Mono does not, so the layout runs here.
+            SendComment_Resize(this, EventArgs.Empty);
         }
 
         private void UpdateUI()

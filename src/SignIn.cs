@@ -465,6 +465,9 @@ namespace PicoBlogger
 						PicoSplash.picoModel.timeToCheckUpdate=DateTime.Now.AddMilliseconds(PicoSplash.picoModel.UpdateTimer).ToShortDateString();
 						PicoSplash.picoModel.picoDb.saveSettings();			
 
+                        // The notice to the helper is best effort; no listener there is ignored.
+                        try
+                        {
                         int port = 15040;
                         IPAddress ip = System.Net.IPAddress.Parse("127.0.0.1");
                         TcpClient tcpClient = new TcpClient(ip.ToString(), port);
@@ -476,6 +479,10 @@ namespace PicoBlogger
                         tcpClient = null;
                         networkStream.Close();
                         networkStream = null;
+                        }
+                        catch (Exception)
+                        {
+                        }
 
 						//save users's credential in database if user want or not
 						miniUser x2 =new miniUser();
@@ -542,6 +549,8 @@ namespace PicoBlogger
 					catch (Exception)
 					{
 					}
+					    // Mono ignores Close on a disabled form.
+					    this.Enabled=true;
 					    this.Close();
 						
 					}

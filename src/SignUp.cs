@@ -510,7 +510,9 @@ namespace PicoBlogger
                 #region Send Trigger to Update
                 // Connects to a local listener on the loopback port and sends the single byte 'T'.
                 // ReadByte then blocks until the listener answers or closes, so the form waits on
-                // the updater here. A refused connection throws out of this method.
+                // the updater here. A refused connection is ignored.
+                try
+                {
                 int portNo = 15040;
                 System.Net.IPAddress localAdd =    System.Net.IPAddress.Parse("127.0.0.1");
                 System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient(localAdd.ToString(),portNo);
@@ -524,6 +526,8 @@ namespace PicoBlogger
                 client = null;
                 nwStream.Close();
                 nwStream = null;
+                }
+                catch (Exception) { }
 
                 #endregion
 

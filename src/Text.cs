@@ -47,6 +47,8 @@ namespace PicoBlogger{
 			firstLinePos = (int)g.MeasureString("Body: ",titleFont).Width+(int)(parent.yRes*4);
 			textHeight = (int) g.MeasureString("this",textFont).Height;
 			g.Dispose();
+			// A new control is 0 wide under Mono; the lines are measured against the width it will have.
+			Width = parent.Width-(int)(parent.yRes * 6);
 			resetText("");
 			GotFocus += new System.EventHandler(Text_GotFocus);
 			this.KeyPress+= new System.Windows.Forms.KeyPressEventHandler(this.OnKeyPress);

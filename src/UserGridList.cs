@@ -812,7 +812,7 @@ namespace PicoBlogger
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void sendPM_Click(object sender, EventArgs e)
+		public void sendPM_Click(object sender, EventArgs e)
 		{
 			// Sending a private message needs a signed-in user. Otherwise the sign-in form is
 			// opened.
@@ -832,7 +832,7 @@ namespace PicoBlogger
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void userProfile_Click(object sender, EventArgs e)
+		public void userProfile_Click(object sender, EventArgs e)
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			PicoSplash.picoModel.InitiateUserProfile(drawUsers[selectedRow*maxCoulmn + selectedCoulmn].Id,0,0);
@@ -844,7 +844,7 @@ namespace PicoBlogger
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-        private void viewBlog_Click(object sender, EventArgs e)
+        public void viewBlog_Click(object sender, EventArgs e)
         {
 			Cursor.Current = Cursors.WaitCursor;
 

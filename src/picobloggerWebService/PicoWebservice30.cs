@@ -5,7 +5,14 @@ namespace PicoBlogger.picobloggerWebService {
     public class PicoWebservice30 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public PicoWebservice30() {
-            this.Url = System.Configuration.ConfigurationManager.AppSettings["PicoWebservice30"] ?? "http://www.mobilejournal.example/WebServices/Soap/Service.asmx";
+            this.Url = Setting("PicoWebservice30") ?? "http://www.mobilejournal.example/WebServices/Soap/Service.asmx";
+        }
+        
+        // Under Mono the first SOAP call puts System.Web's settings in place of ConfigurationManager.AppSettings,
+        // so the program's config file is read directly.
+        internal static string Setting(string key) {
+            System.Configuration.KeyValueConfigurationElement setting = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).AppSettings.Settings[key];
+            return setting == null ? null : setting.Value;
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://www.mobilejournal.example/SignUp", RequestNamespace="http://www.mobilejournal.example", ResponseNamespace="http://www.mobilejournal.example", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]

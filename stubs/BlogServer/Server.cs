@@ -271,6 +271,13 @@ namespace BlogServer
             }
             if (seg[0] == "attachments" && seg.Length == 2)
             {
+                // Attachment 0 is the newer client build: the update check queues it as a download row with
+                // id "0" (DashBoard.cs checkForUpdate, menuItem24_Click) and the helper fetches attachments/0.
+                if (seg[1] == "0" && Store.LatestVersion != "")
+                {
+                    type = "application/octet-stream";
+                    return new byte[Store.LatestVersionSize];
+                }
                 AttachmentRec a = Store.Attachments.FirstOrDefault(x => x.Id == LeadingInt(seg[1]));
                 if (a == null)
                     return null;

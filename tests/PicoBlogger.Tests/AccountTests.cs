@@ -76,7 +76,6 @@ namespace PicoBlogger.Tests
                 var ann = AddAnn(run);
                 DashBoard dash = run.Start();
                 SignIn form = OpenSignIn(dash);
-                ProgramRun.Field<CheckBox>(form, "RememberPasswordCheckbox").Checked = true;
                 Type(form, "txt_UserName", "ann");
                 Type(form, "txt_Password", "pw1");
                 ProgramRun.Field<CheckBox>(form, "RememberPasswordCheckbox").Checked = true;
@@ -212,6 +211,135 @@ namespace PicoBlogger.Tests
                     header.DrawToBitmap(shot, new Rectangle(0, 0, header.Width, header.Height));
                     Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(header.Height / 2, header.Height / 2).ToArgb());
                 }
+            }
+        }
+    
+        /// <summary>Go to > My profile > Edit: the SignUpUserProfile form.</summary>
+        static SignUpUserProfile OpenEditProfile(DashBoard dash)
+        {
+            Call(dash, "menuItem11_Click");
+            return ProgramRun.Model.fullUserProfile;
+        }
+
+        [Fact]
+        public void Edit_my_profile_and_photo_updates_the_server_and_shows_the_new_photo()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = StartSignedIn(run);
+                SignUpUserProfile form = OpenEditProfile(dash);
+                Assert.Equal("Oslo", ProgramRun.Field<TextBox>(form, "CityTextBox").Text);
+                Type(form, "CityTextBox", "Bergen");
+                string png = Path.Combine(Path.GetTempPath(), "acct-photo.png");
+                File.WriteAllBytes(png, Png(Color.Blue));
+                form.RefreshUserImage(png);
+                Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)ProgramRun.Field<PictureBox>(form, "UserImageBox").Image).GetPixel(5, 5).ToArgb());
+
+                Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Call(form, "menuItem1_Click"), "OK"));
+
+                var ann = run.Server.Store.Users.Single();
+                Assert.Equal("Bergen", ann.Profile.City);
+                Assert.Equal(Png(Color.Blue), ann.Photo);
+                Assert.Contains(",Bergen,", File.ReadAllText(FilePath("UserIn.csv")));
+                using (Bitmap shown = PicoModel.ReadBitmap(Path.Combine(FilePath("Users"), "ann")))
+                    Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(5, 5).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Edit_my_profile_requires_email_and_mobile_and_a_numeric_time_zone()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = StartSignedIn(run);
+                SignUpUserProfile form = OpenEditProfile(dash);
+                Type(form, "EmailTextBox", "");
+                Type(form, "CityTextBox", "Bergen");
+                Assert.Equal(new[] { "Please fill in all the required fields." }, ProgramRun.Answer(() => Call(form, "menuItem1_Click"), "OK"));
+                Type(form, "EmailTextBox", "ann@example.com");
+                Type(form, "TimeZoneTextBox", "two");
+                Assert.Equal("Please enter a valid time zone.", ProgramRun.Answer(() => Call(form, "menuItem1_Click"), "OK", "OK")[0]);
+                Assert.Equal("Oslo", run.Server.Store.Users.Single().Profile.City);
+            }
+        }
+
+        static System.Collections.Generic.List<string> ChangePassword(SignUpUserProfile form, string old, string password, string confirm, int boxes)
+        {
+            Call(form, "menuItem3_Click");
+            Type(form, "OldPasswordTextBox", old);
+            Type(form, "NewPasswordTextBox", password);
+            Type(form, "ConfirmPasswordTextBox", confirm);
+            return ProgramRun.Answer(() => Call(form, "menuItem1_Click"), Enumerable.Repeat("OK", boxes).ToArray());
+        }
+
+        [Fact]
+        public void Change_password_makes_the_server_accept_the_new_password_instead_of_the_old()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = StartSignedIn(run);
+                ChangePassword(OpenEditProfile(dash), "pw1", "pw9", "pw9", 0);
+                Assert.Equal("pw9", run.Server.Store.Users.Single().Password);
+
+                ProgramRun.Model.InitiateSignIn();
+                SignIn form = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
+                Assert.Equal(new[] { "The user name or password is not correct." }, SignInAs(form, "ann", "pw1", 1));
+            }
+        }
+
+        [Fact]
+        public void Change_password_checks_the_old_password_the_confirmation_and_empty_boxes()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                SignUpUserProfile form = OpenEditProfile(StartSignedIn(run));
+                Assert.Equal(new[] { "The old password is not correct." }, ChangePassword(form, "bad", "pw9", "pw9", 1));
+                Assert.Equal(new[] { "The new password and its confirmation do not match." }, ChangePassword(form, "pw1", "pw9", "pw8", 1));
+                Assert.Equal(new[] { "Please fill in all the required fields." }, ChangePassword(form, "pw1", "", "", 1));
+                Assert.Equal("pw1", run.Server.Store.Users.Single().Password);
+            }
+        }
+
+        /// <summary>A form that refuses to close when the program exits, so that Application.Exit ends no test run.</summary>
+        class ExitGuard : Form
+        {
+            public bool ExitCalled;
+
+            protected override void OnFormClosing(FormClosingEventArgs e)
+            {
+                ExitCalled |= e.CloseReason == CloseReason.ApplicationExitCall;
+                e.Cancel = e.CloseReason == CloseReason.ApplicationExitCall;
+            }
+        }
+
+        [Fact]
+        public void Exit_asks_first_then_closes_the_dashboard_stops_its_threads_and_exits()
+        {
+            using (ExitGuard guard = new ExitGuard())
+            using (ProgramRun run = new ProgramRun())
+            {
+                guard.Show();
+                DashBoard dash = run.Start();
+                Assert.Equal(new[] { "Do you want to exit?" }, ProgramRun.Answer(() => Call(dash, "menuItem1_Click"), "No"));
+                Assert.True(dash.Visible);
+
+                System.Threading.Thread listener = ProgramRun.Field<System.Threading.Thread>(dash, "AppRunning");
+                ProgramRun.Answer(() => Call(dash, "menuItem1_Click"), "Yes");
+                Assert.True(dash.IsDisposed);
+                Assert.True(listener.Join(5000));
+                Assert.True(guard.ExitCalled);
+            }
+        }
+
+        [Fact]
+        public void About_shows_the_application_version()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                Call(run.Start(), "menuItem7_Click");
+                About about = ProgramRun.Field<About>(ProgramRun.Model, "Aboutfrm");
+                Assert.True(about.Visible);
+                Assert.Contains("1.0.0", ProgramRun.Field<Label>(about, "label1").Text);
             }
         }
     }

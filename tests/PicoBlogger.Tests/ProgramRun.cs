@@ -30,7 +30,7 @@ namespace PicoBlogger.Tests
             foreach (string name in new[] { "PBIs", "Users", "MostRecent", "DashBoard" })
                 if (Directory.Exists(Path.Combine(Folder, name)))
                     Directory.Delete(Path.Combine(Folder, name), true);
-            Server.Start(new Uri(ConfigurationManager.AppSettings["serverIP"]).Port);
+            Server.Start(new Uri(ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["serverIP"].Value).Port);
         }
 
         public static PicoModel Model
@@ -119,6 +119,14 @@ namespace PicoBlogger.Tests
 
         public void Dispose()
         {
+            // The dashboard's listeners on 15032 and 15037 end as the program's Exit ends them.
+            if (Model != null && Model.dashBoard != null)
+                foreach (string listener in new[] { "AppRunning", "DownLoadCheck" })
+                {
+                    System.Threading.Thread thread = Field<System.Threading.Thread>(Model.dashBoard, listener);
+                    if (thread != null)
+                        thread.Abort();
+                }
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 if (!(f is PicoSplash))
                     f.Dispose();

@@ -1,0 +1,412 @@
+extern alias blogserver;
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using BS = blogserver::BlogServer;
+
+namespace PicoBlogger.Tests
+{
+    /// <summary>Writing (jobs D1-D5) and my posts (E1 Outbox, E2 Drafts), sent through the helper process.</summary>
+    public class WritingTests
+    {
+        static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        static void Click(object form, string handler)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        static string Media(string name, int bytes = 100)
+        {
+            string path = Path.Combine(ProgramRun.Folder, "media", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            if (name.EndsWith(".png"))
+                using (Bitmap b = name.StartsWith("big") ? new Bitmap(1000, 750) : new Bitmap(64, 48))
+                {
+                    using (Graphics g = Graphics.FromImage(b))
+                        g.Clear(Color.Blue);
+                    b.Save(path, ImageFormat.Png);
+                }
+            else
+                File.WriteAllBytes(path, Enumerable.Range(0, bytes).Select(i => (byte)i).ToArray());
+            return path;
+        }
+
+        static bool HelperUp()
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", 15041))
+                    return true;
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Starts the program with ann (blog annblog at provider 100) signed in through the SignIn form, and waits
+        /// for the helper process the splash starts.
+        /// </summary>
+        static DashBoard StartSignedIn(ProgramRun run, out BS.BlogRec blog, Action<BS.UserRec> seed = null)
+        {
+            BS.UserRec ann = run.Server.Store.AddUser("ann", "pw1");
+            blog = run.Server.Store.AddBlog(ann.Id, 100, "annblog", "ann", "");
+            if (seed != null)
+                seed(ann);
+            // The helper reads PicoBlogger.exe.config beside it, where the build leaves the program's own (port 8085):
+            // give it this assembly's config (the in-process server).
+            File.Copy(typeof(WritingTests).Assembly.Location + ".config", Path.Combine(ProgramRun.Folder, "PicoBlogger.exe.config"), true);
+            DashBoard dash = run.Start();
+            Click(dash, "menuItem6_Click");
+            SignIn form = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
+            ProgramRun.Field<TextBox>(form, "txt_UserName").Text = "ann";
+            ProgramRun.Field<TextBox>(form, "txt_Password").Text = "pw1";
+            Click(form, "options_Click");
+            Assert.True(dash.userExist, "not signed in");
+            Assert.True(ProgramRun.WaitFor(HelperUp, 30000), "the helper did not start");
+            return dash;
+        }
+
+        /// <summary>New on the dashboard's toolbar.</summary>
+        static NewPostView New(DashBoard dash)
+        {
+            Call(dash, "newPost_KeyDown", null, new KeyEventArgs(Keys.Return));
+            return ProgramRun.Field<NewPostView>(ProgramRun.Model, "newPost");
+        }
+
+        /// <summary>Enter on a row of the form opens the text editor; the user types and presses OK.</summary>
+        static void Write(NewPostView post, Control row, string text)
+        {
+            Call(row, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            Assert.True(post.texEditor.Visible);
+            ProgramRun.Field<TextBox>(post.texEditor, "textBox1").Text = text;
+            Click(post.texEditor, "OK_Click");
+        }
+
+        /// <summary>Runs a menu handler that opens the picture picker, and answers the file dialog with path.</summary>
+        static void Pick(object form, string handler, string path)
+        {
+            bool answered = false;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Button open = ProgramRun.AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                    if (answered || open == null)
+                        continue;
+                    answered = true;
+                    // the file name box is the one that takes typing (the type box is a drop-down list)
+                    ProgramRun.AllControls(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    open.PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                Click(form, handler);
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            Assert.True(answered, "no file dialog");
+        }
+
+        static BS.PostRec WaitForPost(ProgramRun run, string title)
+        {
+            Assert.True(ProgramRun.WaitFor(() => run.Server.Store.Posts.Any(p => p.Title == title), 30000), "the post did not reach the server");
+            return run.Server.Store.Posts.Single(p => p.Title == title);
+        }
+
+        [Fact]
+        public void D1_new_photo_post_is_sent_by_the_helper_reaches_the_server_and_shows_on_the_dashboard()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                DashBoard dash = StartSignedIn(run, out blog);
+                NewPostView post = New(dash);
+                Assert.False(ProgramRun.Field<MenuItem>(post, "Post").Enabled);
+                Write(post, post.TitleControl, "Harbour");
+                Assert.True(ProgramRun.Field<MenuItem>(post, "Post").Enabled);
+                Write(post, post.textControl, "Boats at dawn");
+                post.resetTag("sea,boats");
+                Pick(post, "attachImage_Click", Media("harbour.png"));
+                Click(post, "Post_Click");
+
+                BS.PostRec sent = WaitForPost(run, "Harbour");
+                Assert.Equal(new object[] { blog.Id, "Boats at dawn", "sea,boats", true }, new object[] { sent.BlogId, sent.Body, sent.Tags, sent.Publish });
+                BS.AttachmentRec att = run.Server.Store.Attachments.Single(a => a.PostId == sent.Id);
+                Assert.Equal(new object[] { "harbour.png", 1, "image/png" }, new object[] { att.Title, att.ContentType, att.MimeType.ToLower() });
+                Assert.Equal(File.ReadAllBytes(Media("harbour.png")), att.Data);
+                Assert.True(post.IsDisposed);
+
+                // The dashboard's next refresh shows it, with its thumbnail fetched by the helper.
+                Click(dash, "timer1_Tick");
+                Assert.True(ProgramRun.WaitFor(() => ProgramRun.Model.DashBoardImages.Cast<PostEntry>().Any(p => p.titel == "Harbour") && dash.Enabled));
+                PostEntry shown = ProgramRun.Model.DashBoardImages.Cast<PostEntry>().First(p => p.titel == "Harbour");
+                Assert.True(ProgramRun.WaitFor(() => Directory.GetFiles(Path.Combine(ProgramRun.Folder, "PBIs"), "PBIs" + shown.thumbnailId + "*").Length > 0), "no thumbnail");
+            }
+        }
+
+        /// <summary>The Posts rows of picoDB.xml, or as the program does, of picoDB.bak while the file is rewritten.</summary>
+        static System.Data.DataRow[] Posts()
+        {
+            System.Data.DataSet ds = new System.Data.DataSet();
+            ds.ReadXmlSchema(Path.Combine(ProgramRun.Folder, "picoDB.xsd"));
+            try
+            {
+                ds.ReadXml(Path.Combine(ProgramRun.Folder, "picoDB.xml"));
+            }
+            catch (Exception)
+            {
+                ds.Clear();
+                ds.ReadXml(Path.Combine(ProgramRun.Folder, "picoDB.bak"));
+            }
+            return ds.Tables["Posts"].Rows.Cast<System.Data.DataRow>().ToArray();
+        }
+
+        /// <summary>
+        /// My posts > Outbox (0) or Drafts (1). The menu handlers keep their form in a local; PicoModel's
+        /// InitiateMainPosting opens the same form and keeps it where it can be reached.
+        /// </summary>
+        static MainPosting MyPosts(int tab)
+        {
+            ProgramRun.Model.InitiateMainPosting(tab);
+            return ProgramRun.Model.postItems;
+        }
+
+        static string[] Titles(Panel panel)
+        {
+            return panel.Controls.Cast<PostItem>().Select(i => i.itemTitel).ToArray();
+        }
+
+        [Fact]
+        public void D1_text_post_and_audio_video_and_other_file_attachments_reach_the_server_with_type_and_mime_from_the_file()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                NewPostView post = New(StartSignedIn(run, out blog));
+                Write(post, post.textControl, "Just words");
+                post.publish.Checked = false;
+                Click(post, "Post_Click");
+                Assert.True(ProgramRun.WaitFor(() => run.Server.Store.Posts.Any(p => p.Body == "Just words"), 30000));
+                Assert.False(run.Server.Store.Posts.Single().Publish);
+
+                post = New(ProgramRun.Model.dashBoard);
+                Write(post, post.TitleControl, "Mixed");
+                foreach (string name in new[] { "song.MP3", "clip.3gp", "notes.xyz" })
+                    post.attacheData(Media(name), -1);
+                Assert.Equal(ThumbnailType.Generic, post.currentPostType);
+                Click(post, "Post_Click");
+                BS.PostRec mixed = WaitForPost(run, "Mixed");
+                var sent = run.Server.Store.Attachments.Where(a => a.PostId == mixed.Id).OrderBy(a => a.Id).Select(a => a.Title + " " + a.MimeType.ToLower() + " " + a.ContentType);
+                Assert.Equal(new[] { "song.MP3 audio/mp3 2", "clip.3gp video/3gp 4", "notes.xyz  8" }, sent);
+                Assert.Equal(File.ReadAllBytes(Media("clip.3gp")), run.Server.Store.Attachments.Single(a => a.Title == "clip.3gp").Data);
+            }
+        }
+
+        [Fact]
+        public void D2_E2_save_and_cancel_keep_drafts_which_the_drafts_list_posts_edits_and_deletes()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                DashBoard dash = StartSignedIn(run, out blog);
+                NewPostView post = New(dash);
+                Write(post, post.TitleControl, "Draft one");
+                Click(post, "Save_Click");
+                post = New(dash);
+                Write(post, post.TitleControl, "Draft two");
+                Assert.Single(ProgramRun.Answer(() => Click(post, "Cancel_Click"), "Yes"));
+                post = New(dash);
+                Write(post, post.TitleControl, "Gone");
+                ProgramRun.Answer(() => Click(post, "Cancel_Click"), "No");
+                post = New(dash);
+                Write(post, post.TitleControl, "Draft three");
+                Click(post, "Save_Click");
+                Assert.Equal(new[] { "Draft one saved", "Draft two saved", "Draft three saved" }, Posts().Select(r => r["title"] + " " + r["state"]));
+                Assert.Empty(run.Server.Store.Posts);
+
+                // My posts > Drafts
+                MainPosting drafts = MyPosts(1);
+                Assert.Equal(new[] { "Draft one", "Draft two", "Draft three" }, Titles(ProgramRun.Field<Panel>(drafts, "savedPanel")));
+
+                // Edit the first: it opens in the editor; posted unchanged, it leaves the drafts.
+                Click(drafts, "menuItem5_Click");
+                post = ProgramRun.Field<NewPostView>(ProgramRun.Model, "newPost");
+                Assert.Equal("Draft one", post.TitleControl.getTitle());
+                Click(post, "Post_Click");
+                WaitForPost(run, "Draft one");
+                Click(drafts, "reLoadAll");
+                Assert.Equal(new[] { "Draft two", "Draft three" }, Titles(ProgramRun.Field<Panel>(drafts, "savedPanel")));
+
+                // Post the selected draft, then delete the other.
+                Click(drafts, "retryMenu_Click");
+                WaitForPost(run, "Draft two");
+                Assert.Equal(new[] { "Draft three" }, Titles(ProgramRun.Field<Panel>(drafts, "savedPanel")));
+                Click(drafts, "menuItem3_Click");
+                Assert.Empty(Posts());
+                Assert.True(ProgramRun.Field<Label>(drafts, "emptyLabel").Visible);
+                Assert.Equal(new[] { "Draft one", "Draft two" }, run.Server.Store.Posts.Select(p => p.Title).OrderBy(t => t));
+            }
+        }
+
+        [Fact]
+        public void D3_tags_are_added_searched_checked_into_the_post_and_removed_with_their_checks()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                File.WriteAllText(Path.Combine(ProgramRun.Folder, "Tags"), "1,news,T,");
+                BS.BlogRec blog;
+                NewPostView post = New(StartSignedIn(run, out blog));
+                Call(post.tagControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                TagsForm tags = ProgramRun.Field<TagsForm>(ProgramRun.Model, "tagForm");
+                ListView list = ProgramRun.Field<ListView>(tags, "listTags");
+                TextBox box = ProgramRun.Field<TextBox>(tags, "textBox1");
+                Func<string, string[]> add = name => { box.Text = name; return ProgramRun.Answer(() => Click(tags, "addMenu_Click"), "OK").ToArray(); };
+                Assert.Empty(add("cats"));
+                Assert.Empty(add("dogs"));
+                Assert.Single(add("cats"));
+                Assert.Single(add(" "));
+                Assert.Equal("1,news,T,2,cats,F,3,dogs,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
+
+                // Remove: nothing selected, a tag in use, then cats.
+                Assert.Single(ProgramRun.Answer(() => Click(tags, "removeMenu_Click"), "OK"));
+                list.Items[0].Selected = true;
+                Assert.Single(ProgramRun.Answer(() => Click(tags, "removeMenu_Click"), "OK"));
+                list.Items[0].Selected = false;
+                list.Items[1].Selected = true;
+                Click(tags, "removeMenu_Click");
+                Assert.Equal("1,news,T,3,dogs,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
+
+                // Search, check, OK: the post takes the checked tags.
+                Click(tags, "searchMenu_Click");
+                box.Text = "d";
+                Assert.Equal(new[] { "dogs" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                list.Items[0].Checked = true;
+                Click(tags, "menuItem1_Click");
+                Assert.Equal("dogs", post.tagControl.getTag());
+            }
+        }
+
+        [Fact]
+        public void D4_a_linked_blog_without_password_asks_for_it_refuses_an_empty_one_then_posts()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog, linked = null;
+                DashBoard dash = StartSignedIn(run, out blog, ann => linked = run.Server.Store.AddBlog(ann.Id, 7, "annlinked", "ann7", "http://elsewhere.example/"));
+                NewPostView post = New(dash);
+                int index = ProgramRun.Model.BlogAccountsArray.Cast<BlogInfo>().ToList().FindIndex(b => b.BlogName == "annlinked");
+                post.resetPostTo("annlinked", index);
+                Write(post, post.TitleControl, "Linked");
+                Assert.Single(ProgramRun.Answer(() => Click(post, "Post_Click"), "OK"));
+                AddBlogPassword ask = ProgramRun.Field<AddBlogPassword>(ProgramRun.Model, "bolgPassForm");
+                Assert.Single(ProgramRun.Answer(() => Click(ask, "menuItem1_Click"), "OK"));
+                ProgramRun.Field<TextBox>(ask, "textBox2").Text = "lpw";
+                Click(ask, "menuItem1_Click");
+                Assert.Contains(",lpw,annlinked", File.ReadAllText(Path.Combine(ProgramRun.Folder, "BlogAccountss.csv")));
+                Click(post, "Post_Click");
+                Assert.Equal(linked.Id, WaitForPost(run, "Linked").BlogId);
+            }
+        }
+
+        [Fact]
+        public void D5_preview_shows_a_photo_scaled_and_an_audio_file_as_its_icon()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                NewPostView post = New(StartSignedIn(run, out blog));
+                post.attacheData(Media("big.png"), -1);
+                post.attacheData(Media("song.mp3"), -1);
+                AttachmentsView view = ProgramRun.Field<AttachmentsView>(post, "attachments");
+                Call(view, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                PreviewMedia preview = ProgramRun.Field<PreviewMedia>(ProgramRun.Model, "Previewmedia");
+                Image photo = ProgramRun.Field<PictureBox>(preview, "picturebox").Image;
+                Assert.True(photo.Width <= preview.Width && photo.Height <= preview.Height && photo.Width >= preview.Width - 1, photo.Size + " " + preview.Size);
+                Assert.InRange(photo.Width - 4 * photo.Height / 3, -2, 2);
+                Assert.False(ProgramRun.Field<MenuItem>(preview, "playMenu").Enabled);
+
+                // The audio file: its icon, and Play (the device's player is not on this machine).
+                view.currentCoulmn = 1;
+                Call(view, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                preview = ProgramRun.Field<PreviewMedia>(ProgramRun.Model, "Previewmedia");
+                Assert.True(preview.Visible);
+                Assert.True(ProgramRun.Field<MenuItem>(preview, "playMenu").Enabled);
+                Assert.Equal(((Image)ProgramRun.Model.picoResourceManager.GetObject("Audio")).Size, ProgramRun.Field<PictureBox>(preview, "picturebox").Image.Size);
+            }
+        }
+
+        [Fact]
+        public void E1_outbox_shows_the_post_being_sent_with_progress_and_deletes_stops_and_retries()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                DashBoard dash = StartSignedIn(run, out blog);
+                // The server stand-in serves one request at a time under its store's lock: holding it keeps the
+                // first post sending.
+                System.Threading.Monitor.Enter(run.Server.Store);
+                try
+                {
+                    foreach (string title in new[] { "Slow", "Second" })
+                    {
+                        NewPostView post = New(dash);
+                        Write(post, post.TitleControl, title);
+                        post.attacheData(Media("harbour.png"), -1);
+                        Click(post, "Post_Click");
+                        Assert.True(ProgramRun.WaitFor(() => Posts().Any(r => (string)r["state"] == "sending")));
+                    }
+
+                    // My posts > Outbox
+                    MainPosting outbox = MyPosts(0);
+                    ProgressBar progress = ProgramRun.Field<ProgressBar>(outbox, "SendingProg");
+                    Assert.True(ProgramRun.WaitFor(() => progress.Value == 50), "no progress");
+                    Assert.Equal("Slow", ProgramRun.Field<PostItem>(outbox, "currentItem").itemTitel);
+                    Assert.Equal(new[] { "Second" }, Titles(ProgramRun.Field<Panel>(outbox, "pendingPanel")));
+
+                    // Delete the pending post, stop the one being sent.
+                    outbox.GetType().GetField("selectedOutboxIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(outbox, 1);
+                    Click(outbox, "menuItem3_Click");
+                    Assert.False(ProgramRun.Field<Panel>(outbox, "pendingPanel").Visible);
+                    outbox.GetType().GetField("selectedOutboxIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(outbox, 0);
+                    Click(outbox, "menuItem4_Click");
+                    Assert.Equal(new[] { "Slow canceled" }, Posts().Select(r => r["title"] + " " + r["state"]));
+                    Panel failed = ProgramRun.Field<Panel>(outbox, "failedPanel");
+                    Assert.Equal("canceled", failed.Controls.Cast<PostItem>().Single().itemState);
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(run.Server.Store);
+                }
+
+                // Retry the stopped post: it is sent, and the Outbox no longer lists it.
+                MainPosting box = ProgramRun.Model.postItems;
+                box.GetType().GetField("selectedOutboxIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(box, 1);
+                Click(box, "retryMenu_Click");
+                BS.PostRec sent = WaitForPost(run, "Slow");
+                Assert.Single(run.Server.Store.Attachments.Where(a => a.PostId == sent.Id));
+                Assert.DoesNotContain(run.Server.Store.Posts, p => p.Title == "Second");
+                Assert.True(ProgramRun.WaitFor(() => Posts().Length == 0));
+                Click(box, "reLoadAll");
+                Assert.True(ProgramRun.Field<Label>(box, "emptyLabel").Visible);
+            }
+        }
+    }
+}
