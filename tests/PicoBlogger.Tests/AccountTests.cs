@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
@@ -19,11 +20,6 @@ namespace PicoBlogger.Tests
         }
 
         /// <summary>Calls the private handler that a menu item or link calls.</summary>
-        static void Call(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-        }
-
         static void Type(object form, string box, string text)
         {
             ProgramRun.Field<TextBox>(form, box).Text = text;
@@ -44,7 +40,7 @@ namespace PicoBlogger.Tests
         /// <summary>Options > Sign In on the signed-out dashboard: the SignIn form.</summary>
         static SignIn OpenSignIn(DashBoard dash)
         {
-            Call(dash, "menuItem6_Click");
+            Click(dash, "menuItem6_Click");
             return ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
         }
 
@@ -53,7 +49,7 @@ namespace PicoBlogger.Tests
         {
             Type(form, "txt_UserName", user);
             Type(form, "txt_Password", password);
-            return ProgramRun.Answer(() => Call(form, "options_Click"), Enumerable.Repeat("OK", boxes).ToArray());
+            return ProgramRun.Answer(() => Click(form, "options_Click"), Enumerable.Repeat("OK", boxes).ToArray());
         }
 
         static blogserver::BlogServer.UserRec AddAnn(ProgramRun run)
@@ -79,7 +75,7 @@ namespace PicoBlogger.Tests
                 Type(form, "txt_UserName", "ann");
                 Type(form, "txt_Password", "pw1");
                 ProgramRun.Field<CheckBox>(form, "RememberPasswordCheckbox").Checked = true;
-                Call(form, "options_Click");
+                Click(form, "options_Click");
 
                 Assert.True(form.IsDisposed);
                 Assert.Equal("Dashboard - Hi ann,", dash.Text);
@@ -94,7 +90,7 @@ namespace PicoBlogger.Tests
                 form = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
                 Type(form, "txt_UserName", "ann");
                 Assert.Equal("%%%%", form.txt_Password.Text);
-                Call(form, "options_Click");
+                Click(form, "options_Click");
                 Assert.StartsWith(ann.Token + ",ann,pw1,", File.ReadAllText(FilePath("UserIn.csv")));
             }
         }
@@ -115,7 +111,7 @@ namespace PicoBlogger.Tests
 
         static SignUp OpenSignUp(DashBoard dash)
         {
-            Call(OpenSignIn(dash), "SignUpLinkLabel_Click");
+            Click(OpenSignIn(dash), "SignUpLinkLabel_Click");
             return ProgramRun.Field<SignUp>(ProgramRun.Model, "SignUpfrm");
         }
 
@@ -126,7 +122,7 @@ namespace PicoBlogger.Tests
             Type(form, "txt_confirm", confirm);
             Type(form, "txt_MobileNumber", "5559876");
             Type(form, "txt_Email", "bob@example.com");
-            return ProgramRun.Answer(() => Call(form, "Ok_Click"), button);
+            return ProgramRun.Answer(() => Click(form, "Ok_Click"), button);
         }
 
         [Fact]
@@ -181,7 +177,7 @@ namespace PicoBlogger.Tests
                 ProgramRun.Model.picoDb.insertNewPost(new UserPostInfo { titel = "draft", body = "b", creationTime = "", sizeString = "", targetBlogPass = "", state = "saved", attachmentPaths = new System.Collections.ArrayList(), tags = "" });
                 Assert.NotEmpty(ProgramRun.Model.picoDb.getSavedPosts());
 
-                Assert.Equal(new[] { "Signing out deletes your profile data from this device. Do you want to sign out?" }, ProgramRun.Answer(() => Call(dash, "menuItem6_Click"), "Yes"));
+                Assert.Equal(new[] { "Signing out deletes your profile data from this device. Do you want to sign out?" }, ProgramRun.Answer(() => Click(dash, "menuItem6_Click"), "Yes"));
 
                 foreach (string name in new[] { "UserIn.csv", "BlogAccountss.csv", "BlogServiceProviders.csv" })
                     Assert.False(File.Exists(FilePath(name)), name);
@@ -198,7 +194,7 @@ namespace PicoBlogger.Tests
             using (ProgramRun run = new ProgramRun())
             {
                 DashBoard dash = StartSignedIn(run);
-                Call(dash, "menuItem10_Click");
+                Click(dash, "menuItem10_Click");
                 ExistUserProfile view = ProgramRun.Field<ExistUserProfile>(ProgramRun.Model, "showExistUserProf");
                 Assert.True(view.Visible);
                 Assert.Equal("Ann", ProgramRun.Field<Label>(view, "firstnametext").Text);
@@ -217,7 +213,7 @@ namespace PicoBlogger.Tests
         /// <summary>Go to > My profile > Edit: the SignUpUserProfile form.</summary>
         static SignUpUserProfile OpenEditProfile(DashBoard dash)
         {
-            Call(dash, "menuItem11_Click");
+            Click(dash, "menuItem11_Click");
             return ProgramRun.Model.fullUserProfile;
         }
 
@@ -235,7 +231,7 @@ namespace PicoBlogger.Tests
                 form.RefreshUserImage(png);
                 Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)ProgramRun.Field<PictureBox>(form, "UserImageBox").Image).GetPixel(5, 5).ToArgb());
 
-                Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Call(form, "menuItem1_Click"), "OK"));
+                Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
 
                 var ann = run.Server.Store.Users.Single();
                 Assert.Equal("Bergen", ann.Profile.City);
@@ -255,21 +251,21 @@ namespace PicoBlogger.Tests
                 SignUpUserProfile form = OpenEditProfile(dash);
                 Type(form, "EmailTextBox", "");
                 Type(form, "CityTextBox", "Bergen");
-                Assert.Equal(new[] { "Please fill in all the required fields." }, ProgramRun.Answer(() => Call(form, "menuItem1_Click"), "OK"));
+                Assert.Equal(new[] { "Please fill in all the required fields." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
                 Type(form, "EmailTextBox", "ann@example.com");
                 Type(form, "TimeZoneTextBox", "two");
-                Assert.Equal("Please enter a valid time zone.", ProgramRun.Answer(() => Call(form, "menuItem1_Click"), "OK", "OK")[0]);
+                Assert.Equal("Please enter a valid time zone.", ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK", "OK")[0]);
                 Assert.Equal("Oslo", run.Server.Store.Users.Single().Profile.City);
             }
         }
 
         static System.Collections.Generic.List<string> ChangePassword(SignUpUserProfile form, string old, string password, string confirm, int boxes)
         {
-            Call(form, "menuItem3_Click");
+            Click(form, "menuItem3_Click");
             Type(form, "OldPasswordTextBox", old);
             Type(form, "NewPasswordTextBox", password);
             Type(form, "ConfirmPasswordTextBox", confirm);
-            return ProgramRun.Answer(() => Call(form, "menuItem1_Click"), Enumerable.Repeat("OK", boxes).ToArray());
+            return ProgramRun.Answer(() => Click(form, "menuItem1_Click"), Enumerable.Repeat("OK", boxes).ToArray());
         }
 
         [Fact]
@@ -320,11 +316,11 @@ namespace PicoBlogger.Tests
             {
                 guard.Show();
                 DashBoard dash = run.Start();
-                Assert.Equal(new[] { "Do you want to exit?" }, ProgramRun.Answer(() => Call(dash, "menuItem1_Click"), "No"));
+                Assert.Equal(new[] { "Do you want to exit?" }, ProgramRun.Answer(() => Click(dash, "menuItem1_Click"), "No"));
                 Assert.True(dash.Visible);
 
                 System.Threading.Thread listener = ProgramRun.Field<System.Threading.Thread>(dash, "AppRunning");
-                ProgramRun.Answer(() => Call(dash, "menuItem1_Click"), "Yes");
+                ProgramRun.Answer(() => Click(dash, "menuItem1_Click"), "Yes");
                 Assert.True(dash.IsDisposed);
                 Assert.True(listener.Join(5000));
                 Assert.True(guard.ExitCalled);
@@ -336,7 +332,7 @@ namespace PicoBlogger.Tests
         {
             using (ProgramRun run = new ProgramRun())
             {
-                Call(run.Start(), "menuItem7_Click");
+                Click(run.Start(), "menuItem7_Click");
                 About about = ProgramRun.Field<About>(ProgramRun.Model, "Aboutfrm");
                 Assert.True(about.Visible);
                 Assert.Contains("1.0.0", ProgramRun.Field<Label>(about, "label1").Text);

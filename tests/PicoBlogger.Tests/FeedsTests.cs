@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
@@ -15,17 +16,7 @@ namespace PicoBlogger.Tests
     /// </summary>
     public class FeedsTests
     {
-        static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
-        }
-
         /// <summary>Calls the handler that a menu item calls.</summary>
-        static void Click(object form, string handler)
-        {
-            Call(form, handler, null, EventArgs.Empty);
-        }
-
         static T OpenForm<T>() where T : Form
         {
             T form = null;
@@ -71,9 +62,6 @@ namespace PicoBlogger.Tests
         /// <summary>Starts the program and signs ann in through Options > Sign In.</summary>
         static DashBoard StartAsAnn(ProgramRun run)
         {
-            // The helper reads the server's address from PicoBlogger.exe.config beside it, but the build leaves the
-            // program's own config there (port 8085): give it this assembly's config (the in-process server).
-            File.Copy(typeof(FeedsTests).Assembly.Location + ".config", Path.Combine(ProgramRun.Folder, "PicoBlogger.exe.config"), true);
             DashBoard dash = run.Start();
             Click(dash, "menuItem6_Click");
             SignIn signIn = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");

@@ -22,6 +22,10 @@ namespace PicoBlogger.Tests
         public static readonly string Folder = Path.GetDirectoryName(typeof(PicoSplash).Assembly.Location);
         public readonly blogserver::BlogServer.Server Server = new blogserver::BlogServer.Server();
         public PicoSplash Splash;
+        /// <summary>Message boxes that no test answered: each is closed after 20 s so that the test fails, not hangs.</summary>
+        public readonly List<string> Unanswered = new List<string>();
+        readonly System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer();
+        readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
 
         public ProgramRun()
         {
@@ -30,6 +34,21 @@ namespace PicoBlogger.Tests
             foreach (string name in new[] { "PBIs", "Users", "MostRecent", "DashBoard" })
                 if (Directory.Exists(Path.Combine(Folder, name)))
                     Directory.Delete(Path.Combine(Folder, name), true);
+            watchdog.Interval = 1000;
+            watchdog.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.GetType().FullName.Contains("MessageBoxForm")).ToList())
+                {
+                    if (!seen.ContainsKey(f))
+                        seen[f] = DateTime.Now;
+                    else if (DateTime.Now - seen[f] > TimeSpan.FromSeconds(20))
+                    {
+                        Unanswered.Add(MessageText(f));
+                        f.Close();
+                    }
+                }
+            };
+            watchdog.Start();
             Server.Start(new Uri(ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["serverIP"].Value).Port);
         }
 
@@ -111,22 +130,50 @@ namespace PicoBlogger.Tests
             }
         }
 
+        /// <summary>Calls a method of one of the program's forms, as its menu item, key or timer does.</summary>
+        public static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>Runs the handler that a menu item's click runs.</summary>
+        public static void Click(object form, string handler)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
         /// <summary>Reads a private field of one of the program's forms, as the screen shows it.</summary>
         public static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
         }
 
+        /// <summary>
+        /// Ends the dashboard's listeners on 15032 and 15037 as the program's Exit does (DashBoard menuItem1_Click); a
+        /// disposed dashboard's would keep the ports from the next one's.
+        /// </summary>
+        public static void EndListeners()
+        {
+            if (Model == null || Model.dashBoard == null)
+                return;
+            Model.dashBoard.GetType().GetField("abortDownloading", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Model.dashBoard, true);
+            foreach (string listener in new[] { "AppRunning", "DownLoadCheck" })
+            {
+                Thread thread = Field<Thread>(Model.dashBoard, listener);
+                if (thread != null)
+                {
+                    thread.Abort();
+                    thread.Join(5000);
+                }
+            }
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
         public void Dispose()
         {
-            // The dashboard's listeners on 15032 and 15037 end as the program's Exit ends them.
-            if (Model != null && Model.dashBoard != null)
-                foreach (string listener in new[] { "AppRunning", "DownLoadCheck" })
-                {
-                    System.Threading.Thread thread = Field<System.Threading.Thread>(Model.dashBoard, listener);
-                    if (thread != null)
-                        thread.Abort();
-                }
+            watchdog.Stop();
+            EndListeners();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 if (!(f is PicoSplash))
                     f.Dispose();
@@ -151,6 +198,7 @@ namespace PicoBlogger.Tests
                 {
                 }
             }
+            Assert.Empty(Unanswered);
         }
     }
 }

@@ -7,17 +7,13 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
     /// <summary>Settings (jobs I1-I4), invite a friend (J) and the deferred start-up actions (L).</summary>
     public class SettingsTests
     {
-        static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
-        }
-
         static void Click(object form, string handler)
         {
             Call(form, handler, form, EventArgs.Empty);
@@ -104,6 +100,7 @@ namespace PicoBlogger.Tests
         /// <summary>Closes the program's screens and starts it again on the same files.</summary>
         static DashBoard Restart(ProgramRun run)
         {
+            ProgramRun.EndListeners();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 f.Dispose();
             DashBoard dash = run.Start();

@@ -9,22 +9,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using BS = blogserver::BlogServer;
+using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
     /// <summary>Writing (jobs D1-D5) and my posts (E1 Outbox, E2 Drafts), sent through the helper process.</summary>
     public class WritingTests
     {
-        static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        static void Click(object form, string handler)
-        {
-            Call(form, handler, null, EventArgs.Empty);
-        }
-
         static string Media(string name, int bytes = 100)
         {
             string path = Path.Combine(ProgramRun.Folder, "media", name);
@@ -64,9 +55,6 @@ namespace PicoBlogger.Tests
             blog = run.Server.Store.AddBlog(ann.Id, 100, "annblog", "ann", "");
             if (seed != null)
                 seed(ann);
-            // The helper reads PicoBlogger.exe.config beside it, where the build leaves the program's own (port 8085):
-            // give it this assembly's config (the in-process server).
-            File.Copy(typeof(WritingTests).Assembly.Location + ".config", Path.Combine(ProgramRun.Folder, "PicoBlogger.exe.config"), true);
             DashBoard dash = run.Start();
             Click(dash, "menuItem6_Click");
             SignIn form = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
