@@ -5,17 +5,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using BS = blogserver::BlogServer;
+using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
     /// <summary>Browsing and reading (jobs B1-B12, B14) against a seeded server stand-in.</summary>
     public class BrowsingTests
     {
-        static object Call(object o, string method, params object[] args)
-        {
-            return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
-        }
-
         static void Key(object o, string handler, Keys key)
         {
             Call(o, handler, o, new KeyEventArgs(key));
@@ -68,6 +64,12 @@ namespace PicoBlogger.Tests
             if (attachmentType != 0)
                 s.Attachments.Add(new BS.AttachmentRec { Id = s.NewId(), PostId = p.Id, ContentType = attachmentType, Extension = attachmentType == 4 ? "3gp" : "png", Data = Png() });
             return p;
+        }
+
+        // The comments a form's (internal) commentGridList shows.
+        static System.Collections.ArrayList Comments(object form, string grid)
+        {
+            return ProgramRun.Field<System.Collections.ArrayList>(ProgramRun.Field<Control>(form, grid), "allComments");
         }
 
         static string[] Titles(System.Collections.IEnumerable posts)
@@ -206,6 +208,194 @@ namespace PicoBlogger.Tests
                 Form profile = ProgramRun.Field<Form>(ProgramRun.Model, "showUserProf");
                 Assert.NotNull(profile);
                 Assert.Equal(bob, ProgramRun.Field<PicoBlogger.picobloggerWebService.User>(profile, "targetUser").Id);
+            }
+        }
+
+        [Fact]
+        public void B4_latest_comments_list_the_site_s_comments_newest_first_and_open_one()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                Seed(run, 2);
+                DashBoard dash = run.Start();
+                Key(dash, "Comments_KeyDown", Keys.Return);
+                RecentComment recent = ProgramRun.Model.recentComment;
+                Assert.True(ProgramRun.WaitFor(() => Comments(recent, "gridList").Count == 2 && recent.Enabled));
+                Assert.Equal("Second comment", ((CommentInfo)Comments(recent, "gridList")[0]).content);
+                Call(recent, "menuItem3_Click", recent, EventArgs.Empty);
+                ViewComment view = ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr");
+                Assert.Equal("Second comment", ProgramRun.Field<Label>(view, "bodyLabel").Text);
+                Assert.Equal("Post 1", ProgramRun.Field<Label>(view, "titelLabel").Text);
+            }
+        }
+
+        [Fact]
+        public void B7_B8_B9_view_a_post_then_all_its_comments_then_one_comment()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.PostRec[] posts = Seed(run, 2);
+                BS.Store s = run.Server.Store;
+                for (int i = 3; i <= 6; i++)
+                    s.Comments.Add(new BS.CommentRec { Id = s.NewId(), PostId = posts[0].Id, AuthorId = s.UserByName("bob").Id, Content = "Comment " + i, Created = DateTime.UtcNow.AddSeconds(i - 60) });
+                DashBoard dash = run.Start();
+                GridList grid = ProgramRun.Field<GridList>(dash, "gridList");
+                Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 2)));
+                grid.Focus();
+                Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Assert.Equal(posts[0].Id, ProgramRun.Model.targetOpenPost.id);
+                Choose("PostView", "View Post");
+                PostViewer viewer = ProgramRun.Model.postViewer;
+                Assert.NotNull(viewer);
+                Assert.Equal("Body 1", viewer.targetPost.body);
+                Assert.Equal(1, viewer.targetPost.attachmentList.Count);
+                Assert.NotNull(viewer.postGridList);
+                Assert.Equal(new[] { "Comment 6", "Comment 5", "Comment 4", "Comment 3" }, viewer.targetPost.commentList.Cast<CommentInfo>().Select(c => c.content).ToArray());
+                Assert.True(ProgramRun.Field<Control>(viewer, "viewTotalComments").Visible);
+
+                Key(viewer, "viewTotalComments_KeyDown", Keys.Return);
+                RecentComment all = ProgramRun.Model.recentComment;
+                Assert.True(ProgramRun.WaitFor(() => Comments(all, "gridList").Count == 6 && all.Enabled));
+                Assert.Equal("First comment", ((CommentInfo)Comments(all, "gridList")[5]).content);
+
+                Key(viewer, "commentItem_KeyDown", Keys.Down);
+                Key(viewer, "commentItem_KeyDown", Keys.Return);
+                ViewComment view = ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr");
+                Assert.Equal("Comment 5", ProgramRun.Field<Label>(view, "bodyLabel").Text);
+                Assert.Equal("Post 1", ProgramRun.Field<Label>(view, "titelLabel").Text);
+                Assert.StartsWith("bob", ProgramRun.Field<Label>(view, "userNameLabel").Text);
+                Call(view, "menuItem4_Click", view, EventArgs.Empty);
+                Assert.Equal("bob", Profile().Name);
+            }
+        }
+
+        // Opens the blog of the dashboard's first post through the post's "View Blog".
+        static BlogViewer OpenBlog(DashBoard dash, int posts)
+        {
+            Assert.True(ProgramRun.WaitFor(() => Loaded(dash, posts)), "dashboard");
+            ProgramRun.Model.targetOpenPost = (PostEntry)ProgramRun.Model.DashBoardImages[0];
+            Choose("PostView", "View Blog");
+            return ProgramRun.Model.blogViewer;
+        }
+
+        static bool Shows(BlogViewer blog, params string[] titles)
+        {
+            GenericGridList grid = ProgramRun.Field<GenericGridList>(blog, "gridList");
+            return blog.Enabled && grid.Visible && Titles(grid.GridListImages).SequenceEqual(titles);
+        }
+
+        [Fact]
+        public void B10_blog_viewer_shows_a_month_pages_on_and_steps_through_months_even_an_empty_one()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.PostRec[] posts = Seed(run, 1);
+                DateTime month = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
+                AddPost(run, posts[0], "Last month", month.AddHours(-1), 1, 0);
+                for (int i = 2; i <= 700; i++)
+                    AddPost(run, posts[0], "Post " + i, DateTime.Now.AddSeconds(-i), 1, 0);
+                DashBoard dash = run.Start();
+                BlogViewer blog = OpenBlog(dash, Math.Min(701, ProgramRun.Field<GridList>(dash, "gridList").aPageSize));
+                GenericGridList grid = ProgramRun.Field<GenericGridList>(blog, "gridList");
+                int size = grid.PageSize;
+                Assert.True(ProgramRun.WaitFor(() => Shows(blog, Enumerable.Range(1, size).Select(i => "Post " + i).ToArray())), "page 1: " + string.Join(",", Titles(grid.GridListImages)));
+                Assert.Equal(700, grid.TotalNumber);
+
+                blog.selectedControlIndex = 2;
+                Key(blog, "panel3_KeyDown", Keys.Return);
+                Assert.True(ProgramRun.WaitFor(() => grid.PageIndex == 2 && Shows(blog, Enumerable.Range(size + 1, Math.Min(size, 700 - size)).Select(i => "Post " + i).ToArray())), "page 2: " + string.Join(",", Titles(grid.GridListImages)));
+
+                // << to last month, << to an empty month (the grid hides), >> back to last month.
+                foreach (var step in new[] { new { Arrow = 4, Expect = new[] { "Last month" } }, new { Arrow = 4, Expect = new string[0] }, new { Arrow = 3, Expect = new[] { "Last month" } } })
+                {
+                    blog.selectedControlIndex = step.Arrow;
+                    Key(blog, "panel2_KeyDown", Keys.Return);
+                    Assert.True(ProgramRun.WaitFor(() => step.Expect.Length == 0 ? blog.Enabled && !grid.Visible && grid.TotalNumber == 0 : Shows(blog, step.Expect)), "month " + ProgramRun.Model.blogViewrMonth);
+                }
+                Assert.Equal(month.AddMonths(-1).Month, ProgramRun.Model.blogViewrMonth);
+            }
+        }
+
+        [Fact]
+        public void B11_blog_options_show_the_blog_s_most_popular_posts_and_its_recent_comments()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.PostRec[] posts = Seed(run, 2);
+                BS.Store s = run.Server.Store;
+                BS.BlogRec other = s.AddBlog(s.UserByName("bob").Id, 100, "bobblog", "bob", "");
+                BS.PostRec elsewhere = AddPost(run, posts[0], "Bob's hit", DateTime.UtcNow.AddDays(-1), 99, 0);
+                elsewhere.BlogId = other.Id;
+                s.Comments.Add(new BS.CommentRec { Id = s.NewId(), PostId = elsewhere.Id, AuthorId = s.UserByName("ann").Id, Content = "Elsewhere", Created = DateTime.UtcNow });
+                DashBoard dash = run.Start();
+                BlogViewer blog = OpenBlog(dash, 3);
+                Assert.True(ProgramRun.WaitFor(() => blog.Enabled), "blog");
+
+                Call(blog, "menuItem5_Click", blog, EventArgs.Empty);
+                MostPopular popular = ProgramRun.Model.mostPopular;
+                Assert.True(ProgramRun.WaitFor(() => popular.gridList.GridListImages.Count == 2), "popular");
+                Assert.Equal(new[] { "Post 1", "Post 2" }, Titles(popular.gridList.GridListImages));
+
+                Call(blog, "menuItem6_Click", blog, EventArgs.Empty);
+                RecentComment recent = ProgramRun.Model.recentComment;
+                Assert.True(ProgramRun.WaitFor(() => Comments(recent, "gridList").Count == 2 && recent.Enabled), "comments " + Comments(recent, "gridList").Count);
+                Assert.Equal(new[] { "Second comment", "First comment" }, Comments(recent, "gridList").Cast<CommentInfo>().Select(c => c.content).ToArray());
+            }
+        }
+
+        static PicoBlogger.picobloggerWebService.User Profile()
+        {
+            Form profile = ProgramRun.Field<Form>(ProgramRun.Model, "showUserProf");
+            Assert.False(profile.IsDisposed, "the profile closed");
+            return ProgramRun.Field<PicoBlogger.picobloggerWebService.User>(profile, "targetUser");
+        }
+
+        [Fact]
+        public void B12_user_profile_opens_for_a_post_s_author_and_a_blog_s_owner()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                Seed(run, 1);
+                BS.UserRec ann = run.Server.Store.UserByName("ann");
+                ann.Profile.FirstName = "Annie";
+                ann.Profile.Birthday = "19840307";
+                ann.Photo = Png();
+                DashBoard dash = run.Start();
+                Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 1)));
+                ProgramRun.Model.targetOpenPost = (PostEntry)ProgramRun.Model.DashBoardImages[0];
+                Choose("PostView", "View User Profile");
+                Assert.Equal("ann", Profile().Name);
+                Assert.Equal("Annie", Profile().FirstName);
+                Assert.Equal(new DateTime(1984, 3, 7).ToLongDateString(), Profile().Birthday);
+
+                BlogViewer blog = OpenBlog(dash, 1);
+                Assert.True(ProgramRun.WaitFor(() => blog.Enabled));
+                Call(blog, "menuItem4_Click", blog, EventArgs.Empty);
+                Assert.Equal(ann.Id, Profile().Id);
+            }
+        }
+
+        [Fact]
+        public void B14_view_blog_of_a_user_with_two_blogs_lets_one_be_picked()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.PostRec[] posts = Seed(run, 1);
+                BS.BlogRec second = run.Server.Store.AddBlog(posts[0].AuthorId, 100, "annsecond", "ann", "");
+                AddPost(run, posts[0], "In the second blog", DateTime.Now.AddMinutes(-5), 1, 0).BlogId = second.Id;
+                DashBoard dash = run.Start();
+                Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 2)));
+                ProgramRun.Model.targetOpenPost = (PostEntry)ProgramRun.Model.DashBoardImages[0];
+                Choose("PostView", "View User Profile");
+                Form profile = ProgramRun.Field<Form>(ProgramRun.Model, "showUserProf");
+                Call(profile, "menuItem6_Click", profile, EventArgs.Empty);
+                UserBlogAccounts pick = ProgramRun.Field<UserBlogAccounts>(ProgramRun.Model, "userBlogAccount");
+                Assert.NotNull(pick);
+                Key(pick, "UserBlogAccounts_KeyDown", Keys.Down);
+                Key(pick, "UserBlogAccounts_KeyDown", Keys.Return);
+                Assert.Equal(second.Id, ProgramRun.Model.targetBlog.blogId);
+                BlogViewer blog = ProgramRun.Model.blogViewer;
+                Assert.True(ProgramRun.WaitFor(() => Shows(blog, "In the second blog")));
             }
         }
     }
