@@ -384,47 +384,7 @@ namespace PicoBlogger
                 }
             }
 
-            Bitmap pBuffer = new Bitmap(panel3.Width, panel3.Height);
-            Graphics gBuffer = Graphics.FromImage(pBuffer);
-            gBuffer.FillRectangle(new SolidBrush(Color.White), panel3.ClientRectangle);
-
-            string pageInfo = "Page " + pageIndex + " of " + totalPages;
-            int paggingHeight = (int)gBuffer.MeasureString("<<", PicoSplash.picoModel.paggingFont).Height;
-            int paggingButtonWidth = (int)gBuffer.MeasureString("<<", PicoSplash.picoModel.paggingFont).Width;
-            int paggingInfoWidth = (int)gBuffer.MeasureString(pageInfo, PicoSplash.picoModel.paggingFont).Width;
-            int ypos = (panel3.Height - paggingHeight) / 2 - 2;
-            int ypos2 = (panel3.Height - paggingHeight) / 2;
-
-            drawPaggingButton(gBuffer, "<<", 1, pageIndex > 1, 1, ypos, ypos2, paggingButtonWidth, paggingHeight);
-            gBuffer.DrawString(pageInfo, PicoSplash.picoModel.paggingFont, bActiveShow, (Width - paggingInfoWidth) / 2, ypos2);
-            drawPaggingButton(gBuffer, ">>", 2, pageIndex < totalPages, panel3.Width - paggingButtonWidth - 8, ypos, ypos2, paggingButtonWidth, paggingHeight);
-
-            e.Graphics.DrawImage(pBuffer, 0, 0);
-            pBuffer.Dispose();
-            gBuffer.Dispose();
-        }
-
-        /// <summary>
-        /// draw one paging button: filled when selected, framed when usable, gray when not
-        /// </summary>
-        private void drawPaggingButton(Graphics gBuffer, string text, int index, bool usable, int x, int ypos, int ypos2, int w, int h)
-        {
-            if (!usable)
-            {
-                gBuffer.FillRectangle(new SolidBrush(Color.LightGray), x, ypos, w + 5, h + 5);
-                gBuffer.DrawString(text, PicoSplash.picoModel.paggingFont, new SolidBrush(Color.White), x + 3, ypos2);
-            }
-            else if (selectedControlIndex == index)
-            {
-                gBuffer.FillRectangle(bActiveShow, x, ypos, w + 5, h + 5);
-                gBuffer.DrawString(text, PicoSplash.picoModel.paggingFont, new SolidBrush(Color.White), x + 3, ypos2);
-            }
-            else
-            {
-                gBuffer.DrawRectangle(p, x, ypos, w + 5, h + 5);
-                gBuffer.DrawRectangle(p, x + 1, ypos + 1, w + 3, h + 3);
-                gBuffer.DrawString(text, PicoSplash.picoModel.paggingFont, bActiveShow, x + 3, ypos2);
-            }
+            panel3.PaintPager(e.Graphics, pageIndex, totalPages, selectedControlIndex, Width, bActiveShow, p);
         }
 
         private void menuItem1_Click(object sender, EventArgs e)

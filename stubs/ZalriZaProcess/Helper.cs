@@ -267,10 +267,13 @@ namespace ZalriZaProcess
             return ds;
         }
 
+        // Written aside and renamed into place, so that the program, which rewrites the file too, never meets a
+        // half-written or interleaved one from this side.
         private void Save(DataSet ds)
         {
-            ds.WriteXml(FilePath("picoDB.xml"));
-            File.Copy(FilePath("picoDB.xml"), FilePath("picoDB.bak"), true);
+            ds.WriteXml(FilePath("picoDB.new"));
+            File.Copy(FilePath("picoDB.new"), FilePath("picoDB.bak"), true);
+            File.Replace(FilePath("picoDB.new"), FilePath("picoDB.xml"), null);
         }
 
         private DataRow First(string table, string state)

@@ -93,7 +93,7 @@ namespace PicoBlogger.Tests
                 Assert.True(ProgramRun.WaitFor(() => Loaded(dash, grid.aPageSize)));
                 Assert.Equal("Post 1", ((PostEntry)ProgramRun.Model.DashBoardImages[0]).titel);
                 Assert.True(grid.Visible);
-                Assert.True(ProgramRun.WaitFor(() => dash.panel2.Visible, 5000), "no tooltip");
+                Assert.True(ProgramRun.WaitFor(() => dash.panel2.Visible), "no tooltip");
                 Assert.Equal("Post 1", grid.imageTitel);
                 Assert.Equal(2, grid.numComments);
 

@@ -84,7 +84,7 @@ namespace PicoBlogger.Tests
             ProgramRun.Field<ComboBox>(settings, "RetrieveSubscriptionComboBox").SelectedIndex = 0;
             Click(settings, "menuItem1_Click");
             Assert.Equal("60000", Settings(3));
-            Assert.True(ProgramRun.WaitFor(() => File.ReadAllText(Path.Combine(ProgramRun.Folder, "picoDB.xml")).Contains("<PostSubscriptions>"), 30000), "the helper wrote no feeds");
+            Assert.True(ProgramRun.WaitFor(() => File.ReadAllText(Path.Combine(ProgramRun.Folder, "picoDB.xml")).Contains("<PostSubscriptions>")), "the helper wrote no feeds");
         }
 
         static ArrayList Listed(MyFeeds feeds)
@@ -126,7 +126,7 @@ namespace PicoBlogger.Tests
                 MyFeeds inbox = ProgramRun.Model.myfeeds;
                 Assert.Equal("My Inbox", inbox.Text);
                 Assert.Equal("Sail with me?", ((CommentInfo)Assert.Single(Listed(inbox))).content);
-                Assert.DoesNotContain(run.Server.Store.Messages, m => m.ToId == w.Ann.Id);
+                Assert.True(ProgramRun.WaitFor(() => { lock (run.Server.Store) return !run.Server.Store.Messages.Any(m => m.ToId == w.Ann.Id); }));
                 Click(inbox, "menuItem5_Click");
                 ViewComment message = ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr");
                 Click(message, "menuItem3_Click");

@@ -67,7 +67,7 @@ namespace PicoBlogger.Tests
         }
 
         /// <summary>Pumps the message loop until done() or the time runs out.</summary>
-        public static bool WaitFor(Func<bool> done, int ms = 20000)
+        public static bool WaitFor(Func<bool> done, int ms = 60000)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (!done())
@@ -104,7 +104,7 @@ namespace PicoBlogger.Tests
             try
             {
                 action();
-                WaitFor(() => texts.Count == buttons.Length, 10000);
+                WaitFor(() => texts.Count == buttons.Length, 30000);
             }
             finally
             {

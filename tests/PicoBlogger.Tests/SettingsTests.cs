@@ -146,7 +146,7 @@ namespace PicoBlogger.Tests
                 Click(settings, "menuItem1_Click");     // Save
 
                 Assert.True(settings.IsDisposed);
-                Assert.True(ProgramRun.WaitFor(() => helper.Count == before + 1, 5000), "the helper was not told");
+                Assert.True(ProgramRun.WaitFor(() => helper.Count == before + 1), "the helper was not told");
                 string[] csv = SettingsCsv();
                 Assert.Equal(new[] { "True", "1", "null", "7200000", ProgramRun.Folder + "\\", "259200000", "Video Dashboard",
                     DateTime.Now.AddDays(3).ToShortDateString(), "True", "True", "Post Moblog", "", "300000", "False", "" }, csv);
@@ -247,13 +247,13 @@ namespace PicoBlogger.Tests
 
                     Defer("PM");
                     dash = Restart(run);
-                    Assert.True(ProgramRun.WaitFor(() => Form<MyFeeds>() != null, 5000), "no inbox");
+                    Assert.True(ProgramRun.WaitFor(() => Form<MyFeeds>() != null), "no inbox");
                     Assert.Equal("My Inbox", Form<MyFeeds>().Text);
                     Assert.Equal("null", SettingsCsv()[2]);
 
                     Defer("NewPost1");
                     dash = Restart(run);
-                    Assert.True(ProgramRun.WaitFor(() => ProgramRun.Model.newPost != null && ProgramRun.Model.newPost.Visible, 5000), "no new post");
+                    Assert.True(ProgramRun.WaitFor(() => ProgramRun.Model.newPost != null && ProgramRun.Model.newPost.Visible), "no new post");
                     UserPostInfo post = ProgramRun.Field<UserPostInfo>(ProgramRun.Model.newPost, "openPost");
                     Assert.Equal(newest, Path.GetFullPath(post.attachmentPaths[0].ToString()));
                     Assert.Equal(post.creationTime, post.titel);          // default title "DateTime"

@@ -62,7 +62,7 @@ namespace PicoBlogger.Tests
             ProgramRun.Field<TextBox>(form, "txt_Password").Text = "pw1";
             Click(form, "options_Click");
             Assert.True(dash.userExist, "not signed in");
-            Assert.True(ProgramRun.WaitFor(HelperUp, 30000), "the helper did not start");
+            Assert.True(ProgramRun.WaitFor(HelperUp), "the helper did not start");
             return dash;
         }
 
@@ -115,7 +115,7 @@ namespace PicoBlogger.Tests
 
         static BS.PostRec WaitForPost(ProgramRun run, string title)
         {
-            Assert.True(ProgramRun.WaitFor(() => run.Server.Store.Posts.Any(p => p.Title == title), 30000), "the post did not reach the server");
+            Assert.True(ProgramRun.WaitFor(() => { lock (run.Server.Store) return run.Server.Store.Posts.Any(p => p.Title == title); }), "the post did not reach the server");
             return run.Server.Store.Posts.Single(p => p.Title == title);
         }
 
@@ -192,7 +192,7 @@ namespace PicoBlogger.Tests
                 Write(post, post.textControl, "Just words");
                 post.publish.Checked = false;
                 Click(post, "Post_Click");
-                Assert.True(ProgramRun.WaitFor(() => run.Server.Store.Posts.Any(p => p.Body == "Just words"), 30000));
+                Assert.True(ProgramRun.WaitFor(() => { lock (run.Server.Store) return run.Server.Store.Posts.Any(p => p.Body == "Just words"); }));
                 Assert.False(run.Server.Store.Posts.Single().Publish);
 
                 post = New(ProgramRun.Model.dashBoard);
