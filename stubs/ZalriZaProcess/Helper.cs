@@ -393,6 +393,9 @@ namespace ZalriZaProcess
                 }
                 catch (Exception)
                 {
+                    // picoDB.xml met while the program rewrote it: look again shortly.
+                    Thread.Sleep(500);
+                    postsWaiting.Set();
                 }
             }
         }
@@ -538,6 +541,9 @@ namespace ZalriZaProcess
                 }
                 catch (Exception)
                 {
+                    // picoDB.xml met while the program rewrote it: look again shortly.
+                    Thread.Sleep(500);
+                    downloadsWaiting.Set();
                 }
             }
         }

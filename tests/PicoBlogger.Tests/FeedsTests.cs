@@ -85,6 +85,8 @@ namespace PicoBlogger.Tests
             Click(settings, "menuItem1_Click");
             Assert.Equal("60000", Settings(3));
             Assert.True(ProgramRun.WaitFor(() => File.ReadAllText(Path.Combine(ProgramRun.Folder, "picoDB.xml")).Contains("<PostSubscriptions>")), "the helper wrote no feeds");
+            // The helper's notice on 15032 then opens a feed list; a list the test opens before it would be replaced.
+            Assert.True(ProgramRun.WaitFor(() => ProgramRun.Model.myfeeds != null), "no feed list opened");
         }
 
         static ArrayList Listed(MyFeeds feeds)

@@ -175,8 +175,15 @@ namespace PicoBlogger.Tests
             watchdog.Stop();
             EndListeners();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                // A disposed form's timers tick on; their handlers would run against the next run's program.
+                foreach (Control c in new Control[] { f }.Concat(AllControls(f)))
+                    foreach (var field in c.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+                        if (field.FieldType == typeof(System.Windows.Forms.Timer) && field.GetValue(c) != null)
+                            ((System.Windows.Forms.Timer)field.GetValue(c)).Stop();
                 if (!(f is PicoSplash))
                     f.Dispose();
+            }
             if (Splash != null)
                 Splash.Dispose();
             Application.DoEvents();

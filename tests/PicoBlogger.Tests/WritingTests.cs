@@ -116,7 +116,9 @@ namespace PicoBlogger.Tests
         static BS.PostRec WaitForPost(ProgramRun run, string title)
         {
             Assert.True(ProgramRun.WaitFor(() => { lock (run.Server.Store) return run.Server.Store.Posts.Any(p => p.Title == title); }), "the post did not reach the server");
-            return run.Server.Store.Posts.Single(p => p.Title == title);
+            // A stopped upload that had reached the server may be stored besides the one sent again: the newest.
+            lock (run.Server.Store)
+                return run.Server.Store.Posts.Last(p => p.Title == title);
         }
 
         [Fact]
