@@ -61,7 +61,14 @@ namespace BlogServer
 
         public void Stop()
         {
-            listener.Close();
+            try
+            {
+                listener.Close();
+            }
+            catch (NullReferenceException)
+            {
+                // Mono's HttpListener can fail so on a connection that ends while it closes; its socket is closed.
+            }
         }
 
         public string BlogUrl(BlogRec b)
