@@ -250,7 +250,7 @@ namespace PicoBlogger.Tests
                 WaitForPost(run, "Draft two");
                 Assert.Equal(new[] { "Draft three" }, Titles(ProgramRun.Field<Panel>(drafts, "savedPanel")));
                 Click(drafts, "menuItem3_Click");
-                Assert.Empty(Posts());
+                Assert.True(ProgramRun.WaitFor(() => Posts().Length == 0), "a sent or deleted post stayed in the store");
                 Assert.True(ProgramRun.Field<Label>(drafts, "emptyLabel").Visible);
                 Assert.Equal(new[] { "Draft one", "Draft two" }, run.Server.Store.Posts.Select(p => p.Title).OrderBy(t => t));
             }
