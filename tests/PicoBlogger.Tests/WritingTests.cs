@@ -115,7 +115,9 @@ namespace PicoBlogger.Tests
 
         static BS.PostRec WaitForPost(ProgramRun run, string title)
         {
-            Assert.True(ProgramRun.WaitFor(() => { lock (run.Server.Store) return run.Server.Store.Posts.Any(p => p.Title == title); }), "the post did not reach the server");
+            // The helper drops the post from picoDB.xml once the server has taken it; the program's next write of the
+            // file must not meet the helper's.
+            Assert.True(ProgramRun.WaitFor(() => !Posts().Any(r => (string)r["title"] == title)), "the post was not sent");
             // A stopped upload that had reached the server may be stored besides the one sent again: the newest.
             lock (run.Server.Store)
                 return run.Server.Store.Posts.Last(p => p.Title == title);
@@ -194,7 +196,7 @@ namespace PicoBlogger.Tests
                 Write(post, post.textControl, "Just words");
                 post.publish.Checked = false;
                 Click(post, "Post_Click");
-                Assert.True(ProgramRun.WaitFor(() => { lock (run.Server.Store) return run.Server.Store.Posts.Any(p => p.Body == "Just words"); }));
+                Assert.True(ProgramRun.WaitFor(() => Posts().Length == 0), "the post was not sent");
                 Assert.False(run.Server.Store.Posts.Single().Publish);
 
                 post = New(ProgramRun.Model.dashBoard);
@@ -250,7 +252,7 @@ namespace PicoBlogger.Tests
                 WaitForPost(run, "Draft two");
                 Assert.Equal(new[] { "Draft three" }, Titles(ProgramRun.Field<Panel>(drafts, "savedPanel")));
                 Click(drafts, "menuItem3_Click");
-                Assert.True(ProgramRun.WaitFor(() => Posts().Length == 0), "a sent or deleted post stayed in the store");
+                Assert.Empty(Posts());
                 Assert.True(ProgramRun.Field<Label>(drafts, "emptyLabel").Visible);
                 Assert.Equal(new[] { "Draft one", "Draft two" }, run.Server.Store.Posts.Select(p => p.Title).OrderBy(t => t));
             }
