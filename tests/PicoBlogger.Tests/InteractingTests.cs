@@ -239,24 +239,6 @@ namespace PicoBlogger.Tests
                 Assert.Equal(new[] { "Ann", "Lee", "ann@example.org", "5550100" }, contact.Take(4));
             }
         }
-    
-        /// <summary>Runs action, which opens the picture picker (WinForms' file dialog), and picks path in it.</summary>
-        static void Pick(Action action, string path)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => ProgramRun.AllControls(f).OfType<Button>().Any(b => b.Text.Replace("&", "") == "Open"));
-                if (dialog == null)
-                    return;
-                timer.Stop();
-                ProgramRun.AllControls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                ProgramRun.AllControls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
-            };
-            timer.Start();
-            action();
-            timer.Stop();
-        }
 
         [Fact]
         public void C7_Edit_my_published_post_title_body_tags_publish_and_its_attachments()

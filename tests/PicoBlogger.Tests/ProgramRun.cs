@@ -95,8 +95,11 @@ namespace PicoBlogger.Tests
                 {
                     if (!f.GetType().FullName.Contains("MessageBoxForm") || texts.Count >= buttons.Length)
                         continue;
+                    Button b = AllControls(f).OfType<Button>().First(x => x.Text.Replace("&", "") == buttons[texts.Count]);
+                    // Mono drops a click on a button that is not shown yet
+                    if (!b.CanSelect)
+                        continue;
                     texts.Add(MessageText(f));
-                    Button b = AllControls(f).OfType<Button>().First(x => x.Text.Replace("&", "") == buttons[texts.Count - 1]);
                     b.PerformClick();
                 }
             };
@@ -111,6 +114,38 @@ namespace PicoBlogger.Tests
                 timer.Stop();
             }
             return texts;
+        }
+
+        /// <summary>Runs action, which opens the picture picker (WinForms' file dialog), and picks path in it.</summary>
+        public static void Pick(Action action, string path)
+        {
+            DateTime clicked = DateTime.MinValue;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Button open = AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
+                    // a click before the dialog shows is dropped: click once it can take one, and again if it stays
+                    if (open == null || !open.CanSelect || DateTime.Now - clicked < TimeSpan.FromSeconds(2))
+                        continue;
+                    clicked = DateTime.Now;
+                    // the file name box is the one that takes typing (the type box is a drop-down list)
+                    AllControls(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                    open.PerformClick();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            Assert.True(clicked != DateTime.MinValue, "no file dialog");
         }
 
         static string MessageText(Form box)

@@ -78,7 +78,7 @@ namespace PicoBlogger.Tests
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.Modal && answer(f))
+                    if (f.Modal && f.Visible && answer(f))
                         timer.Stop();
             };
             timer.Start();

@@ -82,37 +82,6 @@ namespace PicoBlogger.Tests
             Click(post.texEditor, "OK_Click");
         }
 
-        /// <summary>Runs a menu handler that opens the picture picker, and answers the file dialog with path.</summary>
-        static void Pick(object form, string handler, string path)
-        {
-            bool answered = false;
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    Button open = ProgramRun.AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Open");
-                    if (answered || open == null)
-                        continue;
-                    answered = true;
-                    // the file name box is the one that takes typing (the type box is a drop-down list)
-                    ProgramRun.AllControls(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                    open.PerformClick();
-                }
-            };
-            timer.Start();
-            try
-            {
-                Click(form, handler);
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            Assert.True(answered, "no file dialog");
-        }
-
         static BS.PostRec WaitForPost(ProgramRun run, string title)
         {
             // The helper drops the post from picoDB.xml once the server has taken it; the program's next write of the
@@ -136,7 +105,7 @@ namespace PicoBlogger.Tests
                 Assert.True(ProgramRun.Field<MenuItem>(post, "Post").Enabled);
                 Write(post, post.textControl, "Boats at dawn");
                 post.resetTag("sea,boats");
-                Pick(post, "attachImage_Click", Media("harbour.png"));
+                Pick(() => Click(post, "attachImage_Click"), Media("harbour.png"));
                 Click(post, "Post_Click");
 
                 BS.PostRec sent = WaitForPost(run, "Harbour");
