@@ -21,8 +21,8 @@ namespace Microsoft.WindowsMobile.Forms
             {
                 dialog.Title = Title;
                 dialog.Filter = Filter + "|All Files|*.*";
-                if (System.IO.Directory.Exists(InitialDirectory))
-                    dialog.InitialDirectory = InitialDirectory;
+                // the device's folders (\My Documents\...) are not on this machine: the user's own folder instead
+                dialog.InitialDirectory = System.IO.Directory.Exists(InitialDirectory) ? InitialDirectory : System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                 DialogResult result = Owner == null ? dialog.ShowDialog() : dialog.ShowDialog(Owner);
                 FileName = dialog.FileName;
                 return result;
