@@ -290,53 +290,16 @@ namespace PicoBlogger
             panel3.Invalidate();
         }
 
-        /// <summary>
-        /// keys on the paging bar: Up and Left go back to the grid, Left/Right move between
-        /// "<<" (1) and ">>" (2), Return asks for the previous or next page
-        /// </summary>
         private void panel3_KeyDown(object sender, KeyEventArgs e)
         {
-            switch (e.KeyCode)
+            int page = panel3.PagerKeyDown(e.KeyCode, ref selectedControlIndex, pageIndex, totalPages, gridList);
+            if (page != pageIndex)
             {
-                case Keys.Up:
-                    gridList.Focus();
-                    selectedControlIndex = 0;
-                    break;
-                case Keys.Return:
-                    if (selectedControlIndex == 2 && pageIndex < totalPages)
-                    {
-                        timerLoadUsers.Enabled = false;
-                        prevPageIndex = pageIndex;
-                        pageIndex += 1;
-                        timerLoadUsers.Enabled = true;
-                    }
-                    else if (selectedControlIndex == 1 && pageIndex > 1)
-                    {
-                        timerLoadUsers.Enabled = false;
-                        prevPageIndex = pageIndex;
-                        pageIndex -= 1;
-                        timerLoadUsers.Enabled = true;
-                    }
-                    break;
-                case Keys.Left:
-                    if (selectedControlIndex == 2)
-                    {
-                        selectedControlIndex = 1;
-                    }
-                    else
-                    {
-                        gridList.Focus();
-                        selectedControlIndex = 0;
-                    }
-                    break;
-                case Keys.Right:
-                    if (selectedControlIndex == 1)
-                    {
-                        selectedControlIndex = 2;
-                    }
-                    break;
+                timerLoadUsers.Enabled = false;
+                prevPageIndex = pageIndex;
+                pageIndex = page;
+                timerLoadUsers.Enabled = true;
             }
-            panel3.Invalidate();
         }
 
         //fill the grid with the users of the new page after the paging number changed
@@ -370,21 +333,7 @@ namespace PicoBlogger
         /// </summary>
         private void panel3_Paint(object sender, PaintEventArgs e)
         {
-            // On the first page "<<" cannot be used, so focus moves to ">>"; on the last page it
-            // moves to "<<".
-            if (selectedControlIndex == 1 || selectedControlIndex == 2)
-            {
-                if (pageIndex == 1)
-                {
-                    selectedControlIndex = 2;
-                }
-                else if (pageIndex == totalPages)
-                {
-                    selectedControlIndex = 1;
-                }
-            }
-
-            panel3.PaintPager(e.Graphics, pageIndex, totalPages, selectedControlIndex, Width, bActiveShow, p);
+            panel3.PaintPager(e.Graphics, pageIndex, totalPages, ref selectedControlIndex, Width, bActiveShow, p);
         }
 
         private void menuItem1_Click(object sender, EventArgs e)

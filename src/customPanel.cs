@@ -38,8 +38,22 @@ namespace PicoBlogger
         /// a button is filled when selected (1 "<<", 2 ">>"), framed when usable and gray when not; the page
         /// label is centred on the form's width.
         /// </summary>
-        public void PaintPager(Graphics g, int pageIndex, int totalPages, int selectedControlIndex, int formWidth, Brush active, Pen frame)
+        public void PaintPager(Graphics g, int pageIndex, int totalPages, ref int selectedControlIndex, int formWidth, Brush active, Pen frame)
         {
+            // On the first page "<<" cannot be used, so focus moves to ">>"; on the last page it
+            // moves to "<<".
+            if (selectedControlIndex == 1 || selectedControlIndex == 2)
+            {
+                if (pageIndex == 1)
+                {
+                    selectedControlIndex = 2;
+                }
+                else if (pageIndex == totalPages)
+                {
+                    selectedControlIndex = 1;
+                }
+            }
+
             Bitmap pBuffer = new Bitmap(Width, Height);
             Graphics gBuffer = Graphics.FromImage(pBuffer);
             gBuffer.FillRectangle(new SolidBrush(Color.White), ClientRectangle);
@@ -76,6 +90,52 @@ namespace PicoBlogger
             g.DrawImage(pBuffer, 0, 0);
             pBuffer.Dispose();
             gBuffer.Dispose();
+        }
+
+        /// <summary>
+        /// keys on the paging bar: Up and Left go back to the grid, Left/Right move between
+        /// "<<" (1) and ">>" (2), Return asks for the previous or next page; returns the page asked for
+        /// (pageIndex when none)
+        /// </summary>
+        public int PagerKeyDown(Keys key, ref int selectedControlIndex, int pageIndex, int totalPages, Control grid)
+        {
+            int page = pageIndex;
+            switch (key)
+            {
+                case Keys.Up:
+                    grid.Focus();
+                    selectedControlIndex = 0;
+                    break;
+                case Keys.Return:
+                    if (selectedControlIndex == 2 && pageIndex < totalPages)
+                    {
+                        page = pageIndex + 1;
+                    }
+                    else if (selectedControlIndex == 1 && pageIndex > 1)
+                    {
+                        page = pageIndex - 1;
+                    }
+                    break;
+                case Keys.Left:
+                    if (selectedControlIndex == 2)
+                    {
+                        selectedControlIndex = 1;
+                    }
+                    else
+                    {
+                        grid.Focus();
+                        selectedControlIndex = 0;
+                    }
+                    break;
+                case Keys.Right:
+                    if (selectedControlIndex == 1)
+                    {
+                        selectedControlIndex = 2;
+                    }
+                    break;
+            }
+            Invalidate();
+            return page;
         }
         #endregion
     }
