@@ -364,7 +364,7 @@ namespace PicoBlogger.Tests
                 BS.PostRec sent = WaitForPost(run, "Slow");
                 Assert.Single(run.Server.Store.Attachments.Where(a => a.PostId == sent.Id));
                 Assert.DoesNotContain(run.Server.Store.Posts, p => p.Title == "Second");
-                Assert.True(ProgramRun.WaitFor(() => Posts().Length == 0));
+                Assert.Empty(Posts());
                 Click(box, "reLoadAll");
                 Assert.True(ProgramRun.Field<Label>(box, "emptyLabel").Visible);
             }
