@@ -8,7 +8,7 @@ namespace PicoBlogger
     /// <summary>
     /// Help > About: shows the application version. The soft key closes the form.
     /// </summary>
-    public class About : System.Windows.Forms.Form
+    public class About : PicoForm
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MainMenu mainMenu1;

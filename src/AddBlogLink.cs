@@ -12,7 +12,7 @@ namespace PicoBlogger
 	/// Form for adding an account on an outside blog service; the host field is shown only for
 	/// service types whose provider needs an end point.
 	/// </summary>
-	public class AddBlogLink : System.Windows.Forms.Form
+	public class AddBlogLink : PicoForm
 	{
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.MainMenu mainMenu1;

@@ -12,7 +12,7 @@ namespace PicoBlogger
     /// selectedIndex. justView picks what Return and Back do: open the blog, hand the choice back
     /// to the post being written, or show its fans.
     /// </summary>
-    public class BlogAccounts : System.Windows.Forms.Form
+    public class BlogAccounts : PicoForm
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MenuItem Back;

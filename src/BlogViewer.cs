@@ -10,7 +10,7 @@ using System.Net;
 using System.Threading;
 namespace PicoBlogger
 {
-	public class BlogViewer : System.Windows.Forms.Form
+	public class BlogViewer : PicoForm
 	{
         #region Variables Declaration
         System.Drawing.Font textFont = new Font(FontFamily.GenericSerif, 6, FontStyle.Regular );

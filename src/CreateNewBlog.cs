@@ -9,7 +9,7 @@ namespace PicoBlogger
     /// Form for creating a new blog on the blog server (provider 100); the name is required, the
     /// title and description may stay empty.
     /// </summary>
-    public class CreateNewBlog : Form
+    public class CreateNewBlog : PicoForm
     {
         private System.ComponentModel.IContainer components = null;
         private MainMenu mainMenu1;

@@ -16,7 +16,7 @@ namespace PicoBlogger
 	using System.Resources;
 	using System.Xml;
     using PicoBlogger.picobloggerWebService; 
-	public class DashBoard : System.Windows.Forms.Form
+	public class DashBoard : PicoForm
 	{
         private readonly SolidBrush bActiveControl = new SolidBrush(SystemColors.Control);
         private readonly SolidBrush bActiveControlD = new SolidBrush(Color.Blue);

@@ -10,7 +10,7 @@ namespace PicoBlogger
     /// Asks before removing an item of My Downloads. Remove deletes the downloaded file (an item
     /// still pending has none) and the item's DownLoads row, then rebuilds the downloads lists.
     /// </summary>
-    public class DeleteConfirmation : Form
+    public class DeleteConfirmation : PicoForm
     {
         private System.ComponentModel.IContainer components = null;
         private MainMenu mainMenu1;

@@ -20,7 +20,7 @@ namespace PicoBlogger
 	/// <summary>
 	/// Summary description for ExistUserProfile.
 	/// </summary>
-	public class ExistUserProfile : System.Windows.Forms.Form
+	public class ExistUserProfile : PicoForm
 	{
 		private System.ComponentModel.IContainer components;
 		private MainMenu mainMenu1;
@@ -202,8 +202,6 @@ namespace PicoBlogger
 			
 			
 			UpdateUI();
-			// The device fits a shown form to the screen, which raises Resize; Mono does not, so the layout runs here.
-			ExistUserProfile_Resize(this, EventArgs.Empty);
 		}
 		private void UpdateUI()
 		{

@@ -9,7 +9,7 @@ namespace PicoBlogger
     /// Shows the name, type, size and date of a downloaded file. A file that is not there (a
     /// failed download) shows its name and type only.
     /// </summary>
-    public class FileDetails : Form
+    public class FileDetails : PicoForm
     {
         private System.ComponentModel.IContainer components = null;
         private MainMenu mainMenu1;

@@ -8,7 +8,7 @@ using Microsoft.WindowsMobile.Forms;
 
 namespace PicoBlogger
 {
-	public class InviteFriend : System.Windows.Forms.Form
+	public class InviteFriend : PicoForm
 	{
 		private System.ComponentModel.IContainer components;
 

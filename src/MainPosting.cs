@@ -12,7 +12,7 @@ namespace PicoBlogger
 	/// <summary>
 	/// Summary description for MainPosting.
 	/// </summary>
-	public class MainPosting : System.Windows.Forms.Form
+	public class MainPosting : PicoForm
 	{
 		// my variables
 		private ArrayList outBox = new ArrayList();

@@ -14,7 +14,7 @@ namespace PicoBlogger
     /// Shows the most popular posts or videos in a paged grid.
     /// </summary>
     /// 
-    public class MostPopular : Form
+    public class MostPopular : PicoForm
     {
         #region "ArrayList"
 

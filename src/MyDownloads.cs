@@ -14,7 +14,7 @@ namespace PicoBlogger
     /// <summary>
     /// Shows the current, pending, failed and finished downloads.
     /// </summary>
-    public class MyDownloads : System.Windows.Forms.Form
+    public class MyDownloads : PicoForm
     {
         private PostItem currentItem;
         private DownLoadInfo currentDownLoading;

@@ -13,7 +13,7 @@ namespace PicoBlogger
     /// grid unsubscribes with it). Options sends the selected user a private message, opens the
     /// user's profile or blog, or deletes the selected fan or subscription.
     /// </summary>
-    public class MyFans : Form
+    public class MyFans : PicoForm
     {
         #region Variables
         private System.ComponentModel.IContainer components;

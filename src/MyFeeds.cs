@@ -14,7 +14,7 @@ namespace PicoBlogger
 	/// <summary>
 	/// Summary description for MyFeeds.
 	/// </summary>
-	public class MyFeeds : System.Windows.Forms.Form
+	public class MyFeeds : PicoForm
 	{
 
 		#region My Declaration

@@ -20,7 +20,7 @@ namespace PicoBlogger
     /// list is shared through PicoSplash.picoModel.arrayL, so only one instance should be editing
     /// at a time.
     /// </summary>
-    public class NewPostView : System.Windows.Forms.Form
+    public class NewPostView : PicoForm
 	{
         public float xRes, yRes;
         private int elementH, max;

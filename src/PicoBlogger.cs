@@ -93,7 +93,7 @@ namespace PicoBlogger
         }
     }
 
-    public class TextEditor : System.Windows.Forms.Form
+    public class TextEditor : PicoForm
     {
         private System.Windows.Forms.TextBox textBox1;
         private System.Windows.Forms.MainMenu mainMenu1;

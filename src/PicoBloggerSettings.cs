@@ -15,7 +15,7 @@ namespace PicoBlogger
 	/// time and chosen from the Options menu. Values are read from and written back to
 	/// PicoSplash.picoModel.
 	/// </summary>
-	public class PicoBloggerSettings : System.Windows.Forms.Form
+	public class PicoBloggerSettings : PicoForm
 	{
 		private System.ComponentModel.IContainer components;
 

@@ -14,7 +14,7 @@ namespace PicoBlogger {
     /// given to the constructor. Positions and sizes are design units multiplied by DpiX/100 or
     /// DpiY/100, so the same layout fits screens of any density.
     /// </summary>
-    public class PicoSearch : Form {
+    public class PicoSearch : PicoForm {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MainMenu mainMenu1;
         private System.Windows.Forms.MenuItem menuItem1;

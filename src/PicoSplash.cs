@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace PicoBlogger
 {
-	public class PicoSplash : System.Windows.Forms.Form
+	public class PicoSplash : PicoForm
 	{
 		public static PicoModel picoModel;
 		private System.Windows.Forms.PictureBox pictureBox1;

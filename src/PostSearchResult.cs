@@ -14,7 +14,7 @@ namespace PicoBlogger
     /// bar (panel3), a pop-up with the selected post's details (panel2) and a waiting box while a
     /// page loads.
     /// </summary>
-    public class PostSearchResult : Form
+    public class PostSearchResult : PicoForm
     {
         #region Variables
         private System.ComponentModel.IContainer components;

@@ -21,7 +21,7 @@ namespace PicoBlogger
 	/// selectedControlIndex: 0 is the info panel, 1 the grid, 2 the comment list and 3 the view-all
 	/// row.
 	/// </summary>
-	public class PostViewer : System.Windows.Forms.Form
+	public class PostViewer : PicoForm
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MainMenu mainMenu1;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Data;
 namespace PicoBlogger
 {
-	public class PreviewMedia : System.Windows.Forms.Form
+	public class PreviewMedia : PicoForm
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MainMenu mainMenu1;

@@ -16,7 +16,7 @@ namespace PicoBlogger
 	/// <summary>
 	/// Summary description for RecentComment.
 	/// </summary>
-	public class RecentComment : System.Windows.Forms.Form
+	public class RecentComment : PicoForm
 	{
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItem1;

@@ -333,7 +333,7 @@ namespace PicoBlogger
     using System.Windows.Forms;
 
 
-    public class AddBlogPassword : System.Windows.Forms.Form
+    public class AddBlogPassword : PicoForm
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.MainMenu mainMenu1;

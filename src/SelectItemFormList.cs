@@ -18,7 +18,7 @@ namespace PicoBlogger
     /// the OK menu act on the selected index. Those indices must stay in step with the order items
     /// are added in SelectItemFormList_Load.
     /// </summary>
-    public class SelectItemFormList : System.Windows.Forms.Form
+    public class SelectItemFormList : PicoForm
     {
         private System.ComponentModel.IContainer components;
         private MainMenu mainMenu1;

@@ -11,7 +11,7 @@ namespace PicoBlogger
     /// userNamePM. The mode is chosen by comparing this.Text with "Send Comment", so the type
     /// argument must be that exact string for comments.
     /// </summary>
-    public class SendComment : System.Windows.Forms.Form
+    public class SendComment : PicoForm
     {
         string userName;
         int w, h;
@@ -39,8 +39,6 @@ namespace PicoBlogger
             // come after it.
             UpdateUI();
             this.Text = type;
-            // The device fits a shown form to the screen, which raises Resize; Mono does not, so the layout runs here.
-            SendComment_Resize(this, EventArgs.Empty);
         }
 
         private void UpdateUI()

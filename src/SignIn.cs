@@ -12,7 +12,7 @@ using System.IO;
 
 namespace PicoBlogger
 {
-	public class SignIn : System.Windows.Forms.Form
+	public class SignIn : PicoForm
 	{
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MainMenu mainMenu1;

@@ -9,7 +9,7 @@ using System.Net;
 
 namespace PicoBlogger
 {
-	public class SignUp : System.Windows.Forms.Form
+	public class SignUp : PicoForm
 	{
         private System.ComponentModel.IContainer components;
         private MainMenu mainMenu1;

@@ -14,7 +14,7 @@ namespace PicoBlogger
     /// visible at a time. Each scrollable page has its own scroll bar, and the active page's bar is
     /// brought to the front.
     /// </summary>
-    public class SignUpUserProfile : Form
+    public class SignUpUserProfile : PicoForm
     {
         #region Private/Public Members
 

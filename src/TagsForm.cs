@@ -8,7 +8,7 @@ using System.Reflection;
 
 namespace PicoBlogger
 {
-   public class TagsForm : System.Windows.Forms.Form
+   public class TagsForm : PicoForm
     {
       private bool findTag = false;
       private bool selectAll = false;

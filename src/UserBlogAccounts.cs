@@ -10,7 +10,7 @@ namespace PicoBlogger
 	/// Form listing the given blogs, one per fixed-height row, with the selected row highlighted;
 	/// the choice can be opened in the viewer or subscribed to through the web service.
 	/// </summary>
-	public class UserBlogAccounts : System.Windows.Forms.Form
+	public class UserBlogAccounts : PicoForm
 	{
 		private System.ComponentModel.IContainer components;
 		private MainMenu mainMenu1;

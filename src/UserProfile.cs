@@ -10,7 +10,7 @@ using System.Net;
 
 namespace PicoBlogger
 {
-	public class UserProfile : System.Windows.Forms.Form
+	public class UserProfile : PicoForm
 	{
         private string reqStr;
         private SolidBrush bActiveControl = new SolidBrush(SystemColors.Control);

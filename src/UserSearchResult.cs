@@ -11,7 +11,7 @@ namespace PicoBlogger
     /// a paging bar (panel3). Enter on a user opens the user's profile; the pages are fetched
     /// through the search form's UserPage.
     /// </summary>
-    public class UserSearchResult : Form
+    public class UserSearchResult : PicoForm
     {
         #region Variables
         private System.ComponentModel.IContainer components;

@@ -17,7 +17,7 @@ namespace PicoBlogger
 	/// <summary>
 	/// Summary description for ViewComment.
 	/// </summary>
-	public class ViewComment : System.Windows.Forms.Form
+	public class ViewComment : PicoForm
 	{
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItem1;

@@ -376,7 +376,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B14_view_blog_of_a_user_with_two_blogs_lets_one_be_picked()
+        public void B14_view_blog_of_a_user_with_two_blogs_lets_one_be_picked_with_the_keys_and_subscribed()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -384,14 +384,21 @@ namespace PicoBlogger.Tests
                 BS.BlogRec second = run.Server.Store.AddBlog(posts[0].AuthorId, 100, "annsecond", "ann", "");
                 AddPost(run, posts[0], "In the second blog", DateTime.Now.AddMinutes(-5), 1, 0).BlogId = second.Id;
                 DashBoard dash = run.Start();
+                Click(dash, "menuItem6_Click");     // Options > Sign In, as bob
+                SignIn signIn = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
+                ProgramRun.Field<TextBox>(signIn, "txt_UserName").Text = "bob";
+                ProgramRun.Field<TextBox>(signIn, "txt_Password").Text = "pw";
+                Click(signIn, "options_Click");
                 Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 2)));
                 ProgramRun.Model.targetOpenPost = (PostEntry)ProgramRun.Model.DashBoardImages[0];
                 Choose("PostView", "View User Profile");
                 Form profile = ProgramRun.Field<Form>(ProgramRun.Model, "showUserProf");
                 Call(profile, "menuItem6_Click", profile, EventArgs.Empty);
                 UserBlogAccounts pick = ProgramRun.Field<UserBlogAccounts>(ProgramRun.Model, "userBlogAccount");
-                Assert.NotNull(pick);
-                Key(pick, "UserBlogAccounts_KeyDown", Keys.Down);
+                Assert.True(ProgramRun.WaitFor(() => Form.ActiveForm == pick), "the blogs did not come forward");
+                Press(pick.ActiveControl ?? pick, Keys.Down);
+                ProgramRun.Answer(() => Call(pick, "menuItem4_Click", pick, EventArgs.Empty), "OK");     // Subscribe
+                Assert.Equal(second.Id, run.Server.Store.BlogSubscriptions.Single().TargetId);
                 Key(pick, "UserBlogAccounts_KeyDown", Keys.Return);
                 Assert.Equal(second.Id, ProgramRun.Model.targetBlog.blogId);
                 BlogViewer blog = ProgramRun.Model.blogViewer;

@@ -57,12 +57,13 @@ namespace PicoBlogger.Tests
             get { return PicoSplash.picoModel; }
         }
 
-        /// <summary>Starts the program: the splash, then after its timer the dashboard.</summary>
+        /// <summary>Starts the program: the splash, then after its timer the dashboard, once it is forward.</summary>
         public DashBoard Start()
         {
             Splash = new PicoSplash();
             Splash.Show();
-            Assert.True(WaitFor(() => Model.dashBoard != null && Model.dashBoard.Visible), "the dashboard did not open");
+            // the dashboard's activation may open a deferred screen in its turn
+            Assert.True(WaitFor(() => Model.dashBoard != null && Model.dashBoard.Visible && Form.ActiveForm != null && Form.ActiveForm != Splash), "the dashboard did not come forward");
             return Model.dashBoard;
         }
 
@@ -169,6 +170,14 @@ namespace PicoBlogger.Tests
         public static object Call(object o, string method, params object[] args)
         {
             return o.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>A key pressed on the focused control c, handed on as the message loop hands it on.</summary>
+        public static void Press(Control c, Keys key)
+        {
+            Message m = Message.Create(c.Handle, 0x100, (IntPtr)key, IntPtr.Zero);     // WM_KEYDOWN
+            if (!c.PreProcessMessage(ref m))
+                Call(c, "WndProc", m);
         }
 
         /// <summary>Runs the handler that a menu item's click runs.</summary>

@@ -103,9 +103,7 @@ namespace PicoBlogger.Tests
             ProgramRun.EndListeners();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 f.Dispose();
-            DashBoard dash = run.Start();
-            Click(dash, "DashBoard_Activated");     // as activation does; Xvfb has no window manager to activate it
-            return dash;
+            return run.Start();
         }
 
         static string[] SettingsCsv()

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,6 +27,21 @@ namespace PicoBlogger.Tests
                 Assert.Contains(ProgramRun.AllControls(dashBoard), c => c is GridList);
                 foreach (string button in new[] { "HomePage", "newPost", "Search", "Popular", "Comments", "Downloads" })
                     Assert.Contains(ProgramRun.Field<CustomImageBox>(dashBoard, button), ProgramRun.AllControls(dashBoard));
+            }
+        }
+
+        [Fact]
+        public void Dashboard_opens_at_the_top_left_with_its_pager_and_toolbar_inside_its_client_area()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = run.Start();
+                Assert.Equal(Point.Empty, dash.Location);
+                foreach (string part in new[] { "panel3", "mainToolBare", "HomePage", "Downloads" })
+                {
+                    Control c = ProgramRun.Field<Control>(dash, part);
+                    Assert.True(dash.ClientRectangle.Contains(dash.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))), part);
+                }
             }
         }
     }

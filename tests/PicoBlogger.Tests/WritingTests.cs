@@ -21,7 +21,7 @@ namespace PicoBlogger.Tests
             string path = Path.Combine(ProgramRun.Folder, "media", name);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             if (name.EndsWith(".png"))
-                using (Bitmap b = name.StartsWith("big") ? new Bitmap(1000, 750) : new Bitmap(64, 48))
+                using (Bitmap b = name.StartsWith("big") ? new Bitmap(2000, 1500) : new Bitmap(64, 48))
                 {
                     using (Graphics g = Graphics.FromImage(b))
                         g.Clear(Color.Blue);
@@ -178,6 +178,33 @@ namespace PicoBlogger.Tests
                 var sent = run.Server.Store.Attachments.Where(a => a.PostId == mixed.Id).OrderBy(a => a.Id).Select(a => a.Title + " " + a.MimeType.ToLower() + " " + a.ContentType);
                 Assert.Equal(new[] { "song.MP3 audio/mp3 2", "clip.3gp video/3gp 4", "notes.xyz  8" }, sent);
                 Assert.Equal(File.ReadAllBytes(Media("clip.3gp")), run.Server.Store.Attachments.Single(a => a.Title == "clip.3gp").Data);
+            }
+        }
+
+        [Fact]
+        public void D1_the_composer_shows_post_to_title_publish_attach_body_and_tags_one_under_another()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                NewPostView post = New(StartSignedIn(run, out blog));
+                Control[] rows = { post.postToControl, post.TitleControl, ProgramRun.Field<Control>(post, "publish"), ProgramRun.Field<Control>(post, "AddAttach"), post.textControl, post.tagControl };
+                for (int i = 1; i < rows.Length; i++)
+                    Assert.True(rows[i].Top >= rows[i - 1].Bottom, "row " + i + " lies over the row above it");
+            }
+        }
+
+        [Fact]
+        public void Cancel_on_the_composer_brings_the_dashboard_forward_which_closes_the_composer()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                DashBoard dash = StartSignedIn(run, out blog);
+                NewPostView post = New(dash);
+                Assert.True(ProgramRun.WaitFor(() => Form.ActiveForm == post), "the composer did not come forward");
+                Click(post, "Cancel_Click");
+                Assert.True(ProgramRun.WaitFor(() => post.IsDisposed && Form.ActiveForm == dash), "the composer stays over the dashboard");
             }
         }
 
