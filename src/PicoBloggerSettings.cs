@@ -194,6 +194,7 @@ namespace PicoBlogger
 			}
 			SelectFoderTextBox.Text = PicoBlogger.PicoSplash.picoModel.downloadsPath;
 			finishDownloadNotificationCheckBox.Checked = PicoBlogger.PicoSplash.picoModel.DownloadNotification;
+			showOnPico.Checked = PicoBlogger.PicoSplash.picoModel.show;
 			HomePageComboBox.SelectedItem = PicoBlogger.PicoSplash.picoModel.homeboard;
 
 			ApplicationPanel.Visible = false;

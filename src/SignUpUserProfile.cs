@@ -827,14 +827,16 @@ namespace PicoBlogger
                 else
                     this.GenderComboBox.SelectedIndex = 0;
 
-                // The birthday string is assigned to Text so the picker parses it. When there is
-                // no birthday, the current date is used.
-                if (PicoSplash.picoModel.userProfile.Birthday != null)
-                    this.BirthdayPicker.Text = PicoSplash.picoModel.userProfile.Birthday;
-                else
-                    this.BirthdayPicker.Value = System.DateTime.Now;
                 // Limits the picker so a future birthday cannot be chosen.
+                // It is set first: the designer's MaxDate (2006) would refuse a later birthday.
                 this.BirthdayPicker.MaxDate = System.DateTime.Today;
+                // The birthday is stored as yyyyMMdd, as Save writes it, so it is parsed in that
+                // form. When there is no birthday (null, or "" as sign-up and the service leave
+                // it), today's date is used.
+                if (PicoSplash.picoModel.userProfile.Birthday != null && PicoSplash.picoModel.userProfile.Birthday != "")
+                    this.BirthdayPicker.Value = System.DateTime.ParseExact(PicoSplash.picoModel.userProfile.Birthday, "yyyyMMdd", null);
+                else
+                    this.BirthdayPicker.Value = System.DateTime.Today;
             }
 
             Bitmap bitMap;
@@ -965,12 +967,12 @@ namespace PicoBlogger
             LocationPanel.Size = new Size(this.Width - (int)(10 * xRatio), (int)(310 * yRatio));
 
             int numberOfElements1 = Height / (int)(55 * yRatio);
-            vScrollBar2.Maximum = elements1 - numberOfElements1;
-            vScrollBar2.LargeChange = 1;
 
             if (numberOfElements1 < elements1)
             {
-                vScrollBar1.Visible = true;
+                vScrollBar2.Visible = true;
+                vScrollBar2.Maximum = elements1 - numberOfElements1;
+                vScrollBar2.LargeChange = 1;
             }
             else
                 this.vScrollBar2.Visible = false;
@@ -1836,10 +1838,19 @@ namespace PicoBlogger
                                 //if fails display messge that password can not be updated
                                 if (errorfound == 0)
                                 {
-                                    // The stored password and token are replaced together so later
-                                    // service calls use the new token.
+                                    // The stored password and token are replaced together, saved
+                                    // and told to the helper on 15040 as sign-in does, so later
+                                    // service calls (after a restart too) and the helper use the
+                                    // new token. A refused connection ends in the catch below.
                                     PicoSplash.picoModel.userPassword = this.NewPasswordTextBox.Text;
                                     PicoSplash.picoModel.userToken = usertoken;
+                                    PicoSplash.picoModel.picoDb.SaveUserInfo();
+                                    System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient("127.0.0.1", 15040);
+                                    System.Net.Sockets.NetworkStream networkStream = tcpClient.GetStream();
+                                    networkStream.WriteByte(System.Convert.ToByte('T'));
+                                    networkStream.ReadByte();
+                                    tcpClient.Close();
+                                    networkStream.Close();
 
                                 }
                                 else

@@ -63,9 +63,10 @@ namespace PicoBlogger
       private void menuItem1_Click(object sender, System.EventArgs e)
       {
          // The editor receives the checked names before the model's selections are synced from the
-         // same string, and only then is it shown again.
+         // same string and the checked tags are marked in use, and only then is it shown again.
          postForm.resetTag(tagsValue());
          UpdateAllTagsItems(tagsValue());
+         setInUse();
          postForm.updateSave_PostCommands();
          Hide();
          postForm.Show();
@@ -445,12 +446,10 @@ namespace PicoBlogger
       {
          for (int i = 0; i < PicoSplash.picoModel.allTagsItems.Count; i++)
          {
-            // 84 is the character code of 'T'. Because of the break, only the first checked tag in
-            // list order is marked in use.
+            // 84 is the character code of 'T'. Every checked tag is marked in use.
             if (Convert.ToInt32(((TagData)PicoSplash.picoModel.allTagsItems[i]).selection) == 84)//ISCHECK
             {
                ((TagData)PicoSplash.picoModel.allTagsItems[i]).tagState = 'T';
-               break;
             }
          }
       }

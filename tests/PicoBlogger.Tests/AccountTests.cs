@@ -243,6 +243,28 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
+        public void Edit_my_profile_opens_again_after_each_save_with_the_saved_birthday_and_Next_goes_through_its_pages()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                DashBoard dash = StartSignedIn(run);
+                SignUpUserProfile form = OpenEditProfile(dash);
+                Assert.Single(ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));    // saves today as the birthday
+
+                form = OpenEditProfile(dash);
+                for (int page = 0; page < 3; page++)
+                    Click(form, "menuItem6_Click");     // Options > Next
+                // An exception in a focus handler ends the program under Mono, closing its forms.
+                Assert.True(form.Visible && ProgramRun.Field<Panel>(form, "UserImagePanel").Visible);
+                ProgramRun.Field<DateTimePicker>(form, "BirthdayPicker").Value = new DateTime(1985, 3, 14);
+                Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
+
+                form = OpenEditProfile(dash);
+                Assert.Equal(new DateTime(1985, 3, 14), ProgramRun.Field<DateTimePicker>(form, "BirthdayPicker").Value.Date);
+            }
+        }
+
+        [Fact]
         public void Edit_my_profile_requires_email_and_mobile_and_a_numeric_time_zone()
         {
             using (ProgramRun run = new ProgramRun())
@@ -280,6 +302,19 @@ namespace PicoBlogger.Tests
                 ProgramRun.Model.InitiateSignIn();
                 SignIn form = ProgramRun.Field<SignIn>(ProgramRun.Model, "SignInfrm");
                 Assert.Equal(new[] { "The user name or password is not correct." }, SignInAs(form, "ann", "pw1", 1));
+            }
+        }
+
+        [Fact]
+        public void Change_password_is_kept_after_a_restart_whose_profile_save_the_server_accepts()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                ChangePassword(OpenEditProfile(StartSignedIn(run)), "pw1", "pw9", "pw9", 0);
+                SignUpUserProfile form = OpenEditProfile(SettingsTests.Restart(run));
+                Type(form, "CityTextBox", "Bergen");
+                Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
+                Assert.Equal("Bergen", run.Server.Store.Users.Single().Profile.City);
             }
         }
 

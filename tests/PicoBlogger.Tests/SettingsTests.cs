@@ -98,7 +98,7 @@ namespace PicoBlogger.Tests
         }
 
         /// <summary>Closes the program's screens and starts it again on the same files.</summary>
-        static DashBoard Restart(ProgramRun run)
+        internal static DashBoard Restart(ProgramRun run)
         {
             ProgramRun.EndListeners();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
@@ -162,6 +162,26 @@ namespace PicoBlogger.Tests
                 Assert.Equal(csv, SettingsCsv());
                 Thread.Sleep(300);
                 Assert.Equal(before + 1, helper.Count);
+            }
+        }
+
+        [Fact]
+        public void I2_show_on_dashboard_shows_as_saved_and_a_save_of_another_page_keeps_it()
+        {
+            using (ProgramRun run = new ProgramRun())
+            using (SettingChanged helper = new SettingChanged())
+            {
+                DashBoard dash = run.Start();
+                SignIn(run, dash);
+                Click(dash, "menuItem16_Click");        // Settings > Posting
+                ProgramRun.Field<CheckBox>(Form<PicoBloggerSettings>(), "showOnPico").Checked = false;
+                Click(Form<PicoBloggerSettings>(), "menuItem1_Click");
+                Click(dash, "menuItem18_Click");        // Settings > Download
+                ProgramRun.Field<CheckBox>(Form<PicoBloggerSettings>(), "finishDownloadNotificationCheckBox").Checked = false;
+                Click(Form<PicoBloggerSettings>(), "menuItem1_Click");
+                Assert.Equal("False", SettingsCsv()[0]);
+                Click(dash, "menuItem16_Click");
+                Assert.False(ProgramRun.Field<CheckBox>(Form<PicoBloggerSettings>(), "showOnPico").Checked);
             }
         }
 

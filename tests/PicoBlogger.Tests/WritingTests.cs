@@ -266,6 +266,33 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
+        public void D3_tags_checked_into_a_post_are_in_use_and_cannot_be_removed()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                File.WriteAllText(Path.Combine(ProgramRun.Folder, "Tags"), "1,sunny,F,2,rainy,F,");
+                BS.BlogRec blog;
+                NewPostView post = New(StartSignedIn(run, out blog));
+                Call(post.tagControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                TagsForm tags = ProgramRun.Field<TagsForm>(ProgramRun.Model, "tagForm");
+                ListView list = ProgramRun.Field<ListView>(tags, "listTags");
+                list.Items[0].Checked = list.Items[1].Checked = true;
+                Click(tags, "menuItem1_Click");
+
+                Call(post.tagControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                tags = ProgramRun.Field<TagsForm>(ProgramRun.Model, "tagForm");
+                foreach (ListViewItem item in ProgramRun.Field<ListView>(tags, "listTags").Items)
+                {
+                    item.Selected = true;
+                    Assert.Equal(new[] { "This tag is in use and cannot be removed." }, ProgramRun.Answer(() => Click(tags, "removeMenu_Click"), "OK"));
+                    item.Selected = false;
+                }
+                Assert.Equal("1,sunny,F,2,rainy,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
+                Assert.Equal("sunny, rainy", post.tagControl.getTag());
+            }
+        }
+
+        [Fact]
         public void D4_a_linked_blog_without_password_asks_for_it_refuses_an_empty_one_then_posts()
         {
             using (ProgramRun run = new ProgramRun())
