@@ -341,9 +341,9 @@ namespace PicoBlogger
 
 			this.bodyLabel.Font = labelFont;
 			bodyLabel.Location = new Point((int)(10*yRes),titelPanel.Height+userPanel.Height+(int)(4*yRes));
-			// The body height uses the title font's "Af" height per wrapped line. The scroll step
+			// The body height uses the body font's "Af" height per wrapped line. The scroll step
 			// size uses the same measure, so one step moves exactly one body line.
-			bodyLabel.Size = new Size(this.Width-(int)(20*yRes),(int)(g.MeasureString("Af",titelLabel.Font).Height*BodyLines));
+			bodyLabel.Size = new Size(this.Width-(int)(20*yRes),(int)(g.MeasureString("Af",bodyLabel.Font).Height*BodyLines));
 			
 			#region ScrollBar 
 			// The scrollbar appears only when the title, user block and body together are taller
@@ -359,8 +359,8 @@ namespace PicoBlogger
 				// overflow and 16-pixel lines, 60/16 is 3, the remainder of 12 adds one, and the
 				// result is 4. LargeChange of 1 means Value can reach Maximum, so at the last step
 				// all the overflow is scrolled away.
-				vScrollBar1.Maximum = (bodyLabel.Height+titelPanel.Height+userPanel.Height - this.Height)/(int)(g.MeasureString("Af",titelLabel.Font).Height);
-				if((bodyLabel.Height+titelPanel.Height+userPanel.Height - this.Height)%(int)(g.MeasureString("Af",titelLabel.Font).Height) != 0)
+				vScrollBar1.Maximum = (bodyLabel.Height+titelPanel.Height+userPanel.Height - this.Height)/(int)(g.MeasureString("Af",bodyLabel.Font).Height);
+				if((bodyLabel.Height+titelPanel.Height+userPanel.Height - this.Height)%(int)(g.MeasureString("Af",bodyLabel.Font).Height) != 0)
 				{
 					vScrollBar1.Maximum = vScrollBar1.Maximum + 1;
 				}
@@ -845,8 +845,8 @@ namespace PicoBlogger
 			// Both movable parts shift by Value line heights from their rest positions below the
 			// title panel. Bringing the panels to the front afterwards keeps the fixed title panel
 			// drawn over any content scrolled up beneath it.
-			userPanel.Top = -(vScrollBar1.Value*((int)g.MeasureString("Af",titelLabel.Font).Height)) + titelPanel.Height;
-			bodyLabel.Top = -(vScrollBar1.Value*((int)g.MeasureString("Af",titelLabel.Font).Height)) + userPanel.Height + titelPanel.Height;
+			userPanel.Top = -(vScrollBar1.Value*((int)g.MeasureString("Af",bodyLabel.Font).Height)) + titelPanel.Height;
+			bodyLabel.Top = -(vScrollBar1.Value*((int)g.MeasureString("Af",bodyLabel.Font).Height)) + userPanel.Height + titelPanel.Height;
 			userPanel.BringToFront(); 
 			titelPanel.BringToFront();
 			g.Dispose();

@@ -212,19 +212,24 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B4_latest_comments_list_the_site_s_comments_newest_first_and_open_one()
+        public void B4_B9_latest_comments_list_the_site_s_comments_newest_first_and_open_one_read_in_full()
         {
             using (ProgramRun run = new ProgramRun())
             {
-                Seed(run, 2);
+                BS.PostRec[] posts = Seed(run, 2);
+                run.Server.Store.Comments.Add(new BS.CommentRec { Id = run.Server.Store.NewId(), PostId = posts[1].Id, AuthorId = posts[1].AuthorId, Content = "One\ntwo\nthree", Created = DateTime.UtcNow });
                 DashBoard dash = run.Start();
                 Key(dash, "Comments_KeyDown", Keys.Return);
                 RecentComment recent = ProgramRun.Model.recentComment;
-                Assert.True(ProgramRun.WaitFor(() => Comments(recent, "gridList").Count == 2 && recent.Enabled));
-                Assert.Equal("Second comment", ((CommentInfo)Comments(recent, "gridList")[0]).content);
+                Assert.True(ProgramRun.WaitFor(() => Comments(recent, "gridList").Count == 3 && recent.Enabled));
+                Call(recent, "menuItem3_Click", recent, EventArgs.Empty);
+                Assert.Equal(3, DrawnLines(ProgramRun.Field<Label>(ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr"), "bodyLabel")));
+                Call(ProgramRun.Field<Control>(recent, "gridList"), "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.Equal("Second comment", ((CommentInfo)Comments(recent, "gridList")[1]).content);
                 Call(recent, "menuItem3_Click", recent, EventArgs.Empty);
                 ViewComment view = ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr");
                 Assert.Equal("Second comment", ProgramRun.Field<Label>(view, "bodyLabel").Text);
+                Assert.Equal(1, DrawnLines(ProgramRun.Field<Label>(view, "bodyLabel")));
                 Assert.Equal("Post 1", ProgramRun.Field<Label>(view, "titelLabel").Text);
             }
         }

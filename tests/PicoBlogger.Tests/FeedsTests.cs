@@ -131,6 +131,7 @@ namespace PicoBlogger.Tests
                 Assert.True(ProgramRun.WaitFor(() => { lock (run.Server.Store) return !run.Server.Store.Messages.Any(m => m.ToId == w.Ann.Id); }));
                 Click(inbox, "menuItem5_Click");
                 ViewComment message = ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr");
+                Assert.Equal(1, DrawnLines(ProgramRun.Field<Label>(message, "bodyLabel")));
                 Click(message, "menuItem3_Click");
                 SendComment reply = ProgramRun.Field<SendComment>(ProgramRun.Model, "sendComment");
                 ProgramRun.Field<TextBox>(reply, "textBox1").Text = "Yes, at noon";

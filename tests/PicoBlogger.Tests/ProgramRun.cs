@@ -171,6 +171,25 @@ namespace PicoBlogger.Tests
             return o.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).Invoke(o, args);
         }
 
+        /// <summary>The lines of text that a control draws: the bands of dark rows in its picture.</summary>
+        public static int DrawnLines(Control c)
+        {
+            int lines = 0;
+            bool ink = false;
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(c.Width, c.Height))
+            {
+                c.DrawToBitmap(b, new System.Drawing.Rectangle(0, 0, c.Width, c.Height));
+                for (int y = 0; y < b.Height; y++)
+                {
+                    bool row = Enumerable.Range(0, b.Width).Any(x => b.GetPixel(x, y).GetBrightness() < 0.5);
+                    if (row && !ink)
+                        lines++;
+                    ink = row;
+                }
+            }
+            return lines;
+        }
+
         /// <summary>Runs the handler that a menu item's click runs.</summary>
         public static void Click(object form, string handler)
         {
