@@ -1461,8 +1461,7 @@ namespace PicoBlogger
 
 					selectedPost.body					= xmlNode.SelectSingleNode("Body").InnerText;
 					selectedPost.commentsCount			= int.Parse(xmlNode.SelectSingleNode("CommentsCount").InnerText);
-					// The title is filled from the Body element as well.
-					selectedPost.titel					= xmlNode.SelectSingleNode("Body").InnerText;
+					selectedPost.titel					= xmlNode.SelectSingleNode("Title").InnerText;
 					selectedPost.Published				= bool.Parse(xmlNode.SelectSingleNode("Published").InnerText);
 					selectedPost.AuthorId				= xmlNode.SelectSingleNode("Author").Attributes["Id"].Value;
                     

@@ -159,6 +159,7 @@ namespace PicoBlogger.Tests
                 Click(feeds, "menuItem5_Click");
                 Assert.Equal(w.BobPost.Id, ProgramRun.Model.postViewer.targetPost.id);
                 Assert.Equal("Sails", ProgramRun.Model.postViewer.targetPost.body);
+                Assert.Equal("Bob's boat", ProgramRun.Model.postViewer.targetPost.titel);
 
                 Click(feeds, "menuItem4_Click");
                 Assert.Empty(ProgramRun.Model.picoDb.getAllPostsSubscribed());
