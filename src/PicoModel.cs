@@ -1450,9 +1450,7 @@ namespace PicoBlogger
             Graphics g = Graphics.FromImage(Thumbnail);
 
             g.DrawImage(image,
-                new Rectangle(0, 0, width, height),
-                new Rectangle(0, 0,image.Width,image.Height),
-                GraphicsUnit.Pixel);
+                new Rectangle(0, 0, width, height));
             g.Dispose();
             return (Thumbnail);
         }

@@ -318,6 +318,11 @@ namespace PicoBlogger.Tests
                     Assert.True(ProgramRun.WaitFor(() => step.Expect.Length == 0 ? blog.Enabled && !grid.Visible && grid.TotalNumber == 0 : Shows(blog, step.Expect)), "month " + ProgramRun.Model.blogViewrMonth);
                 }
                 Assert.Equal(month.AddMonths(-1).Month, ProgramRun.Model.blogViewrMonth);
+                // The month header's bar runs from "<<" to ">>" under the white month name.
+                System.Drawing.Bitmap header = new System.Drawing.Bitmap(blog.panel2.Width, blog.panel2.Height);
+                blog.panel2.DrawToBitmap(header, new System.Drawing.Rectangle(0, 0, header.Width, header.Height));
+                Assert.Equal(header.GetPixel(40, 1), header.GetPixel(header.Width - 40, 1));
+                Assert.Contains(Enumerable.Range(40, header.Width - 80), x => Enumerable.Range(0, header.Height).Any(y => header.GetPixel(x, y).GetBrightness() > 0.5));
             }
         }
 
