@@ -314,6 +314,10 @@ namespace PicoBlogger
                 }
                 base.Invalidate();
             }
+            else if ((e.KeyCode == Keys.Down) || (e.KeyCode == Keys.Right))
+            {
+                this.pagerFocus();
+            }
         }
 
         // The pager is shown only when there is more than one page (DashBoard.refreshGridlist).

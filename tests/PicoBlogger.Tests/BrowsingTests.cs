@@ -115,6 +115,31 @@ namespace PicoBlogger.Tests
         }
     
         [Fact]
+        public void B1_dashboard_keys_go_down_from_the_tiles_to_the_pager_and_the_toolbar_and_back_from_an_empty_page()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                Seed(run, 3);
+                DashBoard dash = run.Start();
+                GridList grid = ProgramRun.Field<GridList>(dash, "gridList");
+                Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 3)));
+                Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.True(dash.panel3.Focused, "the pager");
+                Key(dash, "panel3_KeyDown", Keys.Down);
+                Assert.True(dash.HomePage.Focused, "the toolbar");
+                Key(dash, "HomePage_KeyDown", Keys.Up);
+                Key(dash, "panel3_KeyDown", Keys.Right);
+                Key(dash, "panel3_KeyDown", Keys.Return);
+                Assert.True(ProgramRun.WaitFor(() => grid.aPageIndex == 2 && Loaded(dash, 0) && grid.Focused));
+                Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.True(dash.panel3.Focused, "the pager of the empty page");
+                Key(dash, "panel3_KeyDown", Keys.Left);
+                Key(dash, "panel3_KeyDown", Keys.Return);
+                Assert.True(ProgramRun.WaitFor(() => grid.aPageIndex == 1 && Loaded(dash, 3)));
+            }
+        }
+
+        [Fact]
         public void B2_video_dashboard_shows_the_recent_video_posts()
         {
             using (ProgramRun run = new ProgramRun())
