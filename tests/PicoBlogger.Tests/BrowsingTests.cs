@@ -115,6 +115,31 @@ namespace PicoBlogger.Tests
         }
     
         [Fact]
+        public void B1_dashboard_keys_go_down_from_the_tiles_to_the_pager_and_the_toolbar_and_back_from_an_empty_page()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                Seed(run, 3);
+                DashBoard dash = run.Start();
+                GridList grid = ProgramRun.Field<GridList>(dash, "gridList");
+                Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 3)));
+                Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.True(dash.panel3.Focused, "the pager");
+                Key(dash, "panel3_KeyDown", Keys.Down);
+                Assert.True(dash.HomePage.Focused, "the toolbar");
+                Key(dash, "HomePage_KeyDown", Keys.Up);
+                Key(dash, "panel3_KeyDown", Keys.Right);
+                Key(dash, "panel3_KeyDown", Keys.Return);
+                Assert.True(ProgramRun.WaitFor(() => grid.aPageIndex == 2 && Loaded(dash, 0) && grid.Focused));
+                Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.True(dash.panel3.Focused, "the pager of the empty page");
+                Key(dash, "panel3_KeyDown", Keys.Left);
+                Key(dash, "panel3_KeyDown", Keys.Return);
+                Assert.True(ProgramRun.WaitFor(() => grid.aPageIndex == 1 && Loaded(dash, 3)));
+            }
+        }
+
+        [Fact]
         public void B2_video_dashboard_shows_the_recent_video_posts()
         {
             using (ProgramRun run = new ProgramRun())
@@ -212,19 +237,24 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B4_latest_comments_list_the_site_s_comments_newest_first_and_open_one()
+        public void B4_B9_latest_comments_list_the_site_s_comments_newest_first_and_open_one_read_in_full()
         {
             using (ProgramRun run = new ProgramRun())
             {
-                Seed(run, 2);
+                BS.PostRec[] posts = Seed(run, 2);
+                run.Server.Store.Comments.Add(new BS.CommentRec { Id = run.Server.Store.NewId(), PostId = posts[1].Id, AuthorId = posts[1].AuthorId, Content = "One\ntwo\nthree", Created = DateTime.UtcNow });
                 DashBoard dash = run.Start();
                 Key(dash, "Comments_KeyDown", Keys.Return);
                 RecentComment recent = ProgramRun.Model.recentComment;
-                Assert.True(ProgramRun.WaitFor(() => Comments(recent, "gridList").Count == 2 && recent.Enabled));
-                Assert.Equal("Second comment", ((CommentInfo)Comments(recent, "gridList")[0]).content);
+                Assert.True(ProgramRun.WaitFor(() => Comments(recent, "gridList").Count == 3 && recent.Enabled));
+                Call(recent, "menuItem3_Click", recent, EventArgs.Empty);
+                Assert.Equal(3, DrawnLines(ProgramRun.Field<Label>(ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr"), "bodyLabel")));
+                Call(ProgramRun.Field<Control>(recent, "gridList"), "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.Equal("Second comment", ((CommentInfo)Comments(recent, "gridList")[1]).content);
                 Call(recent, "menuItem3_Click", recent, EventArgs.Empty);
                 ViewComment view = ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr");
                 Assert.Equal("Second comment", ProgramRun.Field<Label>(view, "bodyLabel").Text);
+                Assert.Equal(1, DrawnLines(ProgramRun.Field<Label>(view, "bodyLabel")));
                 Assert.Equal("Post 1", ProgramRun.Field<Label>(view, "titelLabel").Text);
             }
         }
@@ -313,6 +343,11 @@ namespace PicoBlogger.Tests
                     Assert.True(ProgramRun.WaitFor(() => step.Expect.Length == 0 ? blog.Enabled && !grid.Visible && grid.TotalNumber == 0 : Shows(blog, step.Expect)), "month " + ProgramRun.Model.blogViewrMonth);
                 }
                 Assert.Equal(month.AddMonths(-1).Month, ProgramRun.Model.blogViewrMonth);
+                // The month header's bar runs from "<<" to ">>" under the white month name.
+                System.Drawing.Bitmap header = new System.Drawing.Bitmap(blog.panel2.Width, blog.panel2.Height);
+                blog.panel2.DrawToBitmap(header, new System.Drawing.Rectangle(0, 0, header.Width, header.Height));
+                Assert.Equal(header.GetPixel(40, 1), header.GetPixel(header.Width - 40, 1));
+                Assert.Contains(Enumerable.Range(40, header.Width - 80), x => Enumerable.Range(0, header.Height).Any(y => header.GetPixel(x, y).GetBrightness() > 0.5));
             }
         }
 
