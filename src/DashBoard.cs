@@ -978,12 +978,16 @@ namespace PicoBlogger
             {
                 BlogServiceProvider[] listBloProvider;
                 pico.SynchronizeBlogServiceProviders(out listBloProvider);
+                // A sign-in meanwhile (SignIn.options_Click) sets and saves the same list: one at a time.
+                lock (PicoSplash.picoModel.picoDb)
+                {
                 PicoSplash.picoModel.BlogServiceProviders = new ArrayList();
                 for (int mm = listBloProvider.Length - 1; mm >= 0; mm--)
                 {
                     PicoSplash.picoModel.BlogServiceProviders.Add(listBloProvider[mm]);
                 }
                 PicoSplash.picoModel.picoDb.SaveBlogServiceProviders();
+                }
             }
             catch (Exception bloggerExp)
             {

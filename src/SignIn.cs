@@ -389,11 +389,15 @@ namespace PicoBlogger
 							PicoSplash.picoModel.userProfile.ZipCode="";    
 						}
 
+						// The dashboard's thread (DashBoard.loadAllBlogSer) sets and saves the same list: one at a time.
+						lock (PicoSplash.picoModel.picoDb)
+						{
 						PicoSplash.picoModel.BlogServiceProviders = new System.Collections.ArrayList();
 						for (int i = bsp.Length - 1; i >= 0; i--)
 							PicoSplash.picoModel.BlogServiceProviders.Add(bsp[i]);
 
 						PicoSplash.picoModel.picoDb.SaveBlogServiceProviders();
+						}
 					
 						PicoSplash.picoModel.picoDb.SaveUserInfo();
 
