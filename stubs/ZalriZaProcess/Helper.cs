@@ -15,6 +15,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Web.Services.Protocols;
 using System.Xml;
 using PicoBlogger.picobloggerWebService;
 
@@ -462,7 +463,9 @@ namespace ZalriZaProcess
 
                 ApplicationInfo application = new ApplicationInfo();
                 application.ApplicationId = 16;
-                PicoWebservice30 proxy = Proxy();
+                PostProxy proxy = new PostProxy();
+                proxy.Url = soapUrl;
+                proxy.Helper = this;
                 lock (this)
                     postProxy = proxy;
                 int postId;
@@ -477,19 +480,63 @@ namespace ZalriZaProcess
             {
                 lock (this)
                 {
-                    if (!postCanceled)
-                    {
-                        if (sent)
-                            DeletePost(id);
-                        else
-                            SetState("Posts", "id", id, null, "failed");
-                    }
+                    if (sent)
+                        DeletePost(id);
+                    else if (!postCanceled)
+                        SetState("Posts", "id", id, null, "failed");
                 }
             }
             finally
             {
                 currentPost = -1;
                 posting.End();
+            }
+        }
+
+        /// <summary>
+        /// Sends a post as it is written, not gathered first, and its end only if it was not stopped meanwhile: till
+        /// then a stop aborts it, and the server never gets it whole; once the post is out, no stop aborts it, and the
+        /// server's answer says whether it took it.
+        /// </summary>
+        private class PostProxy : PicoWebservice30
+        {
+            public Helper Helper;
+
+            protected override WebRequest GetWebRequest(Uri uri)
+            {
+                HttpWebRequest request = (HttpWebRequest)base.GetWebRequest(uri);
+                request.AllowWriteStreamBuffering = false;
+                request.SendChunked = true;
+                return request;
+            }
+
+            // in 64 KB chunks: the 1 KB ones of bufferSize make a large post several times slower
+            protected override XmlWriter GetWriterForMessage(SoapClientMessage message, int bufferSize)
+            {
+                return new PostWriter(new StreamWriter(message.Stream, new UTF8Encoding(false), 65536), Helper);
+            }
+        }
+
+        // The message's writer. Flush sends what it still holds (the last one the message's end), only while the post
+        // is not stopped; from the first on, a stop no longer aborts the request but keeps the end from going out.
+        private class PostWriter : XmlTextWriter
+        {
+            private Helper helper;
+
+            public PostWriter(TextWriter writer, Helper helper) : base(writer)
+            {
+                this.helper = helper;
+            }
+
+            public override void Flush()
+            {
+                lock (helper)
+                {
+                    if (helper.postCanceled)
+                        throw new WebException("stopped");
+                    helper.postProxy = null;
+                }
+                base.Flush();
             }
         }
 

@@ -87,9 +87,8 @@ namespace PicoBlogger.Tests
             // The helper drops the post from picoDB.xml once the server has taken it; the program's next write of the
             // file must not meet the helper's.
             Assert.True(ProgramRun.WaitFor(() => !Posts().Any(r => (string)r["title"] == title)), "the post was not sent");
-            // A stopped upload that had reached the server may be stored besides the one sent again: the newest.
             lock (run.Server.Store)
-                return run.Server.Store.Posts.Last(p => p.Title == title);
+                return run.Server.Store.Posts.Single(p => p.Title == title);
         }
 
         [Fact]
@@ -322,7 +321,7 @@ namespace PicoBlogger.Tests
                 BS.BlogRec blog;
                 DashBoard dash = StartSignedIn(run, out blog);
                 // The server stand-in serves one request at a time under its store's lock: holding it keeps the
-                // first post sending.
+                // first post sending, its 20 MB not all out.
                 System.Threading.Monitor.Enter(run.Server.Store);
                 try
                 {
@@ -330,7 +329,7 @@ namespace PicoBlogger.Tests
                     {
                         NewPostView post = New(dash);
                         Write(post, post.TitleControl, title);
-                        post.attacheData(Media("harbour.png"), -1);
+                        post.attacheData(Media("slow.bin", 20000000), -1);
                         Click(post, "Post_Click");
                         Assert.True(ProgramRun.WaitFor(() => Posts().Any(r => (string)r["state"] == "sending")));
                     }
@@ -367,6 +366,45 @@ namespace PicoBlogger.Tests
                 Assert.Empty(Posts());
                 Click(box, "reLoadAll");
                 Assert.True(ProgramRun.Field<Label>(box, "emptyLabel").Visible);
+            }
+        }
+
+        [Fact]
+        public void E1_a_post_stopped_while_the_server_holds_it_is_kept_unsent_or_else_sent_once_and_no_longer_listed()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                DashBoard dash = StartSignedIn(run, out blog);
+                // A first post, so that the helper sends the next one at once.
+                NewPostView post = New(dash);
+                Write(post, post.TitleControl, "First");
+                Click(post, "Post_Click");
+                WaitForPost(run, "First");
+
+                // The next post reaches the server whole, which holds it unanswered (see E1 above) while the user stops it.
+                MainPosting outbox;
+                System.Threading.Monitor.Enter(run.Server.Store);
+                try
+                {
+                    post = New(dash);
+                    Write(post, post.TitleControl, "Late");
+                    Click(post, "Post_Click");
+                    Assert.True(ProgramRun.WaitFor(() => Posts().Any(r => (string)r["state"] == "sending")));
+                    outbox = MyPosts(0);
+                    Click(outbox, "menuItem4_Click");
+                }
+                finally
+                {
+                    System.Threading.Monitor.Exit(run.Server.Store);
+                }
+
+                // Once the helper is done with it (and the server with what it got), the post is either unsent and kept
+                // as canceled, or on the server and no longer listed: never both, or Retry sends it twice.
+                Assert.True(ProgramRun.WaitFor(() => ProgramRun.Field<ProgressBar>(outbox, "SendingProg").Value == 100), "not ended");
+                ProgramRun.WaitFor(() => run.Server.Store.Posts.Any(p => p.Title == "Late"), 2000);
+                bool sent = run.Server.Store.Posts.Any(p => p.Title == "Late");
+                Assert.Equal(sent ? new string[0] : new[] { "Late canceled" }, Posts().Select(r => r["title"] + " " + r["state"]));
             }
         }
     }
