@@ -632,6 +632,9 @@ namespace ZalriZaProcess
                         if (total > 0)
                             downloading.Set((int)(got * 99 / total));
                     }
+                    // a server gone away ends the body early, with no error
+                    if (got < total)
+                        throw new IOException("cut off");
                 }
                 done = true;
             }

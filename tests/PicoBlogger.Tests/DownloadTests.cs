@@ -229,6 +229,49 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
+        public void F2_a_download_cut_off_by_the_server_going_away_ends_failed()
+        {
+            using (Run run = new Run(false, Attachment(8, "bin", new byte[3000000])))
+            {
+                Choose(run.Dash, 0, "View Post");
+                PostViewer viewer = ProgramRun.Model.postViewer;
+                // The server now answers with the size and a third of the bytes, then goes away.
+                run.Program.Server.Stop();
+                TcpListener dying = new TcpListener(IPAddress.Loopback, run.Program.Server.Port);
+                dying.Start();
+                new Thread(delegate ()
+                {
+                    try
+                    {
+                        while (true)
+                            using (Socket s = dying.AcceptSocket())
+                            {
+                                s.Receive(new byte[8192]);
+                                s.Send(System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 3000000\r\n\r\n"));
+                                s.Send(new byte[1000000]);
+                            }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }) { IsBackground = true }.Start();
+                try
+                {
+                    ProgramRun.Answer(() => Call(viewer, "postGridList_KeyDown", null, new KeyEventArgs(Keys.Return)), "Yes");
+                    Assert.True(ProgramRun.WaitFor(() => Downloads().Any(r => new[] { "finished", "failed" }.Contains((string)r["state"]))), "not ended");
+                }
+                finally
+                {
+                    dying.Stop();
+                }
+                run.Program.Server.Start(run.Program.Server.Port);
+                Assert.Equal("failed", (string)Downloads().Single()["state"]);
+                Assert.Equal(new[] { "failed" }, Items(OpenMyDownloads(run.Dash), "failedPanel").Select(i => i.itemState));
+                Assert.Empty(Directory.GetFiles(DownloadFolder));
+            }
+        }
+
+        [Fact]
         public void F2_My_downloads_filters_by_type_shows_details_and_removes_a_download_with_its_file()
         {
             using (Run run = new Run(false, Attachment(1, "png", Png()), Attachment(2, "mp3", new byte[3000]), Attachment(4, "3gp", new byte[5 * 1024 * 1024]), Attachment(8, "txt", new byte[7])))
