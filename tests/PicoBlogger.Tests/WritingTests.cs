@@ -82,6 +82,13 @@ namespace PicoBlogger.Tests
             Click(post.texEditor, "OK_Click");
         }
 
+        /// <summary>Enter on the composer's Tags row opens the tags form.</summary>
+        static TagsForm OpenTags(NewPostView post)
+        {
+            Call(post.tagControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            return ProgramRun.Field<TagsForm>(ProgramRun.Model, "tagForm");
+        }
+
         static BS.PostRec WaitForPost(ProgramRun run, string title)
         {
             // The helper drops the post from picoDB.xml once the server has taken it; the program's next write of the
@@ -261,8 +268,7 @@ namespace PicoBlogger.Tests
                 File.WriteAllText(Path.Combine(ProgramRun.Folder, "Tags"), "1,news,T,");
                 BS.BlogRec blog;
                 NewPostView post = New(StartSignedIn(run, out blog));
-                Call(post.tagControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
-                TagsForm tags = ProgramRun.Field<TagsForm>(ProgramRun.Model, "tagForm");
+                TagsForm tags = OpenTags(post);
                 ListView list = ProgramRun.Field<ListView>(tags, "listTags");
                 TextBox box = ProgramRun.Field<TextBox>(tags, "textBox1");
                 Func<string, string[]> add = name => { box.Text = name; return ProgramRun.Answer(() => Click(tags, "addMenu_Click"), "OK").ToArray(); };
@@ -299,14 +305,12 @@ namespace PicoBlogger.Tests
                 File.WriteAllText(Path.Combine(ProgramRun.Folder, "Tags"), "1,sunny,F,2,rainy,F,");
                 BS.BlogRec blog;
                 NewPostView post = New(StartSignedIn(run, out blog));
-                Call(post.tagControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
-                TagsForm tags = ProgramRun.Field<TagsForm>(ProgramRun.Model, "tagForm");
+                TagsForm tags = OpenTags(post);
                 ListView list = ProgramRun.Field<ListView>(tags, "listTags");
                 list.Items[0].Checked = list.Items[1].Checked = true;
                 Click(tags, "menuItem1_Click");
 
-                Call(post.tagControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
-                tags = ProgramRun.Field<TagsForm>(ProgramRun.Model, "tagForm");
+                tags = OpenTags(post);
                 foreach (ListViewItem item in ProgramRun.Field<ListView>(tags, "listTags").Items)
                 {
                     item.Selected = true;
