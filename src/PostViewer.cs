@@ -561,14 +561,14 @@ namespace PicoBlogger
 					{
 						// Scrolls back one step only if the selected comment's top is still below
 						// the title bar.
-						if(this.titelPanel.Height<(panel1.Location.Y+this.postInfoPanel.Height-20+postGridList.Height+((int)selectedCommentNo-1)*this.itemHeight))
+						if(this.titelPanel.Height<(panel1.Location.Y+this.postInfoPanel.Height-20+postGridList.Height+((int)selectedCommentNo-1)*this.itemHeight) && this.vScrollBar1.Value >0)
 						{
 							this.vScrollBar1.Value-=1;
 						}
 					}
 					else
 					{
-						if(this.titelPanel.Height<(panel1.Location.Y+this.postInfoPanel.Height-20+((int)selectedCommentNo-1)*this.itemHeight))
+						if(this.titelPanel.Height<(panel1.Location.Y+this.postInfoPanel.Height-20+((int)selectedCommentNo-1)*this.itemHeight) && this.vScrollBar1.Value >0)
 						{
 							this.vScrollBar1.Value-=1;
 						}
@@ -675,7 +675,7 @@ namespace PicoBlogger
 							this.postGridList.selectedRow=postGridList.maxRow-1;
 							postGridList.Invalidate();
 
-							if(this.titelPanel.Height<(this.panel1.Location.Y+this.postInfoPanel.Height-10+this.postGridList.Height+((int)selectedCommentNo)*this.itemHeight))
+							if(this.titelPanel.Height<(this.panel1.Location.Y+this.postInfoPanel.Height-10+this.postGridList.Height+((int)selectedCommentNo)*this.itemHeight) && this.vScrollBar1.Value >0)
 							{
 								this.vScrollBar1.Value-=1;
 							}
@@ -686,7 +686,7 @@ namespace PicoBlogger
 							this.selectedControlIndex=0;
 							this.postInfoPanel.Focus();
 							this.postInfoPanel.Invalidate();
-							if(this.titelPanel.Height<this.panel1.Location.Y)
+							if(this.titelPanel.Height<this.panel1.Location.Y && this.vScrollBar1.Value >0)
 							{
 								this.vScrollBar1.Value-=1;
 							}
@@ -698,7 +698,7 @@ namespace PicoBlogger
 						commentItem.Invalidate();
 						if(postGridList!=null)
 						{
-							if(this.titelPanel.Height<(this.panel1.Location.Y+this.postInfoPanel.Height-10+this.postGridList.Height+((int)selectedCommentNo)*this.itemHeight))
+							if(this.titelPanel.Height<(this.panel1.Location.Y+this.postInfoPanel.Height-10+this.postGridList.Height+((int)selectedCommentNo)*this.itemHeight) && this.vScrollBar1.Value >0)
 							{
 								this.vScrollBar1.Value-=1;
 							}
@@ -706,7 +706,7 @@ namespace PicoBlogger
 						}
 						else
 						{
-							if(this.titelPanel.Height<(this.panel1.Location.Y+this.postInfoPanel.Height-10+((int)selectedCommentNo)*this.itemHeight))
+							if(this.titelPanel.Height<(this.panel1.Location.Y+this.postInfoPanel.Height-10+((int)selectedCommentNo)*this.itemHeight) && this.vScrollBar1.Value >0)
 							{
 								this.vScrollBar1.Value-=1;
 							}
@@ -773,7 +773,7 @@ namespace PicoBlogger
 					break;
 				case Keys.Up:
 					// Up scrolls only while the top of the content is hidden under the title bar.
-					if(this.panel1.Location.Y<this.titelPanel.Height)
+					if(this.panel1.Location.Y<this.titelPanel.Height && this.vScrollBar1.Value >0)
 					{
 						this.vScrollBar1.Value-=1;
 					}
@@ -1037,7 +1037,7 @@ namespace PicoBlogger
 						if(((this.postGridList.selectedCoulmn+tempselectedRow*this.postGridList.maxCoulmn))<(this.postGridList.drawAttachments.Count))
 						{
 							this.postGridList.selectedRow=tempselectedRow;
-							if(this.panel1.Location.Y<(this.titelPanel.Height+this.postInfoPanel.Height+10+((int)this.postGridList.selectedRow)*this.imageHeight))
+							if(this.panel1.Location.Y<(this.titelPanel.Height+this.postInfoPanel.Height+10+((int)this.postGridList.selectedRow)*this.imageHeight) && this.vScrollBar1.Value >0)
 							{
 								this.vScrollBar1.Value-=1;
 							}

@@ -299,6 +299,32 @@ namespace PicoBlogger.Tests
             }
         }
 
+        [Fact]
+        public void B7_Up_from_view_all_comments_and_Down_Up_in_a_two_row_attachment_grid_keep_the_viewer_open()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.PostRec[] posts = Seed(run, 1);
+                BS.Store s = run.Server.Store;
+                // five comments (the "View all comments" row shows) and three attachments (two grid rows)
+                for (int i = 3; i <= 5; i++)
+                {
+                    s.Comments.Add(new BS.CommentRec { Id = s.NewId(), PostId = posts[0].Id, AuthorId = posts[0].AuthorId, Content = "Comment " + i, Created = DateTime.UtcNow });
+                    if (i < 5)
+                        s.Attachments.Add(new BS.AttachmentRec { Id = s.NewId(), PostId = posts[0].Id, Title = "pic" + i, MimeType = "image/png", ContentType = 1, Extension = "png", Data = Png() });
+                }
+                Assert.True(ProgramRun.WaitFor(() => Loaded(run.Start(), 1)));
+                ProgramRun.Model.targetOpenPost = (PostEntry)ProgramRun.Model.DashBoardImages[0];
+                Choose("PostView", "View Post");
+                PostViewer viewer = ProgramRun.Model.postViewer;
+                Key(viewer, "viewTotalComments_KeyDown", Keys.Up);
+                Key(viewer, "postGridList_KeyDown", Keys.Down);
+                Key(viewer, "postGridList_KeyDown", Keys.Up);
+                Assert.Equal(2, viewer.postGridList.maxRow);
+                Assert.True(viewer.Visible);
+            }
+        }
+
         // Opens the blog of the dashboard's first post through the post's "View Blog".
         static BlogViewer OpenBlog(DashBoard dash, int posts)
         {
