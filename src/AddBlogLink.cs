@@ -128,6 +128,7 @@ namespace PicoBlogger
             else
             {
                 vsbForm.Hide();
+                vsbForm.Maximum = 0;
             }  			
 		}
 
@@ -283,8 +284,8 @@ namespace PicoBlogger
 
 		private void txt_HostName_GotFocus(object sender, System.EventArgs e)
 		{
-			// The host field is the last one, so scrolling to step 1 brings it into view.
-			vsbForm.Value = 1;
+			// The host field is the last one, so scrolling to step 1 brings it into view; a form that fits (Maximum 0) stays.
+			vsbForm.Value = Math.Min(1, vsbForm.Maximum);
             InputModeHandler.SetInputMode((uint)inputMod);
 		}
 

@@ -114,7 +114,10 @@ namespace PicoBlogger
                 txt_UserName.Focus();
             }
             else
+            {
                 vsbForm.Visible = false;
+                vsbForm.Maximum = 0;
+            }
 		}
 
         /// <summary>

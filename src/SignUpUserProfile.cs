@@ -915,7 +915,10 @@ namespace PicoBlogger
                 this.vScrollBar1.LargeChange = 1;
             }
             else
+            {
                 this.vScrollBar1.Visible = false;
+                this.vScrollBar1.Maximum = 0;
+            }
 
             this.UserNameLabel.Location = new Point((int)(5 * xRatio), (int)(5 * yRatio));
             this.UserNameLabel.Size = new Size(this.Width - vScrollBar1.Width - (int)(10 * xRatio), (int)(20 * yRatio));
@@ -975,7 +978,10 @@ namespace PicoBlogger
                 vScrollBar2.LargeChange = 1;
             }
             else
+            {
                 this.vScrollBar2.Visible = false;
+                this.vScrollBar2.Maximum = 0;
+            }
 
             this.CityLabel.Location = new Point((int)(5 * xRatio), (int)(5 * yRatio));
             this.CityLabel.Size = new Size(this.Width - vScrollBar2.Width - (int)(10 * xRatio), (int)(20 * yRatio));
@@ -1037,7 +1043,10 @@ namespace PicoBlogger
                 this.vScrollBar3.LargeChange = 1;
             }
             else
+            {
                 this.vScrollBar3.Visible = false;
+                this.vScrollBar3.Maximum = 0;
+            }
 
             this.AboutMeLabel.Location = new Point((int)(5 * xRatio), (int)(5 * yRatio));
             this.AboutMeLabel.Size = new Size(this.Width - vScrollBar3.Width - (int)(10 * xRatio), (int)(20 * yRatio));

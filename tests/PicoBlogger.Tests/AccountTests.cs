@@ -144,6 +144,19 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
+        public void Sign_up_s_check_box_leaves_the_fields_that_fit_on_screen()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                SignUp form = OpenSignUp(run.Start());
+                Assert.True(ProgramRun.WaitFor(() => Form.ActiveForm == form), "Sign Up did not come forward");
+                ProgramRun.Field<CheckBox>(form, "checkBox1").Focus();
+                Assert.True(ProgramRun.Field<CheckBox>(form, "checkBox1").Focused);
+                Assert.InRange(form.PointToClient(ProgramRun.Field<TextBox>(form, "txt_UserName").PointToScreen(Point.Empty)).Y, 0, form.Height);
+            }
+        }
+
+        [Fact]
         public void Sign_up_rejects_empty_fields_a_mismatched_confirmation_and_a_taken_name()
         {
             using (ProgramRun run = new ProgramRun())
