@@ -852,6 +852,15 @@ namespace PicoBlogger
 			g.Dispose();
 		}
 
+		/// <summary>
+		/// Up and Down reach KeyDown (or the scroll bar once it is clicked), as on the device, instead of
+		/// moving the focus to the scroll bar.
+		/// </summary>
+		protected override bool ProcessDialogKey(Keys keyData)
+		{
+			return keyData != Keys.Up && keyData != Keys.Down && base.ProcessDialogKey(keyData);
+		}
+
 		private void ViewComment_KeyDown(object sender, KeyEventArgs e)
 		{
 			

@@ -325,6 +325,26 @@ namespace PicoBlogger.Tests
             }
         }
 
+        [Fact]
+        public void B9_Down_in_a_long_comment_scrolls_its_text()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.PostRec[] posts = Seed(run, 1);
+                run.Server.Store.Comments.Add(new BS.CommentRec { Id = run.Server.Store.NewId(), PostId = posts[0].Id, AuthorId = posts[0].AuthorId, Content = string.Join("\n", Enumerable.Range(1, 80)), Created = DateTime.UtcNow });
+                Key(run.Start(), "Comments_KeyDown", Keys.Return);
+                RecentComment recent = ProgramRun.Model.recentComment;
+                Assert.True(ProgramRun.WaitFor(() => Comments(recent, "gridList").Count == 3 && recent.Enabled));
+                Call(recent, "menuItem3_Click", recent, EventArgs.Empty);
+                ViewComment view = ProgramRun.Field<ViewComment>(ProgramRun.Model, "commentViewr");
+                Assert.True(ProgramRun.WaitFor(() => Form.ActiveForm == view), "the comment did not come forward");
+                Label body = ProgramRun.Field<Label>(view, "bodyLabel");
+                int top = body.Top;
+                Press(view.ActiveControl ?? view, Keys.Down);
+                Assert.True(body.Top < top, "the text did not move");
+            }
+        }
+
         // Opens the blog of the dashboard's first post through the post's "View Blog".
         static BlogViewer OpenBlog(DashBoard dash, int posts)
         {
