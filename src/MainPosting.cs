@@ -1521,6 +1521,10 @@ namespace PicoBlogger
 					false,
 					null,0);
 			}
+			// As PostViewer's Edit does, this screen closes so that the composer takes the keys; the
+			// composer then has no list to reload.
+			this.Close();
+			PicoSplash.picoModel.postItems=null;
 		}
 
 		private void vScrollBar1_ValueChanged(object sender, System.EventArgs e)

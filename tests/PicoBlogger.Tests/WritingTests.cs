@@ -246,7 +246,7 @@ namespace PicoBlogger.Tests
                 Assert.Equal("Draft one", post.TitleControl.getTitle());
                 Click(post, "Post_Click");
                 WaitForPost(run, "Draft one");
-                Click(drafts, "reLoadAll");
+                drafts = MyPosts(1);
                 Assert.Equal(new[] { "Draft two", "Draft three" }, Titles(ProgramRun.Field<Panel>(drafts, "savedPanel")));
 
                 // Post the selected draft, then delete the other.
@@ -257,6 +257,26 @@ namespace PicoBlogger.Tests
                 Assert.Empty(Posts());
                 Assert.True(ProgramRun.Field<Label>(drafts, "emptyLabel").Visible);
                 Assert.Equal(new[] { "Draft one", "Draft two" }, run.Server.Store.Posts.Select(p => p.Title).OrderBy(t => t));
+            }
+        }
+
+        [Fact]
+        public void E2_edit_on_a_draft_opens_a_composer_that_comes_forward_and_saves_the_new_title()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                BS.BlogRec blog;
+                NewPostView post = New(StartSignedIn(run, out blog));
+                Write(post, post.TitleControl, "Draft A");
+                Click(post, "Save_Click");
+                MainPosting drafts = MyPosts(1);
+                Click(drafts, "menuItem5_Click");     // Options > Edit
+                post = ProgramRun.Field<NewPostView>(ProgramRun.Model, "newPost");
+                // the Drafts screen behind kept the keys (after a menu click) while it stayed open
+                Assert.True(ProgramRun.WaitFor(() => drafts.IsDisposed && Form.ActiveForm == post, 5000), "the composer does not have the keys");
+                Write(post, post.TitleControl, "Draft B");
+                Click(post, "Save_Click");
+                Assert.Equal(new[] { "Draft B saved" }, Posts().Select(r => r["title"] + " " + r["state"]));
             }
         }
 
