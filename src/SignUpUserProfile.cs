@@ -813,6 +813,11 @@ namespace PicoBlogger
                 else
                     this.interestsTextBox.Text = "";
 
+                if (PicoSplash.picoModel.userProfile.AboutMe != null)
+                    this.AboutMeTextBox.Text = PicoSplash.picoModel.userProfile.AboutMe;
+                else
+                    this.AboutMeTextBox.Text = "";
+
                 if (PicoSplash.picoModel.userProfile.Homepage != null)
                     this.HomePageTextBox.Text = PicoSplash.picoModel.userProfile.Homepage;
                 else
@@ -2256,6 +2261,7 @@ namespace PicoBlogger
             PicoSplash.picoModel.userProfile.Organization = this.OrganizationTextBox.Text;
             PicoSplash.picoModel.userProfile.Occupation = this.OccupationTextBox.Text;
             PicoSplash.picoModel.userProfile.Interests = this.interestsTextBox.Text;
+            PicoSplash.picoModel.userProfile.AboutMe = this.AboutMeTextBox.Text;
             PicoSplash.picoModel.userProfile.Homepage = this.HomePageTextBox.Text;
             PicoSplash.picoModel.userProfile.Birthday = this.BirthdayPicker.Value.ToString("yyyyMMdd");
             // "Unspecified" is stored as 3. 1 and 2 match the combo box indexes for Male and
@@ -2297,6 +2303,7 @@ namespace PicoBlogger
             userProfile.Organization = this.OrganizationTextBox.Text;
             userProfile.Occupation = this.OccupationTextBox.Text;
             userProfile.Interests = this.interestsTextBox.Text;
+            userProfile.AboutMe = this.AboutMeTextBox.Text;
             userProfile.Homepage = this.HomePageTextBox.Text;
             userProfile.Birthday = this.BirthdayPicker.Value.ToString("yyyyMMdd");
             if (this.GenderComboBox.SelectedIndex == 0)

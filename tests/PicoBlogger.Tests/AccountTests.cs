@@ -25,7 +25,7 @@ namespace PicoBlogger.Tests
             ProgramRun.Field<TextBox>(form, box).Text = text;
         }
 
-        static byte[] Png(Color color)
+        internal static byte[] Png(Color color)
         {
             using (Bitmap b = new Bitmap(40, 30))
             using (MemoryStream m = new MemoryStream())
@@ -239,6 +239,24 @@ namespace PicoBlogger.Tests
                 Assert.Contains(",Bergen,", File.ReadAllText(FilePath("UserIn.csv")));
                 using (Bitmap shown = PicoModel.ReadBitmap(Path.Combine(FilePath("Users"), "ann")))
                     Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(5, 5).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void Edit_my_profile_saves_About_Me_to_the_server_and_UserIn_csv_and_shows_it_after_a_restart()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                SignUpUserProfile form = OpenEditProfile(StartSignedIn(run));
+                Type(form, "AboutMeTextBox", "Sailor and skier");
+                Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
+                Assert.Equal("Sailor and skier", run.Server.Store.Users.Single().Profile.AboutMe);
+                Assert.Contains(",Sailor and skier,", File.ReadAllText(FilePath("UserIn.csv")));
+
+                DashBoard dash = SettingsTests.Restart(run);
+                Assert.Equal("Sailor and skier", ProgramRun.Field<TextBox>(OpenEditProfile(dash), "AboutMeTextBox").Text);
+                Click(dash, "menuItem10_Click");
+                Assert.Equal("Sailor and skier", ProgramRun.Field<Label>(ProgramRun.Field<ExistUserProfile>(ProgramRun.Model, "showExistUserProf"), "aboutmetext").Text);
             }
         }
 
