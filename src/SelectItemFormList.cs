@@ -445,7 +445,7 @@ namespace PicoBlogger
                                         {
                                             throw new ArgumentException("AuthorName");
                                         }
-                                        if (!File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString() + ".png"))
+                                        if (!File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString()))
                                         {
                                             // The post author's photo is looked up by post id, not
                                             // author id. It is cached under AuthorName with the
@@ -454,7 +454,7 @@ namespace PicoBlogger
                                             response1 = (HttpWebResponse)request1.GetResponse();
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
+                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
 
 
                                             int size3 = response1.GetResponseStream().Read(content, 0, 256);
@@ -943,14 +943,14 @@ namespace PicoBlogger
                                         {
                                             throw new ArgumentException("AuthorName");
                                         }
-                                        if (!File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString() + ".png"))
+                                        if (!File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString()))
                                         {
                                             request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/users/profilephoto?postid=" + postSelected.id + "&width=" + pphoWidth + "&height=" + pphoHeight);
                                             response1 = (HttpWebResponse)request1.GetResponse();
 
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
+                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
 
 
                                             int size3 = response1.GetResponseStream().Read(content, 0, 256);
@@ -1446,14 +1446,14 @@ namespace PicoBlogger
                                         {
                                             throw new ArgumentException("AuthorName");
                                         }
-                                        if (!File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString() + ".png"))
+                                        if (!File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString()))
                                         {
                                             request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/users/profilephoto?postid=" + postSelected.id + "&width=" + pphoWidth + "&height=" + pphoHeight);
                                             response1 = (HttpWebResponse)request1.GetResponse();
 
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
+                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
 
 
                                             int size3 = response1.GetResponseStream().Read(content, 0, 256);

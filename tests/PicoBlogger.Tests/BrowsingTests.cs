@@ -268,6 +268,7 @@ namespace PicoBlogger.Tests
                 BS.Store s = run.Server.Store;
                 for (int i = 3; i <= 6; i++)
                     s.Comments.Add(new BS.CommentRec { Id = s.NewId(), PostId = posts[0].Id, AuthorId = s.UserByName("bob").Id, Content = "Comment " + i, Created = DateTime.UtcNow.AddSeconds(i - 60) });
+                s.UserByName("ann").Photo = AccountTests.Png(System.Drawing.Color.Red);
                 DashBoard dash = run.Start();
                 GridList grid = ProgramRun.Field<GridList>(dash, "gridList");
                 Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 2)));
@@ -277,6 +278,13 @@ namespace PicoBlogger.Tests
                 Choose("PostView", "View Post");
                 PostViewer viewer = ProgramRun.Model.postViewer;
                 Assert.NotNull(viewer);
+                // The title shows the author's photo that was fetched for the post, not the grey default.
+                Control header = ProgramRun.Field<Control>(viewer, "titelPanel");
+                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(header.Width, header.Height))
+                {
+                    header.DrawToBitmap(shot, new System.Drawing.Rectangle(0, 0, header.Width, header.Height));
+                    Assert.Equal(System.Drawing.Color.Red.ToArgb(), shot.GetPixel(header.Height / 2, header.Height / 2).ToArgb());
+                }
                 Assert.Equal("Body 1", viewer.targetPost.body);
                 Assert.Equal(1, viewer.targetPost.attachmentList.Count);
                 Assert.NotNull(viewer.postGridList);
