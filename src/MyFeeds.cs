@@ -695,8 +695,6 @@ namespace PicoBlogger
 			stateNow					= "Loading";
 			this.Invoke(new EventHandler(changeWaitingDialog));
 
-			// TotalNumber is only set in the constructor, so after a delete the empty state is
-			// decided from the old count.
 			if(postGridList.TotalNumber > 0) this.Invoke(new EventHandler(refreshGridlist));
 			else 
 			{
@@ -1361,6 +1359,8 @@ namespace PicoBlogger
 				// not within allPosts.
 				PicoSplash.picoModel.picoDb.deletePostSubscribe(
 					((PostEntry)postGridList.GridListImages[postGridList.SelectedRow * maxCoulmn + postGridList.SelectedCoulmn]).id);
+				allPosts = PicoSplash.picoModel.picoDb.getAllPostsSubscribed();
+				postGridList.TotalNumber = allPosts.Count;
 				Thread l = new Thread(new ThreadStart(loadGridListImages));
 				l.Start();
 			

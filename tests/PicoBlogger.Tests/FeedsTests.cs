@@ -163,6 +163,7 @@ namespace PicoBlogger.Tests
 
                 Click(feeds, "menuItem4_Click");
                 Assert.Empty(ProgramRun.Model.picoDb.getAllPostsSubscribed());
+                Assert.True(ProgramRun.WaitFor(() => feeds.postGridList.GridListImages.Count == 0 && !feeds.postGridList.Visible), "the deleted post is still listed");
             }
         }
 
