@@ -364,8 +364,8 @@ namespace PicoBlogger
       }
       public void newFileTags()
       {
-         // The whole file is rewritten from the shared list. The loop count comes from the list
-         // view, so the two must hold the same number of rows at this point.
+         // The whole file is rewritten from the shared list, in use marks included, whatever
+         // rows a search leaves in the list view.
          File.Delete(path);
 
          FileStream flm = null;
@@ -375,7 +375,7 @@ namespace PicoBlogger
             flm = new FileStream(path, FileMode.Create, FileAccess.Write);
             writer = new StreamWriter(flm);
             // Rows are written in model order. updateArrayItems reads them back in that order.
-            for (int i = 0; i < listTags.Items.Count; i++)
+            for (int i = 0; i < PicoSplash.picoModel.allTagsItems.Count; i++)
             {
                writer.Write(((TagData)PicoSplash.picoModel.allTagsItems[i]).tagIndex.ToString() + ',');
                writer.Write(((TagData)PicoSplash.picoModel.allTagsItems[i]).tagName + ',');
@@ -452,6 +452,7 @@ namespace PicoBlogger
                ((TagData)PicoSplash.picoModel.allTagsItems[i]).tagState = 'T';
             }
          }
+         newFileTags();
       }
 
       private void listTags_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

@@ -294,31 +294,34 @@ namespace PicoBlogger.Tests
                 list.Items[0].Checked = true;
                 Click(tags, "menuItem1_Click");
                 Assert.Equal("dogs", post.tagControl.getTag());
+                Assert.Equal("1,news,T,3,dogs,T,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
             }
         }
 
         [Fact]
-        public void D3_tags_checked_into_a_post_are_in_use_and_cannot_be_removed()
+        public void D3_tags_checked_into_a_post_are_in_use_and_cannot_be_removed_in_a_later_composer()
         {
             using (ProgramRun run = new ProgramRun())
             {
                 File.WriteAllText(Path.Combine(ProgramRun.Folder, "Tags"), "1,sunny,F,2,rainy,F,");
                 BS.BlogRec blog;
-                NewPostView post = New(StartSignedIn(run, out blog));
+                DashBoard dash = StartSignedIn(run, out blog);
+                NewPostView post = New(dash);
                 TagsForm tags = OpenTags(post);
                 ListView list = ProgramRun.Field<ListView>(tags, "listTags");
                 list.Items[0].Checked = list.Items[1].Checked = true;
                 Click(tags, "menuItem1_Click");
+                Assert.Equal("sunny, rainy", post.tagControl.getTag());
+                Assert.Equal("1,sunny,T,2,rainy,T,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
 
-                tags = OpenTags(post);
+                // A later composer reads the Tags file again, as after a restart.
+                tags = OpenTags(New(dash));
                 foreach (ListViewItem item in ProgramRun.Field<ListView>(tags, "listTags").Items)
                 {
                     item.Selected = true;
                     Assert.Equal(new[] { "This tag is in use and cannot be removed." }, ProgramRun.Answer(() => Click(tags, "removeMenu_Click"), "OK"));
                     item.Selected = false;
                 }
-                Assert.Equal("1,sunny,F,2,rainy,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
-                Assert.Equal("sunny, rainy", post.tagControl.getTag());
             }
         }
 
