@@ -116,7 +116,14 @@ namespace BlogServer
             catch (Exception e)
             {
                 Console.Error.WriteLine(e);
-                ctx.Response.StatusCode = 500;
+                // A client gone mid-response leaves the headers sent, and the status can no longer change.
+                try
+                {
+                    ctx.Response.StatusCode = 500;
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
             finally
             {

@@ -2,6 +2,7 @@ extern alias blogserver;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -339,6 +340,42 @@ namespace PicoBlogger.Tests
                 Assert.True(ProgramRun.WaitFor(() => AllInState(1, "finished")), "not downloaded");
                 Assert.Equal("PPCPicoBlogger1.0.1", Downloads()[0]["titel"]);
                 Assert.Equal(2048, new FileInfo(DownloadFolder + "PPCPicoBlogger1.0.1.Cab").Length);
+            }
+        }
+
+        [Fact]
+        public void K1_the_server_stand_in_started_on_its_own_answers_after_a_client_drops_a_download_mid_response()
+        {
+            using (Run run = new Run(false))
+            {
+                // The stand-in in its own process, as the README starts it, with a newer build to download.
+                string store = Path.Combine(ProgramRun.Folder, "TestStore.xml");
+                new BS.Store { LatestVersion = "1.0.1", LatestVersionSize = 20000000, FileName = store }.Save();
+                run.Program.Server.Stop();
+                using (Process server = Process.Start("mono", Path.Combine(ProgramRun.Folder, "BlogServer.exe") + " " + run.Program.Server.Port + " " + store))
+                {
+                    try
+                    {
+                        Assert.True(ProgramRun.WaitFor(() => Accepts(run.Program.Server.Port)), "the server did not start");
+                        using (TcpClient client = new TcpClient("127.0.0.1", run.Program.Server.Port))
+                        {
+                            byte[] get = System.Text.Encoding.ASCII.GetBytes("GET /Webservices/rest/RestWebService.aspx/attachments/0 HTTP/1.1\r\nHost: 127.0.0.1:" + run.Program.Server.Port + "\r\n\r\n");
+                            client.GetStream().Write(get, 0, get.Length);
+                            client.GetStream().Read(new byte[1000], 0, 1000);
+                            client.LingerState = new LingerOption(true, 0);     // dropped: a reset, not a close
+                        }
+                        Assert.False(server.WaitForExit(1000), "the server ended");
+                        ProgramRun.Answer(() => Click(run.Dash, "menuItem24_Click"), "Yes");
+                        Assert.True(ProgramRun.WaitFor(() => AllInState(1, "finished")), "the server stopped serving");
+                    }
+                    finally
+                    {
+                        if (!server.HasExited)
+                            server.Kill();
+                        server.WaitForExit();
+                        File.Delete(store);
+                    }
+                }
             }
         }
 
