@@ -164,11 +164,10 @@ namespace PicoBlogger
                 // service provider match.
                 for (int i = 0; i < PicoSplash.picoModel.BlogAccountsArray.Count; i++)
                 {
-                    // The combo index is used against the full provider list here, while
-                    // SetSitesArray skips the provider with Id 100; the two lists line up only
-                    // while that provider is not ahead of the selected one.
+                    // The combo index is used against SitesArray, which is filled together with
+                    // the combo items in SetSitesArray.
                     if (((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[i]).BlogName == userName &&
-                        ((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[i]).BlogServiceProviderID == ((BlogServiceProvider)PicoSplash.picoModel.BlogServiceProviders[cmb_BlogType.SelectedIndex]).Id)
+                        ((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[i]).BlogServiceProviderID == ((Sites)SitesArray[cmb_BlogType.SelectedIndex]).SiteID)
                     {
                         blogExists = true;
                         break;
@@ -189,15 +188,15 @@ namespace PicoBlogger
                     try
                     {
                         int returnCode;
-                        if (((BlogServiceProvider)PicoSplash.picoModel.BlogServiceProviders[cmb_BlogType.SelectedIndex]).EndPointRequired == 1)
+                        if (((Sites)SitesArray[cmb_BlogType.SelectedIndex]).Edited == true)
                         {
                             // Only providers that require an end point get the host text; every
                             // other provider is sent an empty host.
-                            returnCode = webService.AddBlogAccount(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, ((BlogServiceProvider)PicoSplash.picoModel.BlogServiceProviders[cmb_BlogType.SelectedIndex]).Id, txt_UserName.Text, txt_Password.Text, txt_HostName.Text, out PicoSplash.picoModel.retBlogs);
+                            returnCode = webService.AddBlogAccount(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, ((Sites)SitesArray[cmb_BlogType.SelectedIndex]).SiteID, txt_UserName.Text, txt_Password.Text, txt_HostName.Text, out PicoSplash.picoModel.retBlogs);
                         }
                         else
                         {
-                            returnCode = webService.AddBlogAccount(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, ((BlogServiceProvider)PicoSplash.picoModel.BlogServiceProviders[cmb_BlogType.SelectedIndex]).Id, txt_UserName.Text, txt_Password.Text, "", out PicoSplash.picoModel.retBlogs);
+                            returnCode = webService.AddBlogAccount(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, ((Sites)SitesArray[cmb_BlogType.SelectedIndex]).SiteID, txt_UserName.Text, txt_Password.Text, "", out PicoSplash.picoModel.retBlogs);
                         }
                         System.Windows.Forms.Cursor.Current = Cursors.Default;
                         this.Enabled = true;
@@ -213,10 +212,11 @@ namespace PicoBlogger
                             MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("Error" + returnCode), PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         System.Windows.Forms.Cursor.Current = Cursors.Default;
                         this.Enabled = true;
+                        MessageBox.Show(ex.Message, PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                     }
                 }
             }
