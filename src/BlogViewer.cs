@@ -380,13 +380,13 @@ namespace PicoBlogger
                     {
                         // This targets the last cell on the page. With 7 posts in 3 columns it
                         // gives column 0, row 2.
-                        gridList.SelectedCoulmn = gridList.GridListImages.Count % maxCoulmn - 1;
+                        gridList.SelectedCoulmn = (gridList.GridListImages.Count - 1) % maxCoulmn;
                     }
                     else
                     {
                         gridList.SelectedCoulmn = 0;
                     }
-                    gridList.SelectedRow = gridList.GridListImages.Count / maxCoulmn;
+                    gridList.SelectedRow = (gridList.GridListImages.Count - 1) / maxCoulmn;
                     gridList.Invalidate();
                     selectedControlIndex = 0;
                     break;
@@ -419,8 +419,8 @@ namespace PicoBlogger
                     else
                     {
                         gridList.Focus();
-                        gridList.SelectedCoulmn = gridList.GridListImages.Count % maxCoulmn - 1;
-                        gridList.SelectedRow = gridList.GridListImages.Count / maxCoulmn;
+                        gridList.SelectedCoulmn = (gridList.GridListImages.Count - 1) % maxCoulmn;
+                        gridList.SelectedRow = (gridList.GridListImages.Count - 1) / maxCoulmn;
                         gridList.Invalidate();
                         selectedControlIndex = 0;
                     }
@@ -538,6 +538,13 @@ namespace PicoBlogger
             }
             catch (Exception)
             {
+                try
+                {
+                    this.Invoke(new EventHandler(hideWaitingDialog));
+                }
+                catch (Exception)
+                {
+                }
             }
         }
         private void changeWaitingDialog(object sender, EventArgs e)
@@ -1120,13 +1127,17 @@ namespace PicoBlogger
                 {
                     messageId = pico.SubscribeToBlog(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, PicoSplash.picoModel.targetBlog.blogId, 0);
                 }
-                catch (System.Exception)
+                catch (System.Exception ex)
                 {
+                    Cursor.Current = Cursors.Default;
+                    this.Enabled = true;
+                    MessageBox.Show(ex.Message, PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
+                    return;
                 }
                 Cursor.Current = Cursors.Default;
                 this.Enabled = true;
                 // A nonzero result is an error code shown through its "Error" resource string. An
-                // exception leaves 0, which is reported as success.
+                // exception is reported through its own message.
                 if (messageId != 0)
                 {
                     MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("Error" + messageId), PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
@@ -1175,8 +1186,10 @@ namespace PicoBlogger
             {
                 messageId = pico.SubscribeToBlog(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, PicoSplash.picoModel.targetBlog.blogId, 0);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                MessageBox.Show(ex.Message, PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1);
+                return;
             }
             if (messageId != 0)
             {
@@ -1196,12 +1209,12 @@ namespace PicoBlogger
             // the previous one.
             FileStream destination = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + "XMLTemp.xml", System.IO.FileMode.Create, System.IO.FileAccess.Write);
             StreamWriter writer = new StreamWriter(destination);
+            System.Text.Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+            char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
             int numOfRecords = dataReceiveStrm.Read(bytes, 0, 256);
             while (numOfRecords > 0)
             {
-                // Each 256-byte chunk is decoded on its own, so a multi-byte UTF-8 character split
-                // across two chunks does not decode correctly.
-                msg = System.Text.Encoding.UTF8.GetString(bytes, 0, numOfRecords);
+                msg = new String(chars, 0, utf8Decoder.GetChars(bytes, 0, numOfRecords, chars, 0));
                 writer.Write(msg);
                 numOfRecords = dataReceiveStrm.Read(bytes, 0, 256);
             }
