@@ -439,7 +439,7 @@ namespace PicoBlogger
                 b.Dispose();
             }
             // This runs on every load, even when count is 0. In that case the helper is told "0"
-            // and the socket is left open.
+            // and the socket is then closed.
             new Thread(new ThreadStart(this.getImageFormServer)).Start();
         }
 
@@ -453,11 +453,13 @@ namespace PicoBlogger
         public void getImageFormServer()
         {
             this.getImage = true;
+            TcpClient client = null;
+            NetworkStream stream = null;
             try
             {
                 IPAddress address = IPAddress.Parse("127.0.0.1");
-                TcpClient client = new TcpClient(address.ToString(), 15015);
-                NetworkStream stream = client.GetStream();
+                client = new TcpClient(address.ToString(), 15015);
+                stream = client.GetStream();
                 byte[] bytes = new byte[8];
                 byte num = Convert.ToByte('T'); 
                 bytes = Encoding.ASCII.GetBytes(this.count.ToString());
@@ -537,6 +539,17 @@ namespace PicoBlogger
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
+                if (client != null)
+                {
+                    client.Close();
+                }
             }
             // getImage is only set and cleared here; nothing shown reads it.
             this.getImage = false;
