@@ -82,9 +82,14 @@ namespace PicoBlogger
 
                 // First part of the GUID, a DWORD
                 sb.Append(string.Format(@"{0:X8}-", BitConverter.ToInt32(pDeviceID, st)));
-                // Last part of the GUID, 3 WORD
+                // Next part of the GUID, 3 WORD
                 sb.Append(string.Format(@"{0:X4}-{1:X4}-{2:X4}-", BitConverter.ToInt16(pDeviceID, st + 4),
                     BitConverter.ToInt16(pDeviceID, st + 6), BitConverter.ToInt16(pDeviceID, st + 8)));
+                // Last part of the GUID, the platform ID bytes
+                for (int i = 0; i < ppreset; i++)
+                {
+                    sb.Append(string.Format(@"{0:X2}", pDeviceID[pID + i]));
+                }
 
                 return sb.ToString();
             }
