@@ -250,9 +250,9 @@ namespace PicoBlogger
                     gridList.Focus();
                     if (selectedControlIndex == 2)
                     {
-                        // Leaving ">>" upward selects the last cell of the partly filled last row.
+                        // Leaving ">>" upward selects the last cell of the last row.
                         // With 10 items in 4 columns this is column 1 of row 2.
-                        gridList.SelectedCoulmn = (gridList.GridListImages.Count % maxCoulmn) - 1;
+                        gridList.SelectedCoulmn = ((gridList.GridListImages.Count - 1) % maxCoulmn);
                         
                     }
                     else
@@ -260,7 +260,7 @@ namespace PicoBlogger
                         gridList.SelectedCoulmn = 0;
                     }
 
-                    gridList.SelectedRow = (gridList.GridListImages.Count / maxCoulmn);
+                    gridList.SelectedRow = ((gridList.GridListImages.Count - 1) / maxCoulmn);
                     gridList.Invalidate();
                     selectedControlIndex = 0;
                     break;
@@ -303,8 +303,8 @@ namespace PicoBlogger
                     else
                     {
                         gridList.Focus();
-                        gridList.SelectedCoulmn = (gridList.GridListImages.Count % maxCoulmn) - 1;
-                        gridList.SelectedRow = (gridList.GridListImages.Count / maxCoulmn);
+                        gridList.SelectedCoulmn = ((gridList.GridListImages.Count - 1) % maxCoulmn);
+                        gridList.SelectedRow = ((gridList.GridListImages.Count - 1) / maxCoulmn);
                         gridList.Invalidate();
                         selectedControlIndex = 0;
 
@@ -465,6 +465,7 @@ namespace PicoBlogger
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
 
@@ -489,12 +490,20 @@ namespace PicoBlogger
                 }
 
                 // loadingRuning is cleared only after the UI is enabled again. If an exception is
-                // thrown, the flag is never cleared.
+                // thrown, the catch below clears the flag and enables the UI.
                 this.Invoke(new EventHandler(hideWaitingDialog));
                 loadingRuning = false;
             }
             catch (Exception ex)
             {
+                loadingRuning = false;
+                try
+                {
+                    this.Invoke(new EventHandler(hideWaitingDialog));
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 
