@@ -41,9 +41,9 @@ namespace PicoBlogger
             textFont = new Font(FontFamily.GenericSerif, 6, FontStyle.Regular);
             textLines = new ArrayList();
             Graphics g = this.CreateGraphics();
-            // The line height is measured on the initial text and reused for every line, including
+            // The line height is measured on a single-line sample and reused for every line, including
             // lines from later resetText calls.
-            textHeight = (int)g.MeasureString(titel, textFont).Height;
+            textHeight = (int)g.MeasureString("Ag", textFont).Height;
             g.Dispose();
             resetText(this.bodyText);
         }
