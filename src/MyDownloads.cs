@@ -264,7 +264,7 @@ namespace PicoBlogger
                         // missing.
                         if (!File.Exists(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + currentDownLoading.attachId + ImageWidth + ImageHeight))
                         {
-                            HttpWebRequest hrWebRequest = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "webservices/rest/restwebservice.aspx/attachments/" + PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + currentDownLoading.attachId + ImageWidth + ImageHeight);
+                            HttpWebRequest hrWebRequest = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "webservices/rest/restwebservice.aspx/attachments/" + currentDownLoading.attachId + "?width=" + ImageWidth + "&height=" + ImageHeight);
                             HttpWebResponse hrWebResponse = (HttpWebResponse)hrWebRequest.GetResponse();
                             byte[] rbytOutStream = new byte[256];
                             FileStream file = new System.IO.FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\PBIs\\\\PBIs" + currentDownLoading.attachId + ImageWidth + ImageHeight, FileMode.Create);
@@ -926,6 +926,7 @@ namespace PicoBlogger
 
                         thRunProgress = new System.Threading.Thread(new System.Threading.ThreadStart(readDownloadProgress));
                         thRunProgress.Start();
+                        return;
                     }
                 }
                 catch (Exception)
@@ -1157,6 +1158,8 @@ namespace PicoBlogger
         /// </summary>
         private void menuItem3_Click(object sender, System.EventArgs e)
         {
+            if (currentItem == null)
+                return;
             //for getting confirm of cancelling
             DialogResult result = MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("CancelDownloadMessageBox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
             if (result == DialogResult.Yes)
