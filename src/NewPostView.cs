@@ -532,6 +532,7 @@ namespace PicoBlogger
                 {
                     MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("EnterBlogPasswordMessagebox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoBloggerMessageBox"));
                     PicoSplash.picoModel.InitiateAddBlogPass(this.postToControl.getBlogId(), this.postToControl.accountName);
+                    return;
                 }
                 else
                 {
@@ -1038,6 +1039,7 @@ namespace PicoBlogger
 
                     PicoSplash.picoModel.arrayL.RemoveAt(attachments.getCurrentPostion());
                     this.attachArray.RemoveAt(attachments.getCurrentPostion());
+                    this.ThumbnailIds.RemoveAt(attachments.getCurrentPostion());
                     attachments.remove();
                     updateTags();
                 }
