@@ -1499,13 +1499,15 @@ namespace PicoBlogger
                 StreamWriter writer = new StreamWriter(fs);
                 // The response is copied in 256-byte blocks until Read returns 0, which marks the
                 // end of the stream.
+                Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                char[] CharBlock = new char[BlockRead.Length * 2];
                 int BytesRead = ReadStream.Read(BlockRead, 0, 256);
                 while (BytesRead > 0)
                 {
-                    // Each block is decoded on its own as UTF-8 before being written through the
-                    // StreamWriter.
-                    temp = System.Text.Encoding.UTF8.GetString(BlockRead, 0, BytesRead);
-                    writer.Write(temp);
+                    // Each block is decoded as UTF-8 by one decoder that carries partial
+                    // characters over to the next block, then written through the StreamWriter.
+                    int CharsRead = utf8Decoder.GetChars(BlockRead, 0, BytesRead, CharBlock, 0);
+                    writer.Write(CharBlock, 0, CharsRead);
                     BytesRead = ReadStream.Read(BlockRead, 0, 256);
                 }
 
