@@ -121,6 +121,7 @@ namespace PicoBlogger
 				dy = dy / 2;
 			}
 			myGraphics.DrawImage(myBitmap2, 5 + dx, 5 + dy);
+			myBitmap2.Dispose();
 
 			// An active item shows its send percentage in place of its state and total size.
 			if (!activeItem)
