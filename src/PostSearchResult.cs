@@ -263,16 +263,16 @@ namespace PicoBlogger
                     if (selectedControlIndex == 2) //go to the last control in that row
                     {
                         // Goes back to the last item of the grid's final row. With 7 items and 4
-                        // columns this gives column 7 % 4 - 1 = 2 and row 7 / 4 = 1. When the
-                        // count is an exact multiple of the columns, the column becomes -1 and the
-                        // row one past the end.
-                        gridList.SelectedCoulmn = gridList.GridListImages.Count % maxCoulmn - 1;
+                        // columns this gives column (7 - 1) % 4 = 2 and row (7 - 1) / 4 = 1. When the
+                        // count is an exact multiple of the columns, the last column of the final
+                        // row is chosen.
+                        gridList.SelectedCoulmn = (gridList.GridListImages.Count - 1) % maxCoulmn;
                     }
                     else
                     {
                         gridList.SelectedCoulmn = 0; //go to the first control in the last row
                     }
-                    gridList.SelectedRow = gridList.GridListImages.Count / maxCoulmn;
+                    gridList.SelectedRow = (gridList.GridListImages.Count - 1) / maxCoulmn;
                     gridList.Invalidate();
                     selectedControlIndex = 0;
                     break;
@@ -313,8 +313,8 @@ namespace PicoBlogger
                     else
                     {
                         gridList.Focus();
-                        gridList.SelectedCoulmn = gridList.GridListImages.Count % maxCoulmn - 1;
-                        gridList.SelectedRow = gridList.GridListImages.Count / maxCoulmn;
+                        gridList.SelectedCoulmn = (gridList.GridListImages.Count - 1) % maxCoulmn;
+                        gridList.SelectedRow = (gridList.GridListImages.Count - 1) / maxCoulmn;
                         gridList.Invalidate();
                         selectedControlIndex = 0;
 
