@@ -137,9 +137,9 @@ namespace PicoBlogger
 		{
 			for (int index = 0; index < PicoSplash.picoModel.BlogAccountsArray.Count; index++)
 			{
-				// Matching is by the displayed name. After reset() that name can be cut to fit the
-				// control, so a shortened name may match no account and the method returns 0.
-				if (accountName == ((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[index]).BlogName)
+				// Matching is by the selected account index, since the displayed name can be cut
+				// to fit the control.
+				if (index == selectedAcc)
 				{
 					return ((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[index]).BlogID;
 				}
@@ -152,7 +152,7 @@ namespace PicoBlogger
 		{
 			for (int index = 0; index < PicoSplash.picoModel.BlogAccountsArray.Count; index++)
 			{
-				if (accountName == ((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[index]).BlogName)
+				if (index == selectedAcc)
 				{
                     // Accounts with service provider ID 100 use the app-wide user password instead
                     // of the password stored on the account.
