@@ -640,7 +640,6 @@ namespace PicoBlogger
 						{
 							selectedCommentNo+=1;
 							commentItem.Invalidate();
-							vScrollBar1.Value+=1;
 							if(postGridList!=null)
 							{
 								if((this.panel1.Location.Y+this.postInfoPanel.Height+10+this.postGridList.Height+((int)selectedCommentNo+1)*this.itemHeight)>this.Height)
@@ -913,6 +912,8 @@ namespace PicoBlogger
 					offsetY/=2;
 				}
 				ig.DrawImage(scaledImage, 5+offsetX, 5+offsetY+n*totalCommentHeight);
+				scaledImage.Dispose();
+				commentImage.Dispose();
 
 			}
 			e.Graphics.DrawImage(ibmp, 0, 0);
@@ -953,8 +954,12 @@ namespace PicoBlogger
 						AttachmentInfo attachment=(AttachmentInfo)(targetPost.attachmentList[this.postGridList.selectedCoulmn+this.postGridList.selectedRow*this.postGridList.maxCoulmn]);
 						int port=15038;
 						System.Net.IPAddress addr = IPAddress.Parse("127.0.0.1");
-						TcpClient tcpip= new TcpClient(addr.ToString(), port);
-						NetworkStream writestream=tcpip.GetStream();
+						TcpClient tcpip=null;
+						NetworkStream writestream=null;
+						try
+						{
+						tcpip= new TcpClient(addr.ToString(), port);
+						writestream=tcpip.GetStream();
 
 						int attachmentsCount=1;
 
@@ -986,6 +991,14 @@ namespace PicoBlogger
 						tcpip=null;
 						writestream.Close();
 						writestream=null;
+						}
+						finally
+						{
+							if(writestream!=null) writestream.Close();
+							if(tcpip!=null) tcpip.Close();
+							this.Enabled=true;
+							Cursor.Current = Cursors.Default;
+						}
 
 						PicoSplash.picoModel.numberOfDownloads+=1;
 				
@@ -1297,8 +1310,12 @@ namespace PicoBlogger
 
 					int port=15038;
 					System.Net.IPAddress addr = IPAddress.Parse("127.0.0.1");
-					TcpClient tcpip= new TcpClient(addr.ToString(), port);
-					NetworkStream writestream=tcpip.GetStream();
+					TcpClient tcpip=null;
+					NetworkStream writestream=null;
+					try
+					{
+					tcpip= new TcpClient(addr.ToString(), port);
+					writestream=tcpip.GetStream();
 
 
 					// One pending record is stored per attachment. The listener is then told the
@@ -1330,6 +1347,14 @@ namespace PicoBlogger
 					tcpip=null;
 
 					
+					}
+					finally
+					{
+						if(writestream!=null) writestream.Close();
+						if(tcpip!=null) tcpip.Close();
+						this.Enabled=true;
+						Cursor.Current = Cursors.Default;
+					}
 					PicoSplash.picoModel.numberOfDownloads+=1;
 					this.Enabled=true;
 					Cursor.Current = Cursors.Default;
@@ -1363,8 +1388,12 @@ namespace PicoBlogger
                 {
                     errorCode1 = pico1.SubscribeToPost(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, targetPost.id, 0);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    this.Enabled=true;
+                    Cursor.Current = Cursors.Default;
+                    MessageBox.Show(ex.Message, PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    return;
                 
                 }
 				
