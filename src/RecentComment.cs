@@ -262,7 +262,7 @@ namespace PicoBlogger
 
 		/// <summary>
 		/// Runs on a worker thread, so every change to controls goes through Invoke. Any exception
-		/// ends the load quietly, and the waiting dialog then stays up with the form disabled.
+		/// ends the load quietly, and the waiting dialog is then hidden and the form enabled again.
 		/// </summary>
 		private void loadGridListImages()
 		{
@@ -436,6 +436,13 @@ namespace PicoBlogger
 			}
 			catch (Exception ex)
 			{
+				try
+				{
+					this.Invoke(new EventHandler(hideWaitingDialog));
+				}
+				catch (Exception)
+				{
+				}
 			}
 		}
 
@@ -485,7 +492,6 @@ namespace PicoBlogger
 				// This guards against an index left over from a page that has fewer comments.
 				if (this.gridList.selectedIndex < this.gridList.allComments.Count)
 				{
-					this.gridList.openSelectedItem();
 					this.gridList.openSelectedItem();
 				}
 			}
