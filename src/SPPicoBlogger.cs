@@ -121,17 +121,29 @@ namespace PicoBlogger
                                 // Copies the response in 256-byte chunks until Read returns 0,
                                 // which marks the end of the stream.
                                 byte[] buffer = new byte[256];
-                                System.IO.FileStream fh = new System.IO.FileStream(photoPath, System.IO.FileMode.Create);
-                                int rc = r.GetResponseStream().Read(buffer, 0, 256);
-                                
-                                while (rc > 0)
+                                System.IO.FileStream fh = null;
+                                bool done = false;
+                                try
                                 {
-                                    fh.Write(buffer, 0, rc);
-                                    rc = r.GetResponseStream().Read(buffer, 0, 256);
+                                    fh = new System.IO.FileStream(photoPath, System.IO.FileMode.Create);
+                                    int rc = r.GetResponseStream().Read(buffer, 0, 256);
+                                    
+                                    while (rc > 0)
+                                    {
+                                        fh.Write(buffer, 0, rc);
+                                        rc = r.GetResponseStream().Read(buffer, 0, 256);
+                                    }
+                                    done = true;
                                 }
-                                w.Abort();
-                                r.Close();
-                                fh.Close();
+                                finally
+                                {
+                                    w.Abort();
+                                    r.Close();
+                                    if (fh != null)
+                                        fh.Close();
+                                    if (!done)
+                                        System.IO.File.Delete(photoPath);
+                                }
                             }
                         }
                         bmRecentBlog = PicoModel.ReadBitmap(photoPath);
@@ -166,6 +178,8 @@ namespace PicoBlogger
 
 
                     g.DrawImage(img, 5 + width_, 5 + height_ + (i * avi));
+                    img.Dispose();
+                    userPhoto.Dispose();
                 }
             }
             else
