@@ -260,14 +260,16 @@ namespace PicoBlogger
                                     FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                     sw1 = new StreamWriter(fs1);
 
+                                    Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                    char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                     int size1 = responseStreamA.Read(content, 0, 256);
                                     while (size1 > 0)
                                     {
-                                        // Each 256-byte chunk is decoded on its own. A multi-byte
-                                        // UTF-8 character that straddles two chunks is decoded in
-                                        // two halves.
-                                        fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
-                                        sw1.Write(fullContent);
+                                        // Every 256-byte chunk goes through one decoder, which holds
+                                        // a multi-byte UTF-8 character that straddles two chunks
+                                        // until its remaining bytes arrive.
+                                        int charCount = utf8Decoder.GetChars(content, 0, size1, chars, 0);
+                                        sw1.Write(chars, 0, charCount);
                                         size1 = responseStreamA.Read(content, 0, 256);
                                     }
                                     sw1.Close();
@@ -332,10 +334,11 @@ namespace PicoBlogger
                                         fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
                                         size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -537,10 +540,12 @@ namespace PicoBlogger
                                         FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                        char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                         int size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -719,13 +724,16 @@ namespace PicoBlogger
                                 int status = 0;
                                 try
                                 {
-                                    // A thrown exception leaves status at 0, so a call that fails
-                                    // to reach the service is reported as subscribed.
+                                    // A thrown exception is reported as an error, and the form
+                                    // then closes.
                                     status = (int)pico1.SubscribeToPost(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, PicoSplash.picoModel.targetOpenPost.id, 0);
                                 }
                                 catch (System.Exception exep)
                                 {
-                                    ;
+                                    Cursor.Current = Cursors.Default;
+                                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("ErrorMessageBox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoBloggerMessageBox"));
+                                    this.Close();
+                                    return;
                                 }
 
                                 Cursor.Current = Cursors.Default;
@@ -784,10 +792,12 @@ namespace PicoBlogger
                                     FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                     sw1 = new StreamWriter(fs1);
 
+                                    Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                    char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                     int size1 = responseStreamA.Read(content, 0, 256);
                                     while (size1 > 0)
                                     {
-                                        fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                        fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                         sw1.Write(fullContent);
                                         size1 = responseStreamA.Read(content, 0, 256);
                                     }
@@ -849,10 +859,11 @@ namespace PicoBlogger
                                         fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
                                         size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -1022,10 +1033,12 @@ namespace PicoBlogger
                                         FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                        char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                         int size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -1181,7 +1194,10 @@ namespace PicoBlogger
                                 }
                                 catch (System.Exception exep)
                                 {
-                                    ;
+                                    Cursor.Current = Cursors.Default;
+                                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("ErrorMessageBox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoBloggerMessageBox"));
+                                    this.Close();
+                                    return;
                                 }
 
                                 this.Enabled = true;
@@ -1276,9 +1292,9 @@ namespace PicoBlogger
                                     //get post
                                     //
                                     StreamWriter sw1;
-                                    // Everything after the post id is appended to the request path
-                                    // as is.
-                                    HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "&ApplicationId=YOUR_APPLICATION_ID");
+                                    // The application id follows the post id as a query
+                                    // parameter.
+                                    HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "?ApplicationId=YOUR_APPLICATION_ID");
                                     HttpWebResponse response1 = (HttpWebResponse)request1.GetResponse();
 
                                     Stream responseStreamA = response1.GetResponseStream();
@@ -1286,10 +1302,12 @@ namespace PicoBlogger
                                     FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                     sw1 = new StreamWriter(fs1);
 
+                                    Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                    char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                     int size1 = responseStreamA.Read(content, 0, 256);
                                     while (size1 > 0)
                                     {
-                                        fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                        fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                         sw1.Write(fullContent);
                                         size1 = responseStreamA.Read(content, 0, 256);
                                     }
@@ -1351,10 +1369,11 @@ namespace PicoBlogger
                                         fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
                                         size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -1526,9 +1545,9 @@ namespace PicoBlogger
 
 
                                         StreamWriter sw1;
-                                        // Everything after the post id is appended to the request
-                                        // path as is.
-                                        HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "&ApplicationId=YOUR_APPLICATION_ID");
+                                        // The application id follows the post id as a query
+                                        // parameter.
+                                        HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "?ApplicationId=YOUR_APPLICATION_ID");
                                         HttpWebResponse response1 = (HttpWebResponse)request1.GetResponse();
 
                                         Stream responseStreamA = response1.GetResponseStream();
@@ -1536,10 +1555,12 @@ namespace PicoBlogger
                                         FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                        char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                         int size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -1706,7 +1727,10 @@ namespace PicoBlogger
                                 }
                                 catch (System.Exception exep)
                                 {
-                                    ;
+                                    Cursor.Current = Cursors.Default;
+                                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("ErrorMessageBox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoBloggerMessageBox"));
+                                    this.Close();
+                                    return;
                                 }
 
                                 this.Enabled = true;
