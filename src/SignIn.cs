@@ -282,6 +282,11 @@ namespace PicoBlogger
 			bool notfound =true;
 			int size=userarray.Count;
 			string ty=System.Convert.ToString(txt_UserName.Text.Trim());
+			if(txt_Password.Text.Equals("%%%%"))
+			{
+				txt_Password.Text="";
+			}
+			passwordsecurity="";
 			RememberPasswordCheckbox.Checked = false;
 			RememberMeCheckBox.Checked=false;
 			while(i<size && notfound!= false)
@@ -566,8 +571,10 @@ namespace PicoBlogger
 				
 				}
 				
-					catch (Exception)
+					catch (Exception ex)
 					{
+						MessageBox.Show(ex.Message, PicoSplash.picoModel.picoResourceManager.GetString("PicoText"),
+							MessageBoxButtons.OK, MessageBoxIcon.Error , MessageBoxDefaultButton.Button1);
 					}
 			
 				this.Enabled=true;
