@@ -216,13 +216,15 @@ namespace PicoBlogger
 		/// </summary>
 		public void getImageFormServer()
 		{
+			TcpClient client = null;
+			NetworkStream stream = null;
 			try
 			{
 			Int32 portNumber = 15015;
 			
 			IPAddress ipAddress = IPAddress.Parse("127.0.0.1");
-			TcpClient client = new TcpClient(ipAddress.ToString(),portNumber);		
-			NetworkStream stream = client.GetStream();
+			client = new TcpClient(ipAddress.ToString(),portNumber);		
+			stream = client.GetStream();
 			byte[] bufferOut = new Byte[8];
 			string requestDataStr;
 			Byte reDrawMessage = Convert.ToByte('T');
@@ -294,6 +296,13 @@ namespace PicoBlogger
 		catch(Exception)
 		{
             
+		}
+		finally
+		{
+			if(stream != null)
+				stream.Close();
+			if(client != null)
+				client.Close();
 		}
 		
 		}
