@@ -185,7 +185,8 @@ namespace PicoBlogger
 			// Row height holds both text lines plus 30 pixels of padding; the next line adds a few
 			// pixels depending on how the form height divides by it.
 			itemHeight=30+(int)gr.MeasureString("Ag",titleFont).Height+(int)gr.MeasureString("Ag",textFont).Height;
-			itemHeight=itemHeight+this.Height/itemHeight/(this.Height%itemHeight);
+			if(this.Height%itemHeight!=0)
+				itemHeight=itemHeight+this.Height/itemHeight/(this.Height%itemHeight);
 			float xRes=gr.DpiX/100;
 			float yRes=gr.DpiY/100;
 			gr.Dispose();
@@ -270,11 +271,13 @@ namespace PicoBlogger
 		private void menuItem4_Click(object sender, System.EventArgs e)
 		{
 			int response=0;
-				// Any service failure leaves response at 0, so it is reported as a successful
-				// subscription.
+				// Any service failure shows its message and ends the handler.
 				try{
 					response=pico.SubscribeToBlog(PicoSplash.picoModel.userServiceProviderID,PicoSplash.picoModel.userToken,((BlogInfo)allBlogs[selectedIndex]).BlogID,0);
-				}catch(Exception){};
+				}catch(Exception ex){
+					MessageBox.Show(ex.Message,PicoSplash.picoModel.picoResourceManager.GetString("PicoText"),MessageBoxButtons.OK,MessageBoxIcon.Hand,MessageBoxDefaultButton.Button1);
+					return;
+				};
 				
 				if(response!=0){
 					// A non-zero code selects an error text from resources by the name "Error"
