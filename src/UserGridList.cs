@@ -124,13 +124,14 @@ namespace PicoBlogger
 					}
 					catch
 					{
+						flag = -1;
 					}
 					// A result of 0 is treated as success. The user is then removed locally and
 					// the paging is recomputed without reloading the list.
 					if (flag == 0)
 					{
-						// The array is rebuilt without the selected index. drawImages is not
-						// touched here.
+						// The array is rebuilt without the selected index. drawImages is then
+						// reloaded to match it.
 						User[] tempUsers = new User[drawUsers.Length - 1];
 						int k = 0;
 						for(int i=0; i < drawUsers.Length; i++)
@@ -142,6 +143,7 @@ namespace PicoBlogger
 							}
 						}
 						drawUsers = tempUsers;
+						this.loadImages();
 
 						parentForm.totalNumber = parentForm.totalNumber - 1;
 						// The pager panel is shown only when more than one page remains.
@@ -175,6 +177,7 @@ namespace PicoBlogger
 					}
 					catch
 					{
+						flag = -1;
 					}
 					if (flag == 0)
 					{
@@ -189,6 +192,7 @@ namespace PicoBlogger
 							}
 						}
 						drawUsers = tempUsers;
+						this.loadImages();
 
 						parentForm.totalNumber = parentForm.totalNumber - 1;
 						if (parentForm.pageSize < parentForm.totalNumber)
@@ -479,7 +483,10 @@ namespace PicoBlogger
 				}
 			}
 			catch (Exception)
-			{}
+			{
+				this.Enabled = true;
+				Cursor.Current = Cursors.Default;
+			}
 		}
 
 		/// <summary>
@@ -868,11 +875,13 @@ namespace PicoBlogger
 			fileName = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
 			w = new StreamWriter(fileName);
 			
+			Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+			char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
 			bytesRead = streamResponse.Read(buffer, 0, 256);
 			
 			while (bytesRead > 0)
 			{
-				Result = System.Text.Encoding.UTF8.GetString(buffer,0,bytesRead);
+				Result = new String(chars, 0, utf8Decoder.GetChars(buffer, 0, bytesRead, chars, 0));
 				w.Write(Result);
 				bytesRead = streamResponse.Read(buffer, 0, 256);
 			}     
@@ -906,13 +915,13 @@ namespace PicoBlogger
 				blogArray.Add(bi);
 			}
 
-			// When the user has more than one blog, a chooser is shown. Otherwise the first blog
+			// When the user has more than one blog, a chooser is shown. With exactly one, that blog
 			// opens directly in the viewer at the current month.
 			if (blogArray.Count > 1)
 			{
 				PicoSplash.picoModel.InitiateUserBlogAccount(blogArray);
 			}
-			else
+			else if (blogArray.Count == 1)
 			{
 				this.Enabled = false;
 				PicoSplash.picoModel.blogViewrYear = DateTime.Now.Year;
