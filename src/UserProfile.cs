@@ -117,10 +117,12 @@ namespace PicoBlogger
                     // fetch, and the blog menu handlers reuse the same path.
                     fs = new FileStream(PicoSplash.picoModel.myDocumentsPath + @"\\Users\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                     sw = new StreamWriter(fs);
+                    Decoder utf8Decoder = Encoding.UTF8.GetDecoder();
+                    char[] chars = new char[Encoding.UTF8.GetMaxCharCount(256)];
                     bytes = resStream.Read(read, 0, 256);
                     while (bytes > 0)
                     {
-                        html = Encoding.UTF8.GetString(read, 0, bytes);
+                        html = new String(chars, 0, utf8Decoder.GetChars(read, 0, bytes, chars, 0));
                         sw.Write(html);
                         bytes = resStream.Read(read, 0, 256);
                     }
@@ -1347,6 +1349,8 @@ namespace PicoBlogger
             int bytes;
             Stream resStream;
             string html = "";
+            try
+            {
             // The profile is fetched again by id to get the member's blog list, overwriting the
             // shared temp file.
             wreq = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP
@@ -1355,10 +1359,12 @@ namespace PicoBlogger
             resStream = wresp.GetResponseStream();
             fs = new FileStream(PicoSplash.picoModel.myDocumentsPath + @"\\Users\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
             sw = new StreamWriter(fs);
+            Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+            char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
             bytes = resStream.Read(read, 0, 256);
             while (bytes > 0)
             {
-                html = Encoding.UTF8.GetString(read, 0, bytes);
+                html = new String(chars, 0, utf8Decoder.GetChars(read, 0, bytes, chars, 0));
                 sw.Write(html);
                 bytes = resStream.Read(read, 0, 256);
             }
@@ -1389,14 +1395,14 @@ namespace PicoBlogger
                 blogsinfo.Add(bog);
 
             }
-            // With several blogs the user picks one first. Otherwise the first entry is opened
+            // With several blogs the user picks one first. With exactly one, it is opened
             // directly.
             if (blogsinfo.Count > 1)
             {
                 PicoSplash.picoModel.InitiateUserBlogAccount(blogsinfo);
 
             }
-            else
+            else if (blogsinfo.Count == 1)
             {
                 // The form is disabled with a wait cursor while the viewer opens, so repeated key
                 // presses are ignored. The form is re-enabled afterwards.
@@ -1413,6 +1419,12 @@ namespace PicoBlogger
                 Cursor.Current = Cursors.Default;
             }
 
+            }
+            catch (Exception)
+            {
+                this.Enabled = true;
+                Cursor.Current = Cursors.Default;
+            }
         }
 
         private void menuItem5_Click(object sender, System.EventArgs e)
@@ -1444,6 +1456,10 @@ namespace PicoBlogger
             int bytes;
             Stream resStream;
             string html = "";
+            Decoder utf8Decoder = Encoding.UTF8.GetDecoder();
+            char[] chars = new char[Encoding.UTF8.GetMaxCharCount(256)];
+            try
+            {
             // The same steps as the other View Blog handler: refetch the profile by id for the
             // blog list.
             wreq = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP
@@ -1455,7 +1471,7 @@ namespace PicoBlogger
             bytes = resStream.Read(read, 0, 256);
             while (bytes > 0)
             {
-                html = Encoding.UTF8.GetString(read, 0, bytes);
+                html = new String(chars, 0, utf8Decoder.GetChars(read, 0, bytes, chars, 0));
                 sw.Write(html);
                 bytes = resStream.Read(read, 0, 256);
             }
@@ -1484,13 +1500,13 @@ namespace PicoBlogger
                 blogsinfo.Add(bog);
 
             }
-            // With several blogs the user picks one. Otherwise the first entry is opened directly.
+            // With several blogs the user picks one. With exactly one, it is opened directly.
             if (blogsinfo.Count > 1)
             {
                 PicoSplash.picoModel.InitiateUserBlogAccount(blogsinfo);
 
             }
-            else
+            else if (blogsinfo.Count == 1)
             {
                 this.Enabled = false;
                 Cursor.Current = Cursors.WaitCursor;
@@ -1500,6 +1516,12 @@ namespace PicoBlogger
                 PicoSplash.picoModel.targetBlog.blogUserName = ((BlogInfo)blogsinfo[0]).BlogName;
                 PicoSplash.picoModel.targetBlog.blogId = ((BlogInfo)blogsinfo[0]).BlogID;
                 PicoSplash.picoModel.InitiateBlogViewer();
+                this.Enabled = true;
+                Cursor.Current = Cursors.Default;
+            }
+            }
+            catch (Exception)
+            {
                 this.Enabled = true;
                 Cursor.Current = Cursors.Default;
             }
