@@ -1854,12 +1854,14 @@ namespace PicoBlogger
                 StreamWriter streamWriter = new StreamWriter(fileStreamWriter);
                 byte[] buf = new byte[256];
 
+                Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                 int i = resultStream.Read(buf, 0, 256);
                 while (i > 0)
                 {
                     // Response body data
 
-                    inputLine = Encoding.UTF8.GetString(buf, 0, i);
+                    inputLine = new String(chars, 0, utf8Decoder.GetChars(buf, 0, i, chars, 0));
                     streamWriter.Write(inputLine);
                     i = resultStream.Read(buf, 0, 256);
                 }

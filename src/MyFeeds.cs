@@ -1430,12 +1430,12 @@ namespace PicoBlogger
 						@"\\MostRecent"+
 						@"\\XMLTemp.xml",  FileMode.Create, FileAccess.Write);
 					sw = new StreamWriter(fileStream);
+					System.Text.Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+					char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
 					count = receiveStream.Read(recBuffer, 0, 256);
 					while (count > 0) 
 					{
-						// Decoding each 256-byte chunk separately can split a multi-byte UTF-8
-						// character across two reads.
-						returnV = System.Text.Encoding.UTF8.GetString(recBuffer, 0, count);
+						returnV = new String(chars, 0, utf8Decoder.GetChars(recBuffer, 0, count, chars, 0));
 						sw.Write(returnV);
 						count = receiveStream.Read(recBuffer, 0, 256);
 					}
@@ -1500,10 +1500,11 @@ namespace PicoBlogger
 							@"\\MostRecent"+
 							@"\\XMLTemp.xml",  FileMode.Create, FileAccess.Write);
 						sw = new StreamWriter (fileStream);
+						utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
 						count = receiveStream.Read(recBuffer, 0, 256);
 						while (count > 0) 
 						{
-							returnV = System.Text.Encoding.UTF8.GetString(recBuffer, 0, count);
+							returnV = new String(chars, 0, utf8Decoder.GetChars(recBuffer, 0, count, chars, 0));
 							sw.Write(returnV);
 							count = receiveStream.Read(recBuffer, 0, 256);
 						}

@@ -656,11 +656,13 @@ namespace PicoBlogger
 				FileStream tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create,FileAccess.Write);
 
 				StreamWriter sw=new StreamWriter(tmpfile);
+				Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+				char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(BUFFER_SIZE)];
 				int i=streamResponse.Read(buffer, 0, BUFFER_SIZE);
 				string temp="";
 				while (i > 0)
 				{
-					temp = System.Text.Encoding.UTF8.GetString(buffer, 0, i);
+					temp = new String(chars, 0, utf8Decoder.GetChars(buffer, 0, i, chars, 0));
 					sw.Write(temp);
 					i = streamResponse.Read(buffer, 0, BUFFER_SIZE);
 				}
@@ -727,11 +729,12 @@ namespace PicoBlogger
 					tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create,FileAccess.Write);
 
 					sw=new StreamWriter(tmpfile);
+					utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
 					i=streamResponse.Read(buffer, 0, BUFFER_SIZE);
 					temp="";
 					while (i > 0)
 					{
-						temp = System.Text.Encoding.UTF8.GetString(buffer, 0, i);
+						temp = new String(chars, 0, utf8Decoder.GetChars(buffer, 0, i, chars, 0));
 						sw.Write(temp);
 						i = streamResponse.Read(buffer, 0, BUFFER_SIZE);
 					}
