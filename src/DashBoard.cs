@@ -1029,16 +1029,16 @@ namespace PicoBlogger
                 case Keys.Up:
                     this.gridList.Focus();
                     // These lines focus the last cell of the current page. With 18 items in 4
-                    // columns, the row is 18/4 = 4 and the column is 18%4-1 = 1.
+                    // columns, the row is (18-1)/4 = 4 and the column is (18-1)%4 = 1.
                     if (selectedControlIndex == 3)
                     {
-                        this.gridList.selectedCoulmn = (PicoSplash.picoModel.DashBoardImages.Count % maxCoulmn) - 1;
+                        this.gridList.selectedCoulmn = (PicoSplash.picoModel.DashBoardImages.Count - 1) % maxCoulmn;
                     }
                     else
                     {
                         this.gridList.selectedCoulmn = 0;
                     }
-                    this.gridList.selectedRow = PicoSplash.picoModel.DashBoardImages.Count / maxCoulmn;
+                    this.gridList.selectedRow = (PicoSplash.picoModel.DashBoardImages.Count - 1) / maxCoulmn;
                     this.gridList.Invalidate();
                     selectedControlIndex = 0;
                     break;
@@ -1078,8 +1078,8 @@ namespace PicoBlogger
                     else
                     {
                         this.gridList.Focus();
-                        this.gridList.selectedCoulmn = (PicoSplash.picoModel.DashBoardImages.Count % maxCoulmn) - 1;
-                        this.gridList.selectedRow = PicoSplash.picoModel.DashBoardImages.Count / maxCoulmn;
+                        this.gridList.selectedCoulmn = (PicoSplash.picoModel.DashBoardImages.Count - 1) % maxCoulmn;
+                        this.gridList.selectedRow = (PicoSplash.picoModel.DashBoardImages.Count - 1) / maxCoulmn;
                         this.gridList.Invalidate();
                         selectedControlIndex = 0;
                     }

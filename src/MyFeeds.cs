@@ -525,9 +525,9 @@ namespace PicoBlogger
 					// Moving up from the pager puts selection on the last grid row. Coming from
 					// ">>" (index 2) it selects the last item; otherwise it selects the first
 					// column.
-					if(selectedControlIndex == 2) postGridList.SelectedCoulmn =((postGridList.GridListImages.Count % maxCoulmn) - 1);
+					if(selectedControlIndex == 2) postGridList.SelectedCoulmn =((postGridList.GridListImages.Count - 1) % maxCoulmn);
 					else postGridList.SelectedCoulmn =0;
-					postGridList.SelectedRow = (postGridList.GridListImages.Count / maxCoulmn);
+					postGridList.SelectedRow = ((postGridList.GridListImages.Count - 1) / maxCoulmn);
 					postGridList.Invalidate();
 					selectedControlIndex= 0;
 								
@@ -569,8 +569,8 @@ namespace PicoBlogger
                     else
                     {
 						postGridList.Focus();
-						postGridList.SelectedCoulmn =((postGridList.GridListImages.Count % maxCoulmn) - 1);
-						postGridList.SelectedRow = (postGridList.GridListImages.Count / maxCoulmn);
+						postGridList.SelectedCoulmn =((postGridList.GridListImages.Count - 1) % maxCoulmn);
+						postGridList.SelectedRow = ((postGridList.GridListImages.Count - 1) / maxCoulmn);
 						postGridList.Invalidate();
 						selectedControlIndex= 0;
 
