@@ -197,10 +197,10 @@ namespace PicoBlogger
             // fonts, matching the offsets 10 and 20 + title height used in panel1_Paint.
             itemHeight = 30 + (int)(tGraphics.MeasureString("Ag", titleFont).Height) + (int)(tGraphics.MeasureString("Ag", textFont).Height);
             // Adds the quotient of Height / itemHeight divided by the remainder. If Height is an
-            // exact multiple of itemHeight the remainder is zero and this throws
-            // DivideByZeroException. For example, with Height 268 and itemHeight 50 it adds 5 / 18
-            // = 0.
-            itemHeight = itemHeight + (this.Height / itemHeight) / (this.Height % itemHeight);
+            // exact multiple of itemHeight nothing is added. For example, with Height 268 and
+            // itemHeight 50 it adds 5 / 18 = 0.
+            if (this.Height % itemHeight != 0)
+                itemHeight = itemHeight + (this.Height / itemHeight) / (this.Height % itemHeight);
             yRes = tGraphics.DpiY / 100f;
             xRes = tGraphics.DpiX / 100f;
             tGraphics.Dispose();
