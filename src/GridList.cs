@@ -166,10 +166,11 @@ namespace PicoBlogger
         /// </summary>
         private void getImageFormServer()
         {
+            TcpClient client = null;
             try
             {
                 ArrayList posts = PicoSplash.picoModel.DashBoardImages;
-                TcpClient client = new TcpClient("127.0.0.1", 15015);
+                client = new TcpClient("127.0.0.1", 15015);
                 NetworkStream stream = client.GetStream();
                 byte num = Convert.ToByte('T');
                 this.send(stream, this.count.ToString());
@@ -214,6 +215,11 @@ namespace PicoBlogger
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (client != null)
+                    client.Close();
             }
         }
 
