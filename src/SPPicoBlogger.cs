@@ -484,9 +484,10 @@ namespace PicoBlogger
             {
                 for (int i = 0; i < PicoSplash.picoModel.BlogAccountsArray.Count; i++)
                 {
-                    // Matches by blog name, and only the first match is updated. If no account
-                    // matches, the accounts are still saved and the dialog still hides.
-                    if (((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[i]).BlogName.Equals(this.targetBlogName))
+                    // Matches by blog id, as the name shown can be cut. Only the first match is
+                    // updated. If no account matches, the accounts are still saved and the dialog
+                    // still hides.
+                    if (((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[i]).BlogID == this.targetBlogId)
                     {
                         BlogInfo bi = (BlogInfo)PicoSplash.picoModel.BlogAccountsArray[i];
                         bi.Password = this.textBox2.Text;
