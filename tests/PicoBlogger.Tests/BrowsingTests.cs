@@ -161,13 +161,15 @@ namespace PicoBlogger.Tests
             using (ProgramRun run = new ProgramRun())
             {
                 BS.PostRec[] posts = Seed(run, 2);
-                AddPost(run, posts[0], "Old hit", DateTime.UtcNow.AddDays(-100), 50, 0);
+                // A title of three-byte characters crosses the 256-byte blocks the response is read in.
+                string oldHit = "Old hit " + new string('\u20ac', 300);
+                AddPost(run, posts[0], oldHit, DateTime.UtcNow.AddDays(-100), 50, 0);
                 AddPost(run, posts[0], "Month hit", DateTime.UtcNow.AddDays(-20), 40, 4);
                 DashBoard dash = run.Start();
                 Assert.True(ProgramRun.WaitFor(() => Loaded(dash, 4)));
                 foreach (var period in new[] { new { Item = "Last Week", Expect = new[] { "Post 1", "Post 2" } },
                     new { Item = "Last Month", Expect = new[] { "Month hit", "Post 1", "Post 2" } },
-                    new { Item = "All Time", Expect = new[] { "Old hit", "Month hit", "Post 1", "Post 2" } } })
+                    new { Item = "All Time", Expect = new[] { oldHit, "Month hit", "Post 1", "Post 2" } } })
                 {
                     Key(dash, "Popular_KeyDown", Keys.Return);
                     Choose("Popular", period.Item);

@@ -350,18 +350,24 @@ namespace PicoBlogger.Tests
         {
             using (ProgramRun run = new ProgramRun())
             {
+                // The name is too long for the Post to row, which shows it cut.
+                string name = "annlinked" + new string('x', 300);
                 BS.BlogRec blog, linked = null;
-                DashBoard dash = StartSignedIn(run, out blog, ann => linked = run.Server.Store.AddBlog(ann.Id, 7, "annlinked", "ann7", "http://elsewhere.example/"));
+                DashBoard dash = StartSignedIn(run, out blog, ann => linked = run.Server.Store.AddBlog(ann.Id, 7, name, "ann7", "http://elsewhere.example/"));
                 NewPostView post = New(dash);
-                int index = ProgramRun.Model.BlogAccountsArray.Cast<BlogInfo>().ToList().FindIndex(b => b.BlogName == "annlinked");
-                post.resetPostTo("annlinked", index);
+                int index = ProgramRun.Model.BlogAccountsArray.Cast<BlogInfo>().ToList().FindIndex(b => b.BlogName == name);
+                post.resetPostTo(name, index);
+                Assert.NotEqual(name, post.postToControl.accountName);
                 Write(post, post.TitleControl, "Linked");
+                // Save asks for the password too, and keeps the post open.
+                Assert.Single(ProgramRun.Answer(() => Click(post, "Save_Click"), "OK"));
+                Assert.False(post.IsDisposed);
                 Assert.Single(ProgramRun.Answer(() => Click(post, "Post_Click"), "OK"));
                 AddBlogPassword ask = ProgramRun.Field<AddBlogPassword>(ProgramRun.Model, "bolgPassForm");
                 Assert.Single(ProgramRun.Answer(() => Click(ask, "menuItem1_Click"), "OK"));
                 ProgramRun.Field<TextBox>(ask, "textBox2").Text = "lpw";
                 Click(ask, "menuItem1_Click");
-                Assert.Contains(",lpw,annlinked", File.ReadAllText(Path.Combine(ProgramRun.Folder, "BlogAccountss.csv")));
+                Assert.Contains(",lpw," + name, File.ReadAllText(Path.Combine(ProgramRun.Folder, "BlogAccountss.csv")));
                 Click(post, "Post_Click");
                 Assert.Equal(linked.Id, WaitForPost(run, "Linked").BlogId);
             }
