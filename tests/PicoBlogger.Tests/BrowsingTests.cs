@@ -9,7 +9,7 @@ using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
-    /// <summary>Browsing and reading (jobs B1-B12, B14) against a seeded server stand-in.</summary>
+    /// <summary>Browsing and reading against a seeded server stand-in.</summary>
     public class BrowsingTests
     {
         static void Key(object o, string handler, Keys key)
@@ -83,7 +83,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B1_dashboard_shows_recent_posts_pages_on_and_tips_the_selected_post()
+        public void Dashboard_shows_recent_posts_pages_on_and_tips_the_selected_post()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -115,7 +115,7 @@ namespace PicoBlogger.Tests
         }
     
         [Fact]
-        public void B1_dashboard_keys_go_down_from_the_tiles_to_the_pager_and_the_toolbar_and_back_from_an_empty_page()
+        public void Dashboard_keys_go_down_from_the_tiles_to_the_pager_and_the_toolbar_and_back_from_an_empty_page()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -140,7 +140,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B2_video_dashboard_shows_the_recent_video_posts()
+        public void Video_dashboard_shows_the_recent_video_posts()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -156,7 +156,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B3_most_popular_lists_posts_by_hits_for_the_week_month_all_time_and_videos()
+        public void Most_popular_lists_posts_by_hits_for_the_week_month_all_time_and_videos()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -189,7 +189,7 @@ namespace PicoBlogger.Tests
         }
     
         [Fact]
-        public void B5_post_search_lists_the_matching_posts_and_says_when_nothing_matches()
+        public void Post_search_lists_the_matching_posts_and_says_when_nothing_matches()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -215,7 +215,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B6_user_search_lists_the_users_and_Enter_opens_the_profile()
+        public void User_search_lists_the_users_and_Enter_opens_the_profile()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -239,7 +239,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B4_B9_latest_comments_list_the_site_s_comments_newest_first_and_open_one_read_in_full()
+        public void Latest_comments_list_the_site_s_comments_newest_first_and_open_one_read_in_full()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -262,7 +262,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B7_B8_B9_view_a_post_then_all_its_comments_then_one_comment()
+        public void View_a_post_then_all_its_comments_then_one_comment()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -371,7 +371,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B10_blog_viewer_shows_a_month_pages_on_and_steps_through_months_even_an_empty_one()
+        public void Blog_viewer_shows_a_month_pages_on_and_steps_through_months_even_an_empty_one()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -408,7 +408,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B11_blog_options_show_the_blog_s_most_popular_posts_and_its_recent_comments()
+        public void Blog_options_show_the_blog_s_most_popular_posts_and_its_recent_comments()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -442,7 +442,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B12_user_profile_opens_for_a_post_s_author_and_a_blog_s_owner()
+        public void User_profile_opens_for_a_post_s_author_and_a_blog_s_owner()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -467,7 +467,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void B14_view_blog_of_a_user_with_two_blogs_lets_one_be_picked_with_the_keys_and_subscribed()
+        public void View_blog_of_a_user_with_two_blogs_lets_one_be_picked_with_the_keys_and_subscribed()
         {
             using (ProgramRun run = new ProgramRun())
             {

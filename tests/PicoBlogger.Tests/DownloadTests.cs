@@ -17,7 +17,7 @@ using static PicoBlogger.Tests.ProgramRun;
 namespace PicoBlogger.Tests
 {
     /// <summary>
-    /// Downloads (jobs F1-F3) and the check for update (K1, K2), with the helper process that the splash starts.
+    /// Downloads and the check for update, with the helper process that the splash starts.
     /// </summary>
     public class DownloadTests
     {
@@ -182,7 +182,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void F2_cancel_the_running_download_in_My_downloads_then_retry_and_open_it()
+        public void Cancel_the_running_download_in_My_downloads_then_retry_and_open_it()
         {
             byte[] doc = { 1, 2, 3, 4 };
             using (Run run = new Run(false, Attachment(8, "doc", doc)))
@@ -230,7 +230,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void F2_a_download_cut_off_by_the_server_going_away_ends_failed()
+        public void A_download_cut_off_by_the_server_going_away_ends_failed()
         {
             using (Run run = new Run(false, Attachment(8, "bin", new byte[3000000])))
             {
@@ -312,7 +312,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void F3_the_finished_download_notice_asks_and_opens_the_file()
+        public void The_finished_download_notice_asks_and_opens_the_file()
         {
             using (Run run = new Run(true, Attachment(2, "mp3", new byte[100])))
             {
@@ -326,7 +326,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void K1_check_for_update_says_the_version_is_the_latest_or_downloads_the_new_build()
+        public void Check_for_update_says_the_version_is_the_latest_or_downloads_the_new_build()
         {
             using (Run run = new Run(false))
             {
@@ -344,7 +344,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void K1_the_server_stand_in_started_on_its_own_answers_after_a_client_drops_a_download_mid_response()
+        public void The_server_stand_in_started_on_its_own_answers_after_a_client_drops_a_download_mid_response()
         {
             using (Run run = new Run(false))
             {
@@ -380,7 +380,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void K2_the_automatic_check_at_start_asks_when_due_and_sets_the_next_date()
+        public void The_automatic_check_at_start_asks_when_due_and_sets_the_next_date()
         {
             using (Run run = new Run(false))
             {

@@ -11,7 +11,7 @@ using static PicoBlogger.Tests.ProgramRun;
 namespace PicoBlogger.Tests
 {
     /// <summary>
-    /// Feeds, inbox, subscriptions, fans and blog accounts (jobs G and H), tried by ann and bob, who follow each
+    /// Feeds, inbox, subscriptions, fans and blog accounts, tried by ann and bob, who follow each
     /// other's blogs and posts on the server stand-in; the feeds are filled by the helper process the program starts.
     /// </summary>
     public class FeedsTests

@@ -11,7 +11,7 @@ using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
-    /// <summary>Settings (jobs I1-I4), invite a friend (J) and the deferred start-up actions (L).</summary>
+    /// <summary>Settings, invite a friend and the deferred start-up actions.</summary>
     public class SettingsTests
     {
         static void Click(object form, string handler)
@@ -112,7 +112,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void I_settings_pages_save_to_settings_csv_tell_the_helper_and_take_effect()
+        public void Settings_pages_save_to_settings_csv_tell_the_helper_and_take_effect()
         {
             using (ProgramRun run = new ProgramRun())
             using (SettingChanged helper = new SettingChanged())
@@ -164,7 +164,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void I2_show_on_dashboard_shows_as_saved_and_a_save_of_another_page_keeps_it()
+        public void Show_on_dashboard_shows_as_saved_and_a_save_of_another_page_keeps_it()
         {
             using (ProgramRun run = new ProgramRun())
             using (SettingChanged helper = new SettingChanged())
@@ -189,7 +189,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void J_invite_a_friend_checks_the_fields_chooses_a_contact_and_sends_the_sms()
+        public void Invite_a_friend_checks_the_fields_chooses_a_contact_and_sends_the_sms()
         {
             string contacts = Path.Combine(ProgramRun.Folder, "Contacts.txt"), sent = Path.Combine(ProgramRun.Folder, "SentSms.txt");
             File.Delete(sent);
@@ -238,7 +238,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void L_deferred_actions_open_a_new_post_of_the_newest_picture_or_the_inbox_once()
+        public void Deferred_actions_open_a_new_post_of_the_newest_picture_or_the_inbox_once()
         {
             string pictures = "/My Documents/My Pictures";
             bool made = !Directory.Exists("/My Documents");

@@ -13,7 +13,7 @@ using static PicoBlogger.Tests.ProgramRun;
 
 namespace PicoBlogger.Tests
 {
-    /// <summary>Writing (jobs D1-D5) and my posts (E1 Outbox, E2 Drafts), sent through the helper process.</summary>
+    /// <summary>Writing and my posts (Outbox, Drafts), sent through the helper process.</summary>
     public class WritingTests
     {
         static string Media(string name, int bytes = 100)
@@ -99,7 +99,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D1_new_photo_post_is_sent_by_the_helper_reaches_the_server_and_shows_on_the_dashboard()
+        public void New_photo_post_is_sent_by_the_helper_reaches_the_server_and_shows_on_the_dashboard()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -162,7 +162,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D1_text_post_and_audio_video_and_other_file_attachments_reach_the_server_with_type_and_mime_from_the_file()
+        public void Text_post_and_audio_video_and_other_file_attachments_reach_the_server_with_type_and_mime_from_the_file()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -188,7 +188,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D1_the_composer_shows_post_to_title_publish_attach_body_and_tags_one_under_another()
+        public void The_composer_shows_post_to_title_publish_attach_body_and_tags_one_under_another()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -215,7 +215,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D2_E2_save_and_cancel_keep_drafts_which_the_drafts_list_posts_edits_and_deletes()
+        public void Save_and_cancel_keep_drafts_which_the_drafts_list_posts_edits_and_deletes()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -261,7 +261,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void E2_edit_on_a_draft_opens_a_composer_that_comes_forward_and_saves_the_new_title()
+        public void Edit_on_a_draft_opens_a_composer_that_comes_forward_and_saves_the_new_title()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -281,7 +281,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D3_tags_are_added_searched_checked_into_the_post_and_removed_with_their_checks()
+        public void Tags_are_added_searched_checked_into_the_post_and_removed_with_their_checks()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -319,7 +319,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D3_tags_checked_into_a_post_are_in_use_and_cannot_be_removed_in_a_later_composer()
+        public void Tags_checked_into_a_post_are_in_use_and_cannot_be_removed_in_a_later_composer()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -346,7 +346,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D4_a_linked_blog_without_password_asks_for_it_refuses_an_empty_one_then_posts()
+        public void A_linked_blog_without_password_asks_for_it_refuses_an_empty_one_then_posts()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -374,7 +374,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void D5_preview_shows_a_photo_scaled_and_an_audio_file_as_its_icon()
+        public void Preview_shows_a_photo_scaled_and_an_audio_file_as_its_icon()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -401,7 +401,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void E1_outbox_shows_the_post_being_sent_with_progress_and_deletes_stops_and_retries()
+        public void Outbox_shows_the_post_being_sent_with_progress_and_deletes_stops_and_retries()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -457,7 +457,7 @@ namespace PicoBlogger.Tests
         }
 
         [Fact]
-        public void E1_a_post_stopped_while_the_server_holds_it_is_kept_unsent_or_else_sent_once_and_no_longer_listed()
+        public void A_post_stopped_while_the_server_holds_it_is_kept_unsent_or_else_sent_once_and_no_longer_listed()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -469,7 +469,7 @@ namespace PicoBlogger.Tests
                 Click(post, "Post_Click");
                 WaitForPost(run, "First");
 
-                // The next post reaches the server whole, which holds it unanswered (see E1 above) while the user stops it.
+                // The next post reaches the server whole, which holds it unanswered (see the Outbox test above) while the user stops it.
                 MainPosting outbox;
                 System.Threading.Monitor.Enter(run.Server.Store);
                 try
