@@ -208,6 +208,8 @@ namespace PicoBlogger.Tests
                     Assert.Equal("Do you want to cancel this download?", ProgramRun.Answer(() => Click(my, "menuItem3_Click"), "Yes")[0]);
                     Assert.True(ProgramRun.WaitFor(() => AllInState(1, "canceled")));
                     Assert.Equal("canceled", Items(my, "failedPanel").Single().itemState);
+                    // Cancel again, with no download running, asks nothing.
+                    Click(my, "menuItem3_Click");
                     Assert.False(File.Exists(DownloadFolder + titel + ".doc"));
                 }
                 finally
