@@ -138,21 +138,33 @@ namespace PicoBlogger
                         HttpWebRequest photoReq = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/users/profilephoto?blogid=" + PicoSplash.picoModel.targetBlog.blogId + "&width=" + w + "&height=" + h);
                         HttpWebResponse photoRes = (HttpWebResponse)photoReq.GetResponse();
                         bytes = new byte[256];
-                        FileStream photodestination = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + PicoSplash.picoModel.targetBlog.blogUserName + w.ToString() + h.ToString(), System.IO.FileMode.Create);
-                        // The response is copied in 256-byte chunks until Read returns 0, which
-                        // marks the end of the stream.
-                        int numOfRecords2 = photoRes.GetResponseStream().Read(bytes, 0, 256);
-                        while (numOfRecords2 > 0)
+                        FileStream photodestination = null;
+                        bool done = false;
+                        try
                         {
+                            photodestination = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + PicoSplash.picoModel.targetBlog.blogUserName + w.ToString() + h.ToString(), System.IO.FileMode.Create);
+                            // The response is copied in 256-byte chunks until Read returns 0, which
+                            // marks the end of the stream.
+                            int numOfRecords2 = photoRes.GetResponseStream().Read(bytes, 0, 256);
+                            while (numOfRecords2 > 0)
+                            {
 
-                            photodestination.Write(bytes, 0, numOfRecords2);
-                            numOfRecords2 = photoRes.GetResponseStream().Read(bytes, 0, 256);
+                                photodestination.Write(bytes, 0, numOfRecords2);
+                                numOfRecords2 = photoRes.GetResponseStream().Read(bytes, 0, 256);
 
 
+                            }
+                            done = true;
                         }
-                        photoReq.Abort();
-                        photoRes.Close();
-                        photodestination.Close();
+                        finally
+                        {
+                            photoReq.Abort();
+                            photoRes.Close();
+                            if (photodestination != null)
+                                photodestination.Close();
+                            if (!done)
+                                File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + PicoSplash.picoModel.targetBlog.blogUserName + w.ToString() + h.ToString());
+                        }
                     }
                 }
                 catch (System.Exception)
