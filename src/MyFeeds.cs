@@ -1563,18 +1563,30 @@ namespace PicoBlogger
 
                                         string uId = PicoSplash.picoModel.myDocumentsPath + "" + "\\\\Users\\\\" + temC.authorUserName + w.ToString() + h.ToString();
 
-                                        fileStream = new FileStream(uId, FileMode.Create);
-                                        count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
-
-                                        // Read from response and write to file
-                                        while (count > 0)
+                                        fileStream = null;
+                                        bool done = false;
+                                        try
                                         {
-                                            fileStream.Write(recBuffer, 0, count);
+                                            fileStream = new FileStream(uId, FileMode.Create);
                                             count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+
+                                            // Read from response and write to file
+                                            while (count > 0)
+                                            {
+                                                fileStream.Write(recBuffer, 0, count);
+                                                count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+                                            }
+                                            done = true;
                                         }
-                                        myReq.Abort();
-                                        myResp.Close();
-                                        fileStream.Close();
+                                        finally
+                                        {
+                                            myReq.Abort();
+                                            myResp.Close();
+                                            if (fileStream != null)
+                                                fileStream.Close();
+                                            if (!done)
+                                                File.Delete(uId);
+                                        }
                                     }
                                 }
                                 selectedPost.commentList.Add(temC);
@@ -1609,18 +1621,30 @@ namespace PicoBlogger
 
                             string uId = PicoSplash.picoModel.myDocumentsPath + "" + "\\\\Users\\\\" + selectedPost.AuthorName + w.ToString() + h.ToString();
 
-                            fileStream = new FileStream(uId, FileMode.Create);
-                            count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
-
-                            // Read from response and write to file
-                            while (count > 0)
+                            fileStream = null;
+                            bool done = false;
+                            try
                             {
-                                fileStream.Write(recBuffer, 0, count);
+                                fileStream = new FileStream(uId, FileMode.Create);
                                 count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+
+                                // Read from response and write to file
+                                while (count > 0)
+                                {
+                                    fileStream.Write(recBuffer, 0, count);
+                                    count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+                                }
+                                done = true;
                             }
-                            myReq.Abort();
-                            myResp.Close();
-                            fileStream.Close();
+                            finally
+                            {
+                                myReq.Abort();
+                                myResp.Close();
+                                if (fileStream != null)
+                                    fileStream.Close();
+                                if (!done)
+                                    File.Delete(uId);
+                            }
                         }
                         // true is passed only after the author photo was found in cache or
                         // downloaded without an exception.
