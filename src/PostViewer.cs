@@ -875,16 +875,28 @@ namespace PicoBlogger
 							HttpWebRequest photoRequest=(HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP+"Webservices/rest/RestWebService.aspx/users/profilephoto/"+((CommentInfo)(targetPost.commentList[n])).authorId+"?width="+thumbWidth+"&height="+thumbHeight);
 							HttpWebResponse photoResponse=(HttpWebResponse)photoRequest.GetResponse();
 							byte[] buffer=new byte[256];
-							FileStream photoFile=new FileStream(photoPath, FileMode.Create);
-							int bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
-							while(bytesRead>0)
+							FileStream photoFile=null;
+							bool done=false;
+							try
 							{
-								photoFile.Write(buffer, 0, bytesRead);
-								bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
+								photoFile=new FileStream(photoPath, FileMode.Create);
+								int bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
+								while(bytesRead>0)
+								{
+									photoFile.Write(buffer, 0, bytesRead);
+									bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
+								}
+								done=true;
 							}
-							photoRequest.Abort();
-							photoResponse.Close();
-							photoFile.Close();
+							finally
+							{
+								photoRequest.Abort();
+								photoResponse.Close();
+								if(photoFile!=null)
+									photoFile.Close();
+								if(!done)
+									File.Delete(photoPath);
+							}
 						}
 					}
 					commentImage=PicoModel.ReadBitmap(photoPath);
