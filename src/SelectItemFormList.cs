@@ -403,18 +403,30 @@ namespace PicoBlogger
                                                         // Raw bytes are written with no text decoding,
                                                         // unlike the XML copy above, because this is image
                                                         // data.
-                                                        FileStream fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
-
-
-                                                        int size2 = response1.GetResponseStream().Read(content, 0, 256);
-                                                        while (size2 > 0)
+                                                        FileStream fsp1 = null;
+                                                        bool done = false;
+                                                        try
                                                         {
-                                                            fsp1.Write(content, 0, size2);
-                                                            size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
+
+
+                                                            int size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            while (size2 > 0)
+                                                            {
+                                                                fsp1.Write(content, 0, size2);
+                                                                size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            }
+                                                            done = true;
                                                         }
-                                                        request1.Abort();
-                                                        response1.Close();
-                                                        fsp1.Close();
+                                                        finally
+                                                        {
+                                                            request1.Abort();
+                                                            response1.Close();
+                                                            if (fsp1 != null)
+                                                                fsp1.Close();
+                                                            if (!done)
+                                                                File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png");
+                                                        }
                                                     }
                                                     else
                                                     {
@@ -457,18 +469,30 @@ namespace PicoBlogger
                                             response1 = (HttpWebResponse)request1.GetResponse();
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
-
-
-                                            int size3 = response1.GetResponseStream().Read(content, 0, 256);
-                                            while (size3 > 0)
+                                            FileStream fsp2 = null;
+                                            bool done = false;
+                                            try
                                             {
-                                                fsp2.Write(content, 0, size3);
-                                                size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
+
+
+                                                int size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                while (size3 > 0)
+                                                {
+                                                    fsp2.Write(content, 0, size3);
+                                                    size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                }
+                                                done = true;
                                             }
-                                            request1.Abort();
-                                            response1.Close();
-                                            fsp2.Close();
+                                            finally
+                                            {
+                                                request1.Abort();
+                                                response1.Close();
+                                                if (fsp2 != null)
+                                                    fsp2.Close();
+                                                if (!done)
+                                                    File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString());
+                                            }
                                         }
 
                                         //show post
@@ -915,18 +939,30 @@ namespace PicoBlogger
 
 
                                                         content = new byte[256];
-                                                        FileStream fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString()+".png", FileMode.Create);
-
-
-                                                        int size2 = response1.GetResponseStream().Read(content, 0, 256);
-                                                        while (size2 > 0)
+                                                        FileStream fsp1 = null;
+                                                        bool done = false;
+                                                        try
                                                         {
-                                                            fsp1.Write(content, 0, size2);
-                                                            size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString()+".png", FileMode.Create);
+
+
+                                                            int size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            while (size2 > 0)
+                                                            {
+                                                                fsp1.Write(content, 0, size2);
+                                                                size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            }
+                                                            done = true;
                                                         }
-                                                        request1.Abort();
-                                                        response1.Close();
-                                                        fsp1.Close();
+                                                        finally
+                                                        {
+                                                            request1.Abort();
+                                                            response1.Close();
+                                                            if (fsp1 != null)
+                                                                fsp1.Close();
+                                                            if (!done)
+                                                                File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString()+".png");
+                                                        }
                                                     }
                                                     else
                                                     {
@@ -961,18 +997,30 @@ namespace PicoBlogger
 
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
-
-
-                                            int size3 = response1.GetResponseStream().Read(content, 0, 256);
-                                            while (size3 > 0)
+                                            FileStream fsp2 = null;
+                                            bool done = false;
+                                            try
                                             {
-                                                fsp2.Write(content, 0, size3);
-                                                size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
+
+
+                                                int size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                while (size3 > 0)
+                                                {
+                                                    fsp2.Write(content, 0, size3);
+                                                    size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                }
+                                                done = true;
                                             }
-                                            request1.Abort();
-                                            response1.Close();
-                                            fsp2.Close();
+                                            finally
+                                            {
+                                                request1.Abort();
+                                                response1.Close();
+                                                if (fsp2 != null)
+                                                    fsp2.Close();
+                                                if (!done)
+                                                    File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString());
+                                            }
                                         }
 
                                         //show post
@@ -1428,18 +1476,30 @@ namespace PicoBlogger
 
 
                                                         content = new byte[256];
-                                                        FileStream fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
-
-
-                                                        int size2 = response1.GetResponseStream().Read(content, 0, 256);
-                                                        while (size2 > 0)
+                                                        FileStream fsp1 = null;
+                                                        bool done = false;
+                                                        try
                                                         {
-                                                            fsp1.Write(content, 0, size2);
-                                                            size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
+
+
+                                                            int size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            while (size2 > 0)
+                                                            {
+                                                                fsp1.Write(content, 0, size2);
+                                                                size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            }
+                                                            done = true;
                                                         }
-                                                        request1.Abort();
-                                                        response1.Close();
-                                                        fsp1.Close();
+                                                        finally
+                                                        {
+                                                            request1.Abort();
+                                                            response1.Close();
+                                                            if (fsp1 != null)
+                                                                fsp1.Close();
+                                                            if (!done)
+                                                                File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png");
+                                                        }
                                                     }
                                                     else
                                                     {
@@ -1472,18 +1532,30 @@ namespace PicoBlogger
 
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
-
-
-                                            int size3 = response1.GetResponseStream().Read(content, 0, 256);
-                                            while (size3 > 0)
+                                            FileStream fsp2 = null;
+                                            bool done = false;
+                                            try
                                             {
-                                                fsp2.Write(content, 0, size3);
-                                                size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
+
+
+                                                int size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                while (size3 > 0)
+                                                {
+                                                    fsp2.Write(content, 0, size3);
+                                                    size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                }
+                                                done = true;
                                             }
-                                            request1.Abort();
-                                            response1.Close();
-                                            fsp2.Close();
+                                            finally
+                                            {
+                                                request1.Abort();
+                                                response1.Close();
+                                                if (fsp2 != null)
+                                                    fsp2.Close();
+                                                if (!done)
+                                                    File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString());
+                                            }
                                         }
 
                                         //show post
