@@ -416,18 +416,30 @@ namespace PicoBlogger
 
 							// now, create a buffer to read from the Response
 							byte[] b1 = new byte[256]; // 256 bytes at a time
-							FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+ PicoSplash.picoModel.userProfile.Name,FileMode.Create);
-							int i = resp1.GetResponseStream().Read(b1,0,256);
-							while (i > 0) 
+							FileStream fs1 = null;
+							bool done = false;
+							try
 							{
-								fs1.Write(b1,0,i);
-								i = resp1.GetResponseStream().Read(b1,0,256);
-							}
+								fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+ PicoSplash.picoModel.userProfile.Name,FileMode.Create);
+								int i = resp1.GetResponseStream().Read(b1,0,256);
+								while (i > 0) 
+								{
+									fs1.Write(b1,0,i);
+									i = resp1.GetResponseStream().Read(b1,0,256);
+								}
 				
-							// close the connection to the Rest Based URL
-							req1.Abort();
-							resp1.Close();
-							fs1.Close();
+								done = true;
+							}
+							finally
+							{
+								// close the connection to the Rest Based URL
+								req1.Abort();
+								resp1.Close();
+								if(fs1 != null)
+									fs1.Close();
+								if(!done)
+									File.Delete(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+ PicoSplash.picoModel.userProfile.Name);
+							}
 						}
 					
 						PicoSplash.picoModel.BlogAccountsArray=new ArrayList();
