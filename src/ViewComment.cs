@@ -235,22 +235,34 @@ namespace PicoBlogger
 						HttpWebResponse result = (HttpWebResponse) HttpWReq.GetResponse();
 		
 						byte[] buffer = new byte[256];
-						FileStream tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight, FileMode.Create);
-						int count = result.GetResponseStream().Read(buffer,0,256);
-						while( count > 0 ){
-							tmpfile.Write(buffer,0,count);
-							count = result.GetResponseStream().Read(buffer,0,256);
+						FileStream tmpfile = null;
+						bool done = false;
+						try
+						{
+							tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight, FileMode.Create);
+							int count = result.GetResponseStream().Read(buffer,0,256);
+							while( count > 0 ){
+								tmpfile.Write(buffer,0,count);
+								count = result.GetResponseStream().Read(buffer,0,256);
+							}
+							done = true;
 						}
-						HttpWReq.Abort();
-						result.Close();
-						tmpfile.Close();
+						finally
+						{
+							HttpWReq.Abort();
+							result.Close();
+							if(tmpfile != null)
+								tmpfile.Close();
+							if(!done)
+								File.Delete(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight);
+						}
 					}
 				}
 			}
 			catch(Exception)
 			{
-				// If the download or write fails, the code uses the default picture instead of a
-				// possibly missing or partial cache file.
+				// If the download or write fails, the partly written cache file is already deleted,
+				// and the code uses the default picture instead.
 				photoExist = false;
 			}
 			
@@ -782,15 +794,27 @@ namespace PicoBlogger
 									result = (HttpWebResponse) HttpWReq.GetResponse();
 		
 									buffer = new byte[256];
-									tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+commentInfo.authorUserName+w+h, FileMode.Create);
-									i = result.GetResponseStream().Read(buffer,0,256);
-									while( i > 0 ){
-										tmpfile.Write(buffer,0,i);
+									tmpfile = null;
+									bool done = false;
+									try
+									{
+										tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+commentInfo.authorUserName+w+h, FileMode.Create);
 										i = result.GetResponseStream().Read(buffer,0,256);
+										while( i > 0 ){
+											tmpfile.Write(buffer,0,i);
+											i = result.GetResponseStream().Read(buffer,0,256);
+										}
+										done = true;
 									}
-									HttpWReq.Abort();
-									result.Close();
-									tmpfile.Close();
+									finally
+									{
+										HttpWReq.Abort();
+										result.Close();
+										if(tmpfile != null)
+											tmpfile.Close();
+										if(!done)
+											File.Delete(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+commentInfo.authorUserName+w+h);
+									}
 								}
 							}
 							newPost.commentList.Add(commentInfo);
@@ -816,15 +840,27 @@ namespace PicoBlogger
 						result = (HttpWebResponse) HttpWReq.GetResponse();
 		
 						buffer = new byte[256];
-						tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+newPost.AuthorName+w+h, FileMode.Create);
-						i = result.GetResponseStream().Read(buffer,0,256);
-						while( i > 0 ){
-							tmpfile.Write(buffer,0,i);
+						tmpfile = null;
+						bool done = false;
+						try
+						{
+							tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+newPost.AuthorName+w+h, FileMode.Create);
 							i = result.GetResponseStream().Read(buffer,0,256);
+							while( i > 0 ){
+								tmpfile.Write(buffer,0,i);
+								i = result.GetResponseStream().Read(buffer,0,256);
+							}
+							done = true;
 						}
-						HttpWReq.Abort();
-						result.Close();
-						tmpfile.Close();
+						finally
+						{
+							HttpWReq.Abort();
+							result.Close();
+							if(tmpfile != null)
+								tmpfile.Close();
+							if(!done)
+								File.Delete(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+newPost.AuthorName+w+h);
+						}
 					}
 					PicoSplash.picoModel.InitiatePostViewer(newPost,true);
 				}
