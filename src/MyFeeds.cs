@@ -525,9 +525,9 @@ namespace PicoBlogger
 					// Moving up from the pager puts selection on the last grid row. Coming from
 					// ">>" (index 2) it selects the last item; otherwise it selects the first
 					// column.
-					if(selectedControlIndex == 2) postGridList.SelectedCoulmn =((postGridList.GridListImages.Count % maxCoulmn) - 1);
+					if(selectedControlIndex == 2) postGridList.SelectedCoulmn =((postGridList.GridListImages.Count - 1) % maxCoulmn);
 					else postGridList.SelectedCoulmn =0;
-					postGridList.SelectedRow = (postGridList.GridListImages.Count / maxCoulmn);
+					postGridList.SelectedRow = ((postGridList.GridListImages.Count - 1) / maxCoulmn);
 					postGridList.Invalidate();
 					selectedControlIndex= 0;
 								
@@ -569,8 +569,8 @@ namespace PicoBlogger
                     else
                     {
 						postGridList.Focus();
-						postGridList.SelectedCoulmn =((postGridList.GridListImages.Count % maxCoulmn) - 1);
-						postGridList.SelectedRow = (postGridList.GridListImages.Count / maxCoulmn);
+						postGridList.SelectedCoulmn =((postGridList.GridListImages.Count - 1) % maxCoulmn);
+						postGridList.SelectedRow = ((postGridList.GridListImages.Count - 1) / maxCoulmn);
 						postGridList.Invalidate();
 						selectedControlIndex= 0;
 
@@ -1430,12 +1430,12 @@ namespace PicoBlogger
 						@"\\MostRecent"+
 						@"\\XMLTemp.xml",  FileMode.Create, FileAccess.Write);
 					sw = new StreamWriter(fileStream);
+					System.Text.Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+					char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
 					count = receiveStream.Read(recBuffer, 0, 256);
 					while (count > 0) 
 					{
-						// Decoding each 256-byte chunk separately can split a multi-byte UTF-8
-						// character across two reads.
-						returnV = System.Text.Encoding.UTF8.GetString(recBuffer, 0, count);
+						returnV = new String(chars, 0, utf8Decoder.GetChars(recBuffer, 0, count, chars, 0));
 						sw.Write(returnV);
 						count = receiveStream.Read(recBuffer, 0, 256);
 					}
@@ -1500,10 +1500,11 @@ namespace PicoBlogger
 							@"\\MostRecent"+
 							@"\\XMLTemp.xml",  FileMode.Create, FileAccess.Write);
 						sw = new StreamWriter (fileStream);
+						utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
 						count = receiveStream.Read(recBuffer, 0, 256);
 						while (count > 0) 
 						{
-							returnV = System.Text.Encoding.UTF8.GetString(recBuffer, 0, count);
+							returnV = new String(chars, 0, utf8Decoder.GetChars(recBuffer, 0, count, chars, 0));
 							sw.Write(returnV);
 							count = receiveStream.Read(recBuffer, 0, 256);
 						}
@@ -1562,18 +1563,30 @@ namespace PicoBlogger
 
                                         string uId = PicoSplash.picoModel.myDocumentsPath + "" + "\\\\Users\\\\" + temC.authorUserName + w.ToString() + h.ToString();
 
-                                        fileStream = new FileStream(uId, FileMode.Create);
-                                        count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
-
-                                        // Read from response and write to file
-                                        while (count > 0)
+                                        fileStream = null;
+                                        bool done = false;
+                                        try
                                         {
-                                            fileStream.Write(recBuffer, 0, count);
+                                            fileStream = new FileStream(uId, FileMode.Create);
                                             count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+
+                                            // Read from response and write to file
+                                            while (count > 0)
+                                            {
+                                                fileStream.Write(recBuffer, 0, count);
+                                                count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+                                            }
+                                            done = true;
                                         }
-                                        myReq.Abort();
-                                        myResp.Close();
-                                        fileStream.Close();
+                                        finally
+                                        {
+                                            myReq.Abort();
+                                            myResp.Close();
+                                            if (fileStream != null)
+                                                fileStream.Close();
+                                            if (!done)
+                                                File.Delete(uId);
+                                        }
                                     }
                                 }
                                 selectedPost.commentList.Add(temC);
@@ -1608,18 +1621,30 @@ namespace PicoBlogger
 
                             string uId = PicoSplash.picoModel.myDocumentsPath + "" + "\\\\Users\\\\" + selectedPost.AuthorName + w.ToString() + h.ToString();
 
-                            fileStream = new FileStream(uId, FileMode.Create);
-                            count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
-
-                            // Read from response and write to file
-                            while (count > 0)
+                            fileStream = null;
+                            bool done = false;
+                            try
                             {
-                                fileStream.Write(recBuffer, 0, count);
+                                fileStream = new FileStream(uId, FileMode.Create);
                                 count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+
+                                // Read from response and write to file
+                                while (count > 0)
+                                {
+                                    fileStream.Write(recBuffer, 0, count);
+                                    count = myResp.GetResponseStream().Read(recBuffer, 0, 256);
+                                }
+                                done = true;
                             }
-                            myReq.Abort();
-                            myResp.Close();
-                            fileStream.Close();
+                            finally
+                            {
+                                myReq.Abort();
+                                myResp.Close();
+                                if (fileStream != null)
+                                    fileStream.Close();
+                                if (!done)
+                                    File.Delete(uId);
+                            }
                         }
                         // true is passed only after the author photo was found in cache or
                         // downloaded without an exception.

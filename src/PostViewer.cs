@@ -640,7 +640,6 @@ namespace PicoBlogger
 						{
 							selectedCommentNo+=1;
 							commentItem.Invalidate();
-							vScrollBar1.Value+=1;
 							if(postGridList!=null)
 							{
 								if((this.panel1.Location.Y+this.postInfoPanel.Height+10+this.postGridList.Height+((int)selectedCommentNo+1)*this.itemHeight)>this.Height)
@@ -876,16 +875,28 @@ namespace PicoBlogger
 							HttpWebRequest photoRequest=(HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP+"Webservices/rest/RestWebService.aspx/users/profilephoto/"+((CommentInfo)(targetPost.commentList[n])).authorId+"?width="+thumbWidth+"&height="+thumbHeight);
 							HttpWebResponse photoResponse=(HttpWebResponse)photoRequest.GetResponse();
 							byte[] buffer=new byte[256];
-							FileStream photoFile=new FileStream(photoPath, FileMode.Create);
-							int bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
-							while(bytesRead>0)
+							FileStream photoFile=null;
+							bool done=false;
+							try
 							{
-								photoFile.Write(buffer, 0, bytesRead);
-								bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
+								photoFile=new FileStream(photoPath, FileMode.Create);
+								int bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
+								while(bytesRead>0)
+								{
+									photoFile.Write(buffer, 0, bytesRead);
+									bytesRead=photoResponse.GetResponseStream().Read(buffer, 0, 256);
+								}
+								done=true;
 							}
-							photoRequest.Abort();
-							photoResponse.Close();
-							photoFile.Close();
+							finally
+							{
+								photoRequest.Abort();
+								photoResponse.Close();
+								if(photoFile!=null)
+									photoFile.Close();
+								if(!done)
+									File.Delete(photoPath);
+							}
 						}
 					}
 					commentImage=PicoModel.ReadBitmap(photoPath);
@@ -913,6 +924,8 @@ namespace PicoBlogger
 					offsetY/=2;
 				}
 				ig.DrawImage(scaledImage, 5+offsetX, 5+offsetY+n*totalCommentHeight);
+				scaledImage.Dispose();
+				commentImage.Dispose();
 
 			}
 			e.Graphics.DrawImage(ibmp, 0, 0);
@@ -953,8 +966,12 @@ namespace PicoBlogger
 						AttachmentInfo attachment=(AttachmentInfo)(targetPost.attachmentList[this.postGridList.selectedCoulmn+this.postGridList.selectedRow*this.postGridList.maxCoulmn]);
 						int port=15038;
 						System.Net.IPAddress addr = IPAddress.Parse("127.0.0.1");
-						TcpClient tcpip= new TcpClient(addr.ToString(), port);
-						NetworkStream writestream=tcpip.GetStream();
+						TcpClient tcpip=null;
+						NetworkStream writestream=null;
+						try
+						{
+						tcpip= new TcpClient(addr.ToString(), port);
+						writestream=tcpip.GetStream();
 
 						int attachmentsCount=1;
 
@@ -986,6 +1003,14 @@ namespace PicoBlogger
 						tcpip=null;
 						writestream.Close();
 						writestream=null;
+						}
+						finally
+						{
+							if(writestream!=null) writestream.Close();
+							if(tcpip!=null) tcpip.Close();
+							this.Enabled=true;
+							Cursor.Current = Cursors.Default;
+						}
 
 						PicoSplash.picoModel.numberOfDownloads+=1;
 				
@@ -1297,8 +1322,12 @@ namespace PicoBlogger
 
 					int port=15038;
 					System.Net.IPAddress addr = IPAddress.Parse("127.0.0.1");
-					TcpClient tcpip= new TcpClient(addr.ToString(), port);
-					NetworkStream writestream=tcpip.GetStream();
+					TcpClient tcpip=null;
+					NetworkStream writestream=null;
+					try
+					{
+					tcpip= new TcpClient(addr.ToString(), port);
+					writestream=tcpip.GetStream();
 
 
 					// One pending record is stored per attachment. The listener is then told the
@@ -1330,6 +1359,14 @@ namespace PicoBlogger
 					tcpip=null;
 
 					
+					}
+					finally
+					{
+						if(writestream!=null) writestream.Close();
+						if(tcpip!=null) tcpip.Close();
+						this.Enabled=true;
+						Cursor.Current = Cursors.Default;
+					}
 					PicoSplash.picoModel.numberOfDownloads+=1;
 					this.Enabled=true;
 					Cursor.Current = Cursors.Default;
@@ -1363,8 +1400,12 @@ namespace PicoBlogger
                 {
                     errorCode1 = pico1.SubscribeToPost(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, targetPost.id, 0);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    this.Enabled=true;
+                    Cursor.Current = Cursors.Default;
+                    MessageBox.Show(ex.Message, PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    return;
                 
                 }
 				

@@ -260,14 +260,16 @@ namespace PicoBlogger
                                     FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                     sw1 = new StreamWriter(fs1);
 
+                                    Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                    char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                     int size1 = responseStreamA.Read(content, 0, 256);
                                     while (size1 > 0)
                                     {
-                                        // Each 256-byte chunk is decoded on its own. A multi-byte
-                                        // UTF-8 character that straddles two chunks is decoded in
-                                        // two halves.
-                                        fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
-                                        sw1.Write(fullContent);
+                                        // Every 256-byte chunk goes through one decoder, which holds
+                                        // a multi-byte UTF-8 character that straddles two chunks
+                                        // until its remaining bytes arrive.
+                                        int charCount = utf8Decoder.GetChars(content, 0, size1, chars, 0);
+                                        sw1.Write(chars, 0, charCount);
                                         size1 = responseStreamA.Read(content, 0, 256);
                                     }
                                     sw1.Close();
@@ -332,10 +334,11 @@ namespace PicoBlogger
                                         fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
                                         size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -400,18 +403,30 @@ namespace PicoBlogger
                                                         // Raw bytes are written with no text decoding,
                                                         // unlike the XML copy above, because this is image
                                                         // data.
-                                                        FileStream fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
-
-
-                                                        int size2 = response1.GetResponseStream().Read(content, 0, 256);
-                                                        while (size2 > 0)
+                                                        FileStream fsp1 = null;
+                                                        bool done = false;
+                                                        try
                                                         {
-                                                            fsp1.Write(content, 0, size2);
-                                                            size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
+
+
+                                                            int size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            while (size2 > 0)
+                                                            {
+                                                                fsp1.Write(content, 0, size2);
+                                                                size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            }
+                                                            done = true;
                                                         }
-                                                        request1.Abort();
-                                                        response1.Close();
-                                                        fsp1.Close();
+                                                        finally
+                                                        {
+                                                            request1.Abort();
+                                                            response1.Close();
+                                                            if (fsp1 != null)
+                                                                fsp1.Close();
+                                                            if (!done)
+                                                                File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png");
+                                                        }
                                                     }
                                                     else
                                                     {
@@ -454,18 +469,30 @@ namespace PicoBlogger
                                             response1 = (HttpWebResponse)request1.GetResponse();
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
-
-
-                                            int size3 = response1.GetResponseStream().Read(content, 0, 256);
-                                            while (size3 > 0)
+                                            FileStream fsp2 = null;
+                                            bool done = false;
+                                            try
                                             {
-                                                fsp2.Write(content, 0, size3);
-                                                size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
+
+
+                                                int size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                while (size3 > 0)
+                                                {
+                                                    fsp2.Write(content, 0, size3);
+                                                    size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                }
+                                                done = true;
                                             }
-                                            request1.Abort();
-                                            response1.Close();
-                                            fsp2.Close();
+                                            finally
+                                            {
+                                                request1.Abort();
+                                                response1.Close();
+                                                if (fsp2 != null)
+                                                    fsp2.Close();
+                                                if (!done)
+                                                    File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString());
+                                            }
                                         }
 
                                         //show post
@@ -537,10 +564,12 @@ namespace PicoBlogger
                                         FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                        char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                         int size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -719,13 +748,16 @@ namespace PicoBlogger
                                 int status = 0;
                                 try
                                 {
-                                    // A thrown exception leaves status at 0, so a call that fails
-                                    // to reach the service is reported as subscribed.
+                                    // A thrown exception is reported as an error, and the form
+                                    // then closes.
                                     status = (int)pico1.SubscribeToPost(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, PicoSplash.picoModel.targetOpenPost.id, 0);
                                 }
                                 catch (System.Exception exep)
                                 {
-                                    ;
+                                    Cursor.Current = Cursors.Default;
+                                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("ErrorMessageBox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoBloggerMessageBox"));
+                                    this.Close();
+                                    return;
                                 }
 
                                 Cursor.Current = Cursors.Default;
@@ -784,10 +816,12 @@ namespace PicoBlogger
                                     FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                     sw1 = new StreamWriter(fs1);
 
+                                    Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                    char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                     int size1 = responseStreamA.Read(content, 0, 256);
                                     while (size1 > 0)
                                     {
-                                        fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                        fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                         sw1.Write(fullContent);
                                         size1 = responseStreamA.Read(content, 0, 256);
                                     }
@@ -849,10 +883,11 @@ namespace PicoBlogger
                                         fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
                                         size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -904,18 +939,30 @@ namespace PicoBlogger
 
 
                                                         content = new byte[256];
-                                                        FileStream fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString()+".png", FileMode.Create);
-
-
-                                                        int size2 = response1.GetResponseStream().Read(content, 0, 256);
-                                                        while (size2 > 0)
+                                                        FileStream fsp1 = null;
+                                                        bool done = false;
+                                                        try
                                                         {
-                                                            fsp1.Write(content, 0, size2);
-                                                            size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString()+".png", FileMode.Create);
+
+
+                                                            int size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            while (size2 > 0)
+                                                            {
+                                                                fsp1.Write(content, 0, size2);
+                                                                size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            }
+                                                            done = true;
                                                         }
-                                                        request1.Abort();
-                                                        response1.Close();
-                                                        fsp1.Close();
+                                                        finally
+                                                        {
+                                                            request1.Abort();
+                                                            response1.Close();
+                                                            if (fsp1 != null)
+                                                                fsp1.Close();
+                                                            if (!done)
+                                                                File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString()+".png");
+                                                        }
                                                     }
                                                     else
                                                     {
@@ -950,18 +997,30 @@ namespace PicoBlogger
 
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
-
-
-                                            int size3 = response1.GetResponseStream().Read(content, 0, 256);
-                                            while (size3 > 0)
+                                            FileStream fsp2 = null;
+                                            bool done = false;
+                                            try
                                             {
-                                                fsp2.Write(content, 0, size3);
-                                                size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
+
+
+                                                int size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                while (size3 > 0)
+                                                {
+                                                    fsp2.Write(content, 0, size3);
+                                                    size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                }
+                                                done = true;
                                             }
-                                            request1.Abort();
-                                            response1.Close();
-                                            fsp2.Close();
+                                            finally
+                                            {
+                                                request1.Abort();
+                                                response1.Close();
+                                                if (fsp2 != null)
+                                                    fsp2.Close();
+                                                if (!done)
+                                                    File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString());
+                                            }
                                         }
 
                                         //show post
@@ -1022,10 +1081,12 @@ namespace PicoBlogger
                                         FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                        char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                         int size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -1181,7 +1242,10 @@ namespace PicoBlogger
                                 }
                                 catch (System.Exception exep)
                                 {
-                                    ;
+                                    Cursor.Current = Cursors.Default;
+                                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("ErrorMessageBox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoBloggerMessageBox"));
+                                    this.Close();
+                                    return;
                                 }
 
                                 this.Enabled = true;
@@ -1276,9 +1340,9 @@ namespace PicoBlogger
                                     //get post
                                     //
                                     StreamWriter sw1;
-                                    // Everything after the post id is appended to the request path
-                                    // as is.
-                                    HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "&ApplicationId=YOUR_APPLICATION_ID");
+                                    // The application id follows the post id as a query
+                                    // parameter.
+                                    HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "?ApplicationId=YOUR_APPLICATION_ID");
                                     HttpWebResponse response1 = (HttpWebResponse)request1.GetResponse();
 
                                     Stream responseStreamA = response1.GetResponseStream();
@@ -1286,10 +1350,12 @@ namespace PicoBlogger
                                     FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                     sw1 = new StreamWriter(fs1);
 
+                                    Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                    char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                     int size1 = responseStreamA.Read(content, 0, 256);
                                     while (size1 > 0)
                                     {
-                                        fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                        fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                         sw1.Write(fullContent);
                                         size1 = responseStreamA.Read(content, 0, 256);
                                     }
@@ -1351,10 +1417,11 @@ namespace PicoBlogger
                                         fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
                                         size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -1409,18 +1476,30 @@ namespace PicoBlogger
 
 
                                                         content = new byte[256];
-                                                        FileStream fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
-
-
-                                                        int size2 = response1.GetResponseStream().Read(content, 0, 256);
-                                                        while (size2 > 0)
+                                                        FileStream fsp1 = null;
+                                                        bool done = false;
+                                                        try
                                                         {
-                                                            fsp1.Write(content, 0, size2);
-                                                            size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            fsp1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png", FileMode.Create);
+
+
+                                                            int size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            while (size2 > 0)
+                                                            {
+                                                                fsp1.Write(content, 0, size2);
+                                                                size2 = response1.GetResponseStream().Read(content, 0, 256);
+                                                            }
+                                                            done = true;
                                                         }
-                                                        request1.Abort();
-                                                        response1.Close();
-                                                        fsp1.Close();
+                                                        finally
+                                                        {
+                                                            request1.Abort();
+                                                            response1.Close();
+                                                            if (fsp1 != null)
+                                                                fsp1.Close();
+                                                            if (!done)
+                                                                File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + mycmnt.authorUserName + pphoWidth.ToString() + pphoHeight.ToString() + ".png");
+                                                        }
                                                     }
                                                     else
                                                     {
@@ -1453,18 +1532,30 @@ namespace PicoBlogger
 
 
                                             content = new byte[256];
-                                            FileStream fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
-
-
-                                            int size3 = response1.GetResponseStream().Read(content, 0, 256);
-                                            while (size3 > 0)
+                                            FileStream fsp2 = null;
+                                            bool done = false;
+                                            try
                                             {
-                                                fsp2.Write(content, 0, size3);
-                                                size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                fsp2 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString(), FileMode.Create);
+
+
+                                                int size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                while (size3 > 0)
+                                                {
+                                                    fsp2.Write(content, 0, size3);
+                                                    size3 = response1.GetResponseStream().Read(content, 0, 256);
+                                                }
+                                                done = true;
                                             }
-                                            request1.Abort();
-                                            response1.Close();
-                                            fsp2.Close();
+                                            finally
+                                            {
+                                                request1.Abort();
+                                                response1.Close();
+                                                if (fsp2 != null)
+                                                    fsp2.Close();
+                                                if (!done)
+                                                    File.Delete(PicoSplash.picoModel.myDocumentsPath + "\\\\Users\\\\" + postSelected.AuthorName + pphoWidth.ToString() + pphoHeight.ToString());
+                                            }
                                         }
 
                                         //show post
@@ -1526,9 +1617,9 @@ namespace PicoBlogger
 
 
                                         StreamWriter sw1;
-                                        // Everything after the post id is appended to the request
-                                        // path as is.
-                                        HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "&ApplicationId=YOUR_APPLICATION_ID");
+                                        // The application id follows the post id as a query
+                                        // parameter.
+                                        HttpWebRequest request1 = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + "Webservices/rest/RestWebService.aspx/posts/" + postSelected.id + "?ApplicationId=YOUR_APPLICATION_ID");
                                         HttpWebResponse response1 = (HttpWebResponse)request1.GetResponse();
 
                                         Stream responseStreamA = response1.GetResponseStream();
@@ -1536,10 +1627,12 @@ namespace PicoBlogger
                                         FileStream fs1 = new FileStream(PicoSplash.picoModel.myDocumentsPath + "\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create, FileAccess.Write);
                                         sw1 = new StreamWriter(fs1);
 
+                                        Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+                                        char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(256)];
                                         int size1 = responseStreamA.Read(content, 0, 256);
                                         while (size1 > 0)
                                         {
-                                            fullContent = System.Text.Encoding.UTF8.GetString(content, 0, size1);
+                                            fullContent = new String(chars, 0, utf8Decoder.GetChars(content, 0, size1, chars, 0));
                                             sw1.Write(fullContent);
                                             size1 = responseStreamA.Read(content, 0, 256);
                                         }
@@ -1706,7 +1799,10 @@ namespace PicoBlogger
                                 }
                                 catch (System.Exception exep)
                                 {
-                                    ;
+                                    Cursor.Current = Cursors.Default;
+                                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("ErrorMessageBox"), PicoSplash.picoModel.picoResourceManager.GetString("PicoBloggerMessageBox"));
+                                    this.Close();
+                                    return;
                                 }
 
                                 this.Enabled = true;

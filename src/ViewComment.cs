@@ -235,22 +235,34 @@ namespace PicoBlogger
 						HttpWebResponse result = (HttpWebResponse) HttpWReq.GetResponse();
 		
 						byte[] buffer = new byte[256];
-						FileStream tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight, FileMode.Create);
-						int count = result.GetResponseStream().Read(buffer,0,256);
-						while( count > 0 ){
-							tmpfile.Write(buffer,0,count);
-							count = result.GetResponseStream().Read(buffer,0,256);
+						FileStream tmpfile = null;
+						bool done = false;
+						try
+						{
+							tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight, FileMode.Create);
+							int count = result.GetResponseStream().Read(buffer,0,256);
+							while( count > 0 ){
+								tmpfile.Write(buffer,0,count);
+								count = result.GetResponseStream().Read(buffer,0,256);
+							}
+							done = true;
 						}
-						HttpWReq.Abort();
-						result.Close();
-						tmpfile.Close();
+						finally
+						{
+							HttpWReq.Abort();
+							result.Close();
+							if(tmpfile != null)
+								tmpfile.Close();
+							if(!done)
+								File.Delete(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+userName+bigImageWidth+bigImageHeight);
+						}
 					}
 				}
 			}
 			catch(Exception)
 			{
-				// If the download or write fails, the code uses the default picture instead of a
-				// possibly missing or partial cache file.
+				// If the download or write fails, the partly written cache file is already deleted,
+				// and the code uses the default picture instead.
 				photoExist = false;
 			}
 			
@@ -656,11 +668,13 @@ namespace PicoBlogger
 				FileStream tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create,FileAccess.Write);
 
 				StreamWriter sw=new StreamWriter(tmpfile);
+				Decoder utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
+				char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(BUFFER_SIZE)];
 				int i=streamResponse.Read(buffer, 0, BUFFER_SIZE);
 				string temp="";
 				while (i > 0)
 				{
-					temp = System.Text.Encoding.UTF8.GetString(buffer, 0, i);
+					temp = new String(chars, 0, utf8Decoder.GetChars(buffer, 0, i, chars, 0));
 					sw.Write(temp);
 					i = streamResponse.Read(buffer, 0, BUFFER_SIZE);
 				}
@@ -727,11 +741,12 @@ namespace PicoBlogger
 					tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\MostRecent\\\\XMLTemp.xml", FileMode.Create,FileAccess.Write);
 
 					sw=new StreamWriter(tmpfile);
+					utf8Decoder = System.Text.Encoding.UTF8.GetDecoder();
 					i=streamResponse.Read(buffer, 0, BUFFER_SIZE);
 					temp="";
 					while (i > 0)
 					{
-						temp = System.Text.Encoding.UTF8.GetString(buffer, 0, i);
+						temp = new String(chars, 0, utf8Decoder.GetChars(buffer, 0, i, chars, 0));
 						sw.Write(temp);
 						i = streamResponse.Read(buffer, 0, BUFFER_SIZE);
 					}
@@ -779,15 +794,27 @@ namespace PicoBlogger
 									result = (HttpWebResponse) HttpWReq.GetResponse();
 		
 									buffer = new byte[256];
-									tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+commentInfo.authorUserName+w+h, FileMode.Create);
-									i = result.GetResponseStream().Read(buffer,0,256);
-									while( i > 0 ){
-										tmpfile.Write(buffer,0,i);
+									tmpfile = null;
+									bool done = false;
+									try
+									{
+										tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+commentInfo.authorUserName+w+h, FileMode.Create);
 										i = result.GetResponseStream().Read(buffer,0,256);
+										while( i > 0 ){
+											tmpfile.Write(buffer,0,i);
+											i = result.GetResponseStream().Read(buffer,0,256);
+										}
+										done = true;
 									}
-									HttpWReq.Abort();
-									result.Close();
-									tmpfile.Close();
+									finally
+									{
+										HttpWReq.Abort();
+										result.Close();
+										if(tmpfile != null)
+											tmpfile.Close();
+										if(!done)
+											File.Delete(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+commentInfo.authorUserName+w+h);
+									}
 								}
 							}
 							newPost.commentList.Add(commentInfo);
@@ -813,15 +840,27 @@ namespace PicoBlogger
 						result = (HttpWebResponse) HttpWReq.GetResponse();
 		
 						buffer = new byte[256];
-						tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+newPost.AuthorName+w+h, FileMode.Create);
-						i = result.GetResponseStream().Read(buffer,0,256);
-						while( i > 0 ){
-							tmpfile.Write(buffer,0,i);
+						tmpfile = null;
+						bool done = false;
+						try
+						{
+							tmpfile = new FileStream(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+newPost.AuthorName+w+h, FileMode.Create);
 							i = result.GetResponseStream().Read(buffer,0,256);
+							while( i > 0 ){
+								tmpfile.Write(buffer,0,i);
+								i = result.GetResponseStream().Read(buffer,0,256);
+							}
+							done = true;
 						}
-						HttpWReq.Abort();
-						result.Close();
-						tmpfile.Close();
+						finally
+						{
+							HttpWReq.Abort();
+							result.Close();
+							if(tmpfile != null)
+								tmpfile.Close();
+							if(!done)
+								File.Delete(PicoSplash.picoModel.myDocumentsPath+"\\\\Users\\\\"+newPost.AuthorName+w+h);
+						}
 					}
 					PicoSplash.picoModel.InitiatePostViewer(newPost,true);
 				}
