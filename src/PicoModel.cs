@@ -1485,7 +1485,6 @@ namespace PicoBlogger
             GridListImages = new ArrayList();
             try
             {
-                string temp = "";
                 byte[] BlockRead = new byte[256];
                 HttpWebRequest Req = (HttpWebRequest)WebRequest.Create(PicoSplash.picoModel.serverIP + gridListReqStr);
                 HttpWebResponse Response = (HttpWebResponse)Req.GetResponse();

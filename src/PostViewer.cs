@@ -1014,8 +1014,6 @@ namespace PicoBlogger
 
 						PicoSplash.picoModel.numberOfDownloads+=1;
 				
-						this.Enabled=true;
-						Cursor.Current = Cursors.Default;
 						this.postGridList.Invalidate();
 					}
 				break;
@@ -1368,8 +1366,6 @@ namespace PicoBlogger
 						Cursor.Current = Cursors.Default;
 					}
 					PicoSplash.picoModel.numberOfDownloads+=1;
-					this.Enabled=true;
-					Cursor.Current = Cursors.Default;
 
 				
 
