@@ -249,13 +249,14 @@ namespace PicoBlogger
                 Enabled = false;
                 try
                 {
-                    // mRes stays 0 if the call throws, and the catch is empty, so a failed call is
-                    // treated below as a successful delete.
+                    // A call that throws shows its message and counts as not deleted, so the blog
+                    // stays in the list.
                     mRes = pico.DeleteBlog(PicoSplash.picoModel.userToken, ((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[selectedIndex]).BlogID);
                 }
                 catch (Exception ex)
                 {
-
+                    MessageBox.Show(ex.Message, PicoSplash.picoModel.picoResourceManager.GetString("PicoText"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    mRes = 1;
                 }
                 Enabled = true;
                 Cursor.Current = Cursors.Default;
@@ -276,10 +277,9 @@ namespace PicoBlogger
 
                     if (PicoSplash.picoModel.BlogAccountsArray.Count == 0)
                     {
-                        // The empty state leaves My Fans enabled while View, Delete and Set as
-                        // default are disabled. It must match the same block in
-                        // BlogAccounts_Activated.
-                        this.menuItem2.Enabled = true;
+                        // The empty state disables My Fans, View, Delete and Set as default, which
+                        // all need a blog. It must match the same block in BlogAccounts_Activated.
+                        this.menuItem2.Enabled = false;
                         label1.Visible = true;
                         panel1.Visible = false;
                         vScrollBar1.Visible = false;
@@ -373,9 +373,9 @@ namespace PicoBlogger
                     if (vScrollBar1.Visible == true)
                     {
                         // Keeps the scroll position on the selected row. Setting Value runs
-                        // vScrollBar1_ValueChanged, which moves the panel. Down can set Value
-                        // above Maximum, and the scroll bar rejects such values.
-                        vScrollBar1.Value = selectedIndex;
+                        // vScrollBar1_ValueChanged, which moves the panel. Rows past Maximum all
+                        // fit at the last position, since the scroll bar rejects higher values.
+                        vScrollBar1.Value = Math.Min(selectedIndex, vScrollBar1.Maximum);
                     }
                 }
             }
@@ -387,13 +387,13 @@ namespace PicoBlogger
                     selectedIndex += 1;
                     if (vScrollBar1.Visible == true)
                     {
-                        vScrollBar1.Value = selectedIndex;
+                        vScrollBar1.Value = Math.Min(selectedIndex, vScrollBar1.Maximum);
                     }
                 }
             }
             // Return acts on the row according to justView: ViewBlogs opens it, WritePost passes
-            // it back and closes, and anything else shows its fans.
-            if (e.KeyCode == System.Windows.Forms.Keys.Return)
+            // it back and closes, and anything else shows its fans. With no blogs there is no row.
+            if (e.KeyCode == System.Windows.Forms.Keys.Return && PicoSplash.picoModel.BlogAccountsArray.Count > 0)
             {
                 if (justView == blogAccountParent.ViewBlogs)
                 {
@@ -498,7 +498,7 @@ namespace PicoBlogger
 
             if (PicoSplash.picoModel.BlogAccountsArray.Count == 0)
             {
-                this.menuItem2.Enabled = true;
+                this.menuItem2.Enabled = false;
                 label1.Visible = true;
                 panel1.Visible = false;
                 vScrollBar1.Visible = false;

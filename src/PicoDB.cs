@@ -363,7 +363,7 @@ namespace PicoBlogger
             {
                 if (BlogInReader != null) BlogInReader.Close();
                 if (BlogIn != null) BlogIn.Close();
-                FileStream filess = new FileStream(filePath, FileMode.Create, FileAccess.Write);
+                FileStream filess = new FileStream(filePath, FileMode.OpenOrCreate, FileAccess.Write);
                 filess.Close();
                 return false;
             }

@@ -259,12 +259,22 @@ namespace PicoBlogger.Tests
                 Click(dash, "menuItem9_Click_1");
                 accounts = ProgramRun.Model.BlogAccountsform;
                 accounts.selectedIndex = 1;
+                // With the server out of reach the delete says why and keeps the blog.
+                run.Server.Stop();
+                Assert.Equal(2, ProgramRun.Answer(() => Click(accounts, "Options_Delete_Click"), "Yes", "OK").Count);
+                Assert.Contains(AccountLines(), l => l.Contains("annphotos"));
+                run.Server.Start(run.Server.Port);
                 ProgramRun.Answer(() => Click(accounts, "Options_Delete_Click"), "Yes");
                 Assert.Null(run.Server.Store.Blog(second.Id));
                 Assert.Equal("-1", Settings(1));
                 Assert.DoesNotContain(AccountLines(), l => l.Contains("annphotos"));
 
-                // With no blog left the list shows "No Blogs" (and stays open).
+                // A line of the accounts file that can't be read leaves the file as it is.
+                File.AppendAllText(Path.Combine(ProgramRun.Folder, "BlogAccountss.csv"), "\n");
+                Assert.False(ProgramRun.Model.picoDb.ReadBlogAccounts());
+                Assert.Contains(AccountLines(), l => l.Contains("annblog"));
+
+                // With no blog left the list shows "No Blogs" (and stays open), with nothing to open or show fans of.
                 accounts.selectedIndex = 0;
                 ProgramRun.Answer(() => Click(accounts, "Options_Delete_Click"), "Yes");
                 Click(dash, "menuItem9_Click_1");
@@ -272,6 +282,18 @@ namespace PicoBlogger.Tests
                 ProgramRun.WaitFor(() => false, 500);
                 Assert.False(accounts.IsDisposed);
                 Assert.True(ProgramRun.Field<Label>(accounts, "label1").Visible);
+                Assert.False(ProgramRun.Field<MenuItem>(accounts, "menuItem2").Enabled);
+                Call(accounts, "BlogAccounts_KeyDown", accounts, new KeyEventArgs(Keys.Return));
+
+                // More blogs than the screen holds: Down walks to the last one.
+                File.WriteAllLines(Path.Combine(ProgramRun.Folder, "BlogAccountss.csv"), Enumerable.Range(1, 40).Select(i => "100," + i + ",,blog" + i + ","));
+                ProgramRun.Model.picoDb.ReadBlogAccounts();
+                Click(dash, "menuItem9_Click_1");
+                accounts = ProgramRun.Model.BlogAccountsform;
+                Assert.True(ProgramRun.Field<VScrollBar>(accounts, "vScrollBar1").Visible);
+                for (int i = 0; i < 39; i++)
+                    Call(accounts, "BlogAccounts_KeyDown", accounts, new KeyEventArgs(Keys.Down));
+                Assert.Equal(39, accounts.selectedIndex);
             }
         }
 
