@@ -167,11 +167,11 @@ namespace PicoBlogger
                     try
                     {
                     // The token and the provider list come back through out parameters, and the
-                    // token is written straight into the shared model. Any exception is swallowed
-                    // and res stays 0, so a failed call continues as if the sign-up had succeeded.
+                    // token is written straight into the shared model. A call that throws is
+                    // reported as the server's failure code -9, so nothing is saved.
                     res = picoWebService.SignUp(PicoSplash.picoModel.userServiceProviderID, txt_UserName.Text, txt_Password.Text, txt_Email.Text, txt_MobileNumber.Text, PicoSplash.picoModel.appInfo, out PicoSplash.picoModel.userToken, out sp);
                     }
-                    catch (Exception) {  }
+                    catch (Exception) { res = -9; }
                     // Providers and credentials are stored only on success, and afterSignUp always
                     // runs after that to reset the cursor and report the result.
                     if (res == 0)
@@ -436,8 +436,13 @@ namespace PicoBlogger
                     
                 }
                 #endregion
-                // User info and providers are saved even when the sign-in above returned a nonzero
-                // code, because the save lies outside the error check.
+                // A nonzero code from the sign-in is reported as a failed sign-up: nothing is saved
+                // and the dashboard stays signed out.
+                if (error != 0)
+                {
+                    afterSignUp(error);
+                    return;
+                }
                 PicoSplash.picoModel.picoDb.SaveUserInfo();
                 PicoSplash.picoModel.picoDb.SaveBlogServiceProviders();
                 #region Update Dashboard Menus

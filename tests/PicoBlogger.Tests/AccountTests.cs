@@ -162,10 +162,15 @@ namespace PicoBlogger.Tests
             using (ProgramRun run = new ProgramRun())
             {
                 AddAnn(run);
-                SignUp form = OpenSignUp(run.Start());
+                DashBoard dash = run.Start();
+                SignUp form = OpenSignUp(dash);
                 Assert.Equal(new[] { "Please fill in all the required fields." }, SignUpAs(form, "", "pw2", "pw2", "OK"));
                 Assert.Equal(new[] { "The password and its confirmation do not match." }, SignUpAs(form, "bob", "pw2", "pw3", "OK"));
                 Assert.Equal(new[] { "This user name is already taken. Please choose another one." }, SignUpAs(form, "ann", "pw2", "pw2", "OK"));
+                // With the server out of reach the sign-up fails and nothing is kept.
+                run.Server.Stop();
+                Assert.Equal(new[] { "The server could not complete the request. Please try again later." }, SignUpAs(form, "bob", "pw2", "pw2", "OK"));
+                Assert.False(dash.userExist);
                 Assert.Single(run.Server.Store.Users);
                 Assert.False(File.Exists(FilePath("UserIn.csv")));
             }
