@@ -1959,6 +1959,7 @@ namespace PicoBlogger
                             }
                             catch (Exception exeption)
                             {
+                                errorfound = 1;
                             }
                             //if fails show the errror
                             if (errorfound == 0)
@@ -1995,6 +1996,7 @@ namespace PicoBlogger
                             }
                             catch (Exception)
                             {
+                                errorfound = 1;
                             }
                             if (errorfound == 0)
                             {
@@ -2022,6 +2024,11 @@ namespace PicoBlogger
                         {
                             TimeZoneTextBox.Focus();
                         }
+                        // The form stays open with the edits, so the time zone can be corrected.
+                        Cursor.Current = Cursors.Default;
+                        Enabled = true;
+                        menuItem1.Enabled = true;
+                        return;
                     }
 
                     Cursor.Current = Cursors.Default;

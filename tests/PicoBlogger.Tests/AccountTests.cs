@@ -257,6 +257,14 @@ namespace PicoBlogger.Tests
                 Assert.Contains(",Bergen,", File.ReadAllText(FilePath("UserIn.csv")));
                 using (Bitmap shown = PicoModel.ReadBitmap(Path.Combine(FilePath("Users"), "ann")))
                     Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(5, 5).ToArgb());
+
+                // With the server out of reach neither is said to be updated, and UserIn.csv keeps the old city.
+                form = OpenEditProfile(dash);
+                Type(form, "CityTextBox", "Tromso");
+                form.RefreshUserImage(png);
+                run.Server.Stop();
+                Assert.Equal(new[] { "The profile could not be updated.", "The photo could not be updated." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK", "OK"));
+                Assert.Contains(",Bergen,", File.ReadAllText(FilePath("UserIn.csv")));
             }
         }
 
@@ -312,8 +320,13 @@ namespace PicoBlogger.Tests
                 Assert.Equal(new[] { "Please fill in all the required fields." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
                 Type(form, "EmailTextBox", "ann@example.com");
                 Type(form, "TimeZoneTextBox", "two");
-                Assert.Equal("Please enter a valid time zone.", ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK", "OK")[0]);
+                Assert.Equal(new[] { "Please enter a valid time zone." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
                 Assert.Equal("Oslo", run.Server.Store.Users.Single().Profile.City);
+                // The form stays open with the edits, so the time zone can be corrected.
+                Assert.False(form.IsDisposed);
+                Type(form, "TimeZoneTextBox", "2");
+                Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
+                Assert.Equal("Bergen", run.Server.Store.Users.Single().Profile.City);
             }
         }
 
