@@ -74,25 +74,27 @@ namespace PicoBlogger
             FileStream userIn = new FileStream(filePath, FileMode.Create, FileAccess.Write);
             StreamWriter userWriter = new StreamWriter(userIn);
 
+            // A comma inside a field is written as &#44;, so that it does not split the field when
+            // ReadUserInfo reads the file back.
             userWriter.Write(PicoSplash.picoModel.userToken + ",");
-            userWriter.Write(PicoSplash.picoModel.userName.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userPassword.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.FirstName.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.LastName.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.MobileNumber.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.Email.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.AboutMe.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.Birthday.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.City.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.Country.Trim() + ",");
+            userWriter.Write(PicoSplash.picoModel.userName.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userPassword.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.FirstName.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.LastName.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.MobileNumber.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.Email.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.AboutMe.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.Birthday.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.City.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.Country.Trim().Replace(",", "&#44;") + ",");
             userWriter.Write(PicoSplash.picoModel.userProfile.Gender.ToString() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.Homepage.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.Interests.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.Occupation.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.Organization.Trim() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.State.Trim() + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.Homepage.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.Interests.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.Occupation.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.Organization.Trim().Replace(",", "&#44;") + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.State.Trim().Replace(",", "&#44;") + ",");
             userWriter.Write(PicoSplash.picoModel.userProfile.TimeZone.ToString() + ",");
-            userWriter.Write(PicoSplash.picoModel.userProfile.ZipCode.Trim() + ",");
+            userWriter.Write(PicoSplash.picoModel.userProfile.ZipCode.Trim().Replace(",", "&#44;") + ",");
             userWriter.Write(PicoSplash.picoModel.userProfile.Id.ToString() + ",");
 
             if (userWriter != null) userWriter.Close();
@@ -115,6 +117,8 @@ namespace PicoBlogger
 
                 string s = userReader.ReadToEnd();
                 string[] info = s.Split(',');
+                for (int i = 0; i < info.Length; i++)
+                    info[i] = info[i].Replace("&#44;", ",");
 
                 PicoSplash.picoModel.userToken = info[0];
                 PicoSplash.picoModel.userName = info[1];

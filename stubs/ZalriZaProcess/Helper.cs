@@ -248,7 +248,8 @@ namespace ZalriZaProcess
 
         private string[] ReadCsv(string name)
         {
-            return File.ReadAllText(FilePath(name)).Split(',');
+            // a comma inside a field is stored as &#44; (PicoDB.SaveUserInfo)
+            return Array.ConvertAll(File.ReadAllText(FilePath(name)).Split(','), f => f.Replace("&#44;", ","));
         }
 
         // Whole-file read and rewrite with a .bak copy, as PicoDB does.

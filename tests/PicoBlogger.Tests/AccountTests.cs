@@ -274,15 +274,16 @@ namespace PicoBlogger.Tests
             using (ProgramRun run = new ProgramRun())
             {
                 SignUpUserProfile form = OpenEditProfile(StartSignedIn(run));
-                Type(form, "AboutMeTextBox", "Sailor and skier");
+                // A comma in a field does not split it in UserIn.csv.
+                Type(form, "AboutMeTextBox", "Sailor, skier");
                 Assert.Equal(new[] { "Your profile has been updated." }, ProgramRun.Answer(() => Click(form, "menuItem1_Click"), "OK"));
-                Assert.Equal("Sailor and skier", run.Server.Store.Users.Single().Profile.AboutMe);
-                Assert.Contains(",Sailor and skier,", File.ReadAllText(FilePath("UserIn.csv")));
+                Assert.Equal("Sailor, skier", run.Server.Store.Users.Single().Profile.AboutMe);
+                Assert.Contains(",Sailor&#44; skier,", File.ReadAllText(FilePath("UserIn.csv")));
 
                 DashBoard dash = SettingsTests.Restart(run);
-                Assert.Equal("Sailor and skier", ProgramRun.Field<TextBox>(OpenEditProfile(dash), "AboutMeTextBox").Text);
+                Assert.Equal("Sailor, skier", ProgramRun.Field<TextBox>(OpenEditProfile(dash), "AboutMeTextBox").Text);
                 Click(dash, "menuItem10_Click");
-                Assert.Equal("Sailor and skier", ProgramRun.Field<Label>(ProgramRun.Field<ExistUserProfile>(ProgramRun.Model, "showExistUserProf"), "aboutmetext").Text);
+                Assert.Equal("Sailor, skier", ProgramRun.Field<Label>(ProgramRun.Field<ExistUserProfile>(ProgramRun.Model, "showExistUserProf"), "aboutmetext").Text);
             }
         }
 
