@@ -419,16 +419,14 @@ namespace PicoBlogger
 
 		private void vScrollBar1_ValueChanged(object sender, System.EventArgs e)
 		{
-			if( panel2.Bottom > this.Height)
+			if( panel2.Bottom > this.Height || -vScrollBar1.Value*textHeight+titelPanel.Height > panel2.Top)
 			{
-				// Scrolling is in whole rows of textHeight. The offset is applied only while
-				// panel2 still reaches past the form's bottom edge.
-				panel2.Top=-vScrollBar1.Value*textHeight; 
+				// Scrolling is in whole rows of textHeight, below titelPanel. The offset is
+				// applied while panel2 still reaches past the form's bottom edge, and on the way
+				// back up.
+				panel2.Top=-vScrollBar1.Value*textHeight+titelPanel.Height; 
 				
 			}
-			// The header height is added on every change, including changes that skipped the line
-			// above, so panel2 always sits below titelPanel.
-			panel2.Top=panel2.Top+titelPanel.Height;
 			
 		}
 		/// <summary>
