@@ -1495,7 +1495,15 @@ namespace PicoBlogger
 				int error=0;
 				Cursor.Current = Cursors.WaitCursor;
 				this.Enabled=false;
-				error=pico1.DeleteComment(((CommentInfo)(targetPost.commentList[selectedCommentNo])).commentId, PicoSplash.picoModel.userToken);
+				// A call that throws counts as not deleted.
+				try
+				{
+					error=pico1.DeleteComment(((CommentInfo)(targetPost.commentList[selectedCommentNo])).commentId, PicoSplash.picoModel.userToken);
+				}
+				catch(Exception)
+				{
+					error=1;
+				}
 				
 				Cursor.Current = Cursors.Default;
 				this.Enabled=true;

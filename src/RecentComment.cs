@@ -609,8 +609,15 @@ namespace PicoBlogger
 				Cursor.Current = Cursors.WaitCursor;
 				this.Enabled = false;
 				// The comment under the list selection is deleted. A result of 0 means success and
-				// closes the form.
-				result = pico1.DeleteComment(((CommentInfo)gridList.allComments[gridList.selectedIndex]).commentId, PicoSplash.picoModel.userToken);
+				// closes the form; a call that throws counts as not deleted.
+				try
+				{
+					result = pico1.DeleteComment(((CommentInfo)gridList.allComments[gridList.selectedIndex]).commentId, PicoSplash.picoModel.userToken);
+				}
+				catch (Exception)
+				{
+					result = 1;
+				}
 				Cursor.Current = Cursors.Default;
 				this.Enabled = true;
 				if (result == 0)

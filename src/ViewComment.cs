@@ -931,9 +931,16 @@ namespace PicoBlogger
 				int result = 0;
 				Cursor.Current= Cursors.WaitCursor;
 				// The form is disabled during the blocking service call, so no second command
-				// starts before it returns.
+				// starts before it returns. A call that throws counts as not deleted.
 				this.Enabled= false;
-				result = this.pico1.DeleteComment(this.CommentID,PicoSplash.picoModel.userToken);
+				try
+				{
+					result = this.pico1.DeleteComment(this.CommentID,PicoSplash.picoModel.userToken);
+				}
+				catch(Exception)
+				{
+					result = 1;
+				}
 				Cursor.Current= Cursors.Default;
 				this.Enabled= true;
 				// A result of 0 means deleted. Any other value leaves everything open and shows

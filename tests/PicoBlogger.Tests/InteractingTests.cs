@@ -184,6 +184,22 @@ namespace PicoBlogger.Tests
                 SignIn(dash, "ann", "pw1");
                 PostViewer viewer = OpenPost(dash);
                 Assert.True(viewer.DeleteComment.Enabled);
+
+                // With the server out of reach each place says the comment was not deleted, and stays usable.
+                Call(viewer, "viewTotalComments_KeyDown", viewer, new KeyEventArgs(Keys.Return));
+                RecentComment all = Open<RecentComment>("recentComment");
+                Assert.True(ProgramRun.WaitFor(() => all.Enabled && ProgramRun.Field<System.Collections.ArrayList>(ProgramRun.Field<Control>(all, "gridList"), "allComments").Count == 2));
+                Call(viewer, "commentItem_KeyDown", viewer, new KeyEventArgs(Keys.Return));
+                ViewComment one = Open<ViewComment>("commentViewr");
+                run.Server.Stop();
+                foreach (var place in new[] { Tuple.Create((Form)viewer, "DeleteComment_Click"), Tuple.Create((Form)all, "deletecommentmenu_Click"), Tuple.Create((Form)one, "DeleteCommentMenu_Click") })
+                {
+                    Assert.Equal(new[] { Res("DeleteCommentMessageBox"), Res("CommentNotdeletedMessageBox") }, Confirm(place.Item1, place.Item2));
+                    Assert.True(place.Item1.Enabled && !place.Item1.IsDisposed);
+                }
+                run.Server.Start(run.Server.Port);
+                Assert.Equal(2, run.Server.Store.Comments.Count);
+
                 Assert.Equal(new[] { Res("DeleteCommentMessageBox"), Res("CommentdeletedMessageBox") }, Confirm(viewer, "DeleteComment_Click"));
                 Assert.Single(run.Server.Store.Comments);
 
