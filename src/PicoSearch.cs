@@ -1309,8 +1309,8 @@ namespace PicoBlogger {
                     }
                     else {
                         ret = 0;
-                        // A nonzero status from the service is reported to the user. An exception
-                        // is not.
+                        // A nonzero status from the service is reported to the user, and so is an
+                        // exception, in the catch below.
                         ret = pico.SearchUsers("", keyStrUser, "", 0, false, false, "", "", false, "", "", null, 15, 1, 1,
                             1, maxUserCoulmn * maxUserRows, out users, out totalUsersNumber);
                         if (ret != 0) {
@@ -1319,9 +1319,12 @@ namespace PicoBlogger {
                     }
                 }
                 catch (Exception exc) {
+                    // A call that throws shows the search message instead of stale or empty results.
+                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("SearchNotCompletedMessageBox"));
+                    this.Enabled = true;
+                    System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                    return;
                 }
-                // This is called even if the call threw. In that case users and totalUsersNumber
-                // keep their previous values.
                 PicoSplash.picoModel.InitiateUserSearch(users, totalUsersNumber);
                 this.Enabled = true;
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -1365,9 +1368,12 @@ namespace PicoBlogger {
                     }
                 }
                 catch (Exception exc) {
+                    // As for members, a call that throws shows the search message instead of old results.
+                    MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("SearchNotCompletedMessageBox"));
+                    this.Enabled = true;
+                    System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                    return;
                 }
-                // This is called even after a failed call, with whatever posts and totalPostNumber
-                // already hold.
                 PicoSplash.picoModel.InitiatePostSearch(posts, totalPostNumber);
                 this.Enabled = true;
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;

@@ -211,6 +211,13 @@ namespace PicoBlogger.Tests
                 result = ProgramRun.Model.postResultForm;
                 Assert.True(ProgramRun.WaitFor(() => ProgramRun.Field<Label>(result, "label1").Visible));
                 Assert.Equal(ProgramRun.Model.picoResourceManager.GetString("NoResultLabel"), ProgramRun.Field<Label>(result, "label1").Text);
+
+                // With the server out of reach the search says so and shows no old results.
+                run.Server.Stop();
+                ProgramRun.Field<TextBox>(search, "postKeyText").Text = "Body 2";
+                Assert.Equal(new[] { "The search could not be completed." }, ProgramRun.Answer(() => Call(search, "menuItem2_Click", search, EventArgs.Empty), "OK"));
+                Assert.Same(result, ProgramRun.Model.postResultForm);
+                Assert.True(search.Enabled);
             }
         }
 
@@ -235,6 +242,13 @@ namespace PicoBlogger.Tests
                 Form profile = ProgramRun.Field<Form>(ProgramRun.Model, "showUserProf");
                 Assert.NotNull(profile);
                 Assert.Equal(bob, ProgramRun.Field<PicoBlogger.picobloggerWebService.User>(profile, "targetUser").Id);
+
+                // With the server out of reach the search says so and shows no old results.
+                run.Server.Stop();
+                ProgramRun.Field<TextBox>(search, "keyText").Text = "ann";
+                Assert.Equal(new[] { "The search could not be completed." }, ProgramRun.Answer(() => Call(search, "menuItem2_Click", search, EventArgs.Empty), "OK"));
+                Assert.Same(result, ProgramRun.Model.userResultForm);
+                Assert.True(search.Enabled);
             }
         }
 
