@@ -169,9 +169,10 @@ namespace PicoBlogger
       {
          if (listTags.SelectedIndices.Count > 0)
          {
-            // The row index is used directly as the index into the shared list and existItems.
-            // This relies on the rows being in model order.
-            int curIndex = listTags.SelectedIndices[0];
+            // The row index is the index into the list rows and existItems; the search filter
+            // may have removed rows, so the shared list's index is found through existItems.
+            int row = listTags.SelectedIndices[0];
+            int curIndex = PicoSplash.picoModel.allTagsItems.IndexOf(existItems[row]);
             if (checkInUse(curIndex) == false)
             {
                // When only one tag is left, all three lists are cleared. Otherwise the same index
@@ -185,8 +186,8 @@ namespace PicoBlogger
                else
                {
                   PicoSplash.picoModel.allTagsItems.RemoveAt(curIndex);
-                  listTags.Items.RemoveAt(curIndex);
-                  existItems.RemoveAt(curIndex);
+                  listTags.Items.RemoveAt(row);
+                  existItems.RemoveAt(row);
                }
                // The file is rewritten after the removal, so the removed tag does not come back on
                // the next load.
@@ -459,15 +460,15 @@ namespace PicoBlogger
       {
          if (e.KeyCode == Keys.Return && listTags.SelectedIndices.Count > 0)
          {
-            // Enter flips the stored selection to match the checkbox toggle. Both use the selected
-            // row index as the model index.
-            if (((TagData)PicoSplash.picoModel.allTagsItems[listTags.SelectedIndices[0]]).selection == 'T')//ISCHECK
+            // Enter flips the stored selection to match the checkbox toggle. The selected row's
+            // tag is found through existItems, which runs parallel to the rows.
+            if (((TagData)existItems[listTags.SelectedIndices[0]]).selection == 'T')//ISCHECK
             {
-               ((TagData)PicoSplash.picoModel.allTagsItems[listTags.SelectedIndices[0]]).selection = 'F';
+               ((TagData)existItems[listTags.SelectedIndices[0]]).selection = 'F';
             }
             else
             {
-               ((TagData)PicoSplash.picoModel.allTagsItems[listTags.SelectedIndices[0]]).selection = 'T';
+               ((TagData)existItems[listTags.SelectedIndices[0]]).selection = 'T';
             }
          }
 

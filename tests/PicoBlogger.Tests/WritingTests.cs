@@ -298,20 +298,24 @@ namespace PicoBlogger.Tests
                 Assert.Single(add(" "));
                 Assert.Equal("1,news,T,2,cats,F,3,dogs,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
 
-                // Remove: nothing selected, a tag in use, then cats.
+                // Remove: nothing selected, a tag in use, then cats, the one row a search leaves.
                 Assert.Single(ProgramRun.Answer(() => Click(tags, "removeMenu_Click"), "OK"));
                 list.Items[0].Selected = true;
                 Assert.Single(ProgramRun.Answer(() => Click(tags, "removeMenu_Click"), "OK"));
                 list.Items[0].Selected = false;
-                list.Items[1].Selected = true;
+                Click(tags, "searchMenu_Click");
+                box.Text = "c";
+                list.Items[0].Selected = true;
                 Click(tags, "removeMenu_Click");
                 Assert.Equal("1,news,T,3,dogs,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
 
-                // Search, check, OK: the post takes the checked tags.
-                Click(tags, "searchMenu_Click");
+                // Search, check with Enter, OK: the post takes the checked tags, which a new search still shows.
                 box.Text = "d";
                 Assert.Equal(new[] { "dogs" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
-                list.Items[0].Checked = true;
+                list.Items[0].Selected = list.Items[0].Checked = true;
+                Call(tags, "listTags_KeyDown", list, new KeyEventArgs(Keys.Return));
+                box.Text = "";
+                Assert.Equal(new[] { "dogs" }, list.CheckedItems.Cast<ListViewItem>().Select(i => i.Text));
                 Click(tags, "menuItem1_Click");
                 Assert.Equal("dogs", post.tagControl.getTag());
                 Assert.Equal("1,news,T,3,dogs,T,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
