@@ -1445,7 +1445,8 @@ namespace PicoBlogger
 
 		private void menuItem4_Click(object sender, System.EventArgs e)
 		{
-			if(selectedOutboxIndex==0)
+			// Index 0 is the current posting; it is stopped only while there is one.
+			if(selectedOutboxIndex==0 && currentItem!=null)
 			{
 				// connnect the server and stop the current sending posts
 				byte[] bytes;
@@ -1456,8 +1457,6 @@ namespace PicoBlogger
 				TcpClient client=new TcpClient(address.ToString(),port);
 				NetworkStream serverStream=client.GetStream();
 				
-				// Index 0 assumes that a current item exists; currentItem is null when there is no
-				// current posting.
 				bytes=System.Text.Encoding.ASCII.GetBytes(currentItem.PostIndex.ToString());
 				serverStream.Write(bytes,0,bytes.Length);
 					

@@ -457,6 +457,9 @@ namespace PicoBlogger.Tests
                 Assert.Empty(Posts());
                 Click(box, "reLoadAll");
                 Assert.True(ProgramRun.Field<Label>(box, "emptyLabel").Visible);
+                // Stop with no post being sent does nothing.
+                box.GetType().GetField("selectedOutboxIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(box, 0);
+                Click(box, "menuItem4_Click");
             }
         }
 
