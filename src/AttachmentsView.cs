@@ -95,10 +95,10 @@ namespace PicoBlogger
 			for(int i=1;i<=currentNumRows;i++)
 			{
 				for(int j=1;j<=maxCoulmn;j++){
-					// Cells past the last item in a partial final row stay empty; the count comes
-					// from the model while the images come from attachList, so both must stay the
-					// same length.
-					if(r<PicoSplash.picoModel.arrayL.Count){
+					// Cells past the last item in a partial final row stay empty. The count is
+					// attachList's own: a view that cleanNewPost took off its form keeps getting
+					// paints while the next composer fills the model's list.
+					if(r<attachList.Count){
 						int paddingX=0,paddingY=0;
 						// Thumbnails smaller than the cell are centred by splitting the spare
 						// space evenly on both sides.

@@ -268,6 +268,8 @@ namespace PicoBlogger.Tests
                 BS.BlogRec blog;
                 NewPostView post = New(StartSignedIn(run, out blog));
                 Write(post, post.TitleControl, "Draft A");
+                // with a picture: the composer it was saved from, taken off its form, must not fail on a later paint
+                Pick(() => Click(post, "attachImage_Click"), Media("draft.png"));
                 Click(post, "Save_Click");
                 MainPosting drafts = MyPosts(1);
                 Click(drafts, "menuItem5_Click");     // Options > Edit
