@@ -705,8 +705,11 @@ namespace PicoBlogger
 
                     if (result == 0)
                     {
-                        // arrayL, the attachments view and attachArray must stay in the same
-                        // order. Remove_Click deletes from all three using one position.
+                        // arrayL, the attachments view, attachArray and ThumbnailIds must stay in
+                        // the same order. Remove_Click deletes from all four using one position.
+                        // The server does not return the new attachment's id, so its place in
+                        // ThumbnailIds is held by an empty id, which the server does not delete.
+                        this.ThumbnailIds.Add("");
                         PicoSplash.picoModel.arrayL.Add(medFile);
                         attachments.add(medFile);
 

@@ -279,6 +279,11 @@ namespace PicoBlogger.Tests
                 Assert.Empty(store.Attachments);
                 Pick(() => Click(edit, "menuItem5_Click"), file);
                 Assert.Equal("b.png", store.Attachments.Single().Title);
+                // The server gives no id for an attachment added here, so Remove can't delete it on the server,
+                // and it stays listed.
+                Click(edit, "Remove_Click");
+                Assert.Equal("b.png", store.Attachments.Single().Title);
+                Assert.Single(PicoSplash.picoModel.arrayL);
                 edit.resetTitle("Hello again");
                 edit.resetText("New body");
                 edit.resetTag("one two");
