@@ -1457,6 +1457,7 @@ namespace PicoBlogger
 
 					//Tags
 					XmlNodeList tags					= ((XmlNode)xmlNode.SelectSingleNode("TagList")).SelectNodes("Tag");
+					selectedPost.tagsList.Clear();
 					for(int i =0; i < tags.Count; i++) selectedPost.tagsList.Add(tags[i].InnerText);
 
 					selectedPost.body					= xmlNode.SelectSingleNode("Body").InnerText;
@@ -1470,6 +1471,7 @@ namespace PicoBlogger
 					
 					XmlNodeList attachmentNodes			= ((XmlNode)xmlNode.SelectSingleNode("AttachmentList")).SelectNodes("Attachment");
 					selectedPost.attachmentList.Clear();
+					selectedPost.commentList.Clear();
 					for (int i=0 ; i < attachmentNodes.Count ; i++)
 					{
 						AttachmentInfo ttt = new AttachmentInfo();

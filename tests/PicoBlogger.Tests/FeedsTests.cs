@@ -47,7 +47,7 @@ namespace PicoBlogger.Tests
                 AnnBlog = s.AddBlog(Ann.Id, 100, "annblog", "ann", "");
                 BobBlog = s.AddBlog(Bob.Id, 100, "bobblog", "bob", "");
                 AnnPost = new blogserver::BlogServer.PostRec { Id = s.NewId(), BlogId = AnnBlog.Id, AuthorId = Ann.Id, Title = "Ann's walk", Body = "Hills", Publish = true, Created = DateTime.UtcNow.AddHours(-2) };
-                BobPost = new blogserver::BlogServer.PostRec { Id = s.NewId(), BlogId = BobBlog.Id, AuthorId = Bob.Id, Title = "Bob's boat", Body = "Sails", Publish = true, Created = DateTime.UtcNow.AddHours(-1) };
+                BobPost = new blogserver::BlogServer.PostRec { Id = s.NewId(), BlogId = BobBlog.Id, AuthorId = Bob.Id, Title = "Bob's boat", Body = "Sails", Tags = "sea", Publish = true, Created = DateTime.UtcNow.AddHours(-1) };
                 s.Posts.Add(AnnPost);
                 s.Posts.Add(BobPost);
                 s.BlogSubscriptions.Add(new blogserver::BlogServer.Subscription { UserId = Ann.Id, TargetId = BobBlog.Id });
@@ -160,6 +160,10 @@ namespace PicoBlogger.Tests
                 Assert.Equal(w.BobPost.Id, ProgramRun.Model.postViewer.targetPost.id);
                 Assert.Equal("Sails", ProgramRun.Model.postViewer.targetPost.body);
                 Assert.Equal("Bob's boat", ProgramRun.Model.postViewer.targetPost.titel);
+                // Opened again, it shows its tag and comment once.
+                Click(feeds, "menuItem5_Click");
+                Assert.Equal(new[] { "sea" }, ProgramRun.Model.postViewer.targetPost.tagsList.Cast<string>());
+                Assert.Single(ProgramRun.Model.postViewer.targetPost.commentList);
 
                 Click(feeds, "menuItem4_Click");
                 Assert.Empty(ProgramRun.Model.picoDb.getAllPostsSubscribed());
