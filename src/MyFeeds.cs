@@ -679,13 +679,14 @@ namespace PicoBlogger
 			stateNow			= "Opening";
 			this.Invoke(new EventHandler(showWaitingDialog));
 			
-			// The grid's list is changed off the UI thread here while the grid may still be
-			// painting it.
-			postGridList.GridListImages.Clear();
+			// The page is filled in a list of its own and then handed to the grid whole, so the
+			// grid, which may be painting, never sees a list that is being changed.
+			ArrayList page = new ArrayList();
 			for (int i = (maxRows * maxCoulmn * (postGridList.PageIndex - 1)) ; i < Math.Min(maxRows * maxCoulmn * postGridList.PageIndex, allPosts.Count); i++)
 			{
-				postGridList.GridListImages.Add(allPosts[i]);
+				page.Add(allPosts[i]);
 			}
+			postGridList.GridListImages = page;
 			
 			
 			// Thumbnail size is the 40x30 design size scaled by DPI, plus the spare pixels per
