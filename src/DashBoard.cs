@@ -2475,10 +2475,13 @@ namespace PicoBlogger
             }
             catch (Exception dashExp)
             {
+                // A field that does not parse ends up here: the port is freed for the next listener.
+                server1.Close();
+                serverSocket.Stop();
             }
-            // The listener restarts itself whenever its loop ends, including after a socket error.
-            // It stays down only when abortDownloading was set on exit. That flag must therefore
-            // be set before DownLoadCheck is aborted, or a new listener thread starts.
+            // The listener restarts itself whenever its loop ends, including after a socket or
+            // parse error. It stays down only when abortDownloading was set on exit. That flag must
+            // therefore be set before DownLoadCheck is aborted, or a new listener thread starts.
             if (!this.abortDownloading)
             {
                 this.DownLoadCheck = new Thread(new ThreadStart(this.checkDownLoadNumber));
