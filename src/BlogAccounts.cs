@@ -262,11 +262,15 @@ namespace PicoBlogger
                 Cursor.Current = Cursors.Default;
                 if (mRes == 0)
                 {
-                    // A deleted default becomes -1 (no default). DefaultBlogAccountIndex is not
-                    // shifted, so a default after the deleted row now points one row further on.
+                    // A deleted default becomes -1 (no default). A default after the deleted row
+                    // moves up with its blog.
                     if (PicoSplash.picoModel.DefaultBlogAccountIndex == selectedIndex)
                     {
                         PicoSplash.picoModel.DefaultBlogAccountIndex = -1;
+                    }
+                    else if (PicoSplash.picoModel.DefaultBlogAccountIndex > selectedIndex)
+                    {
+                        PicoSplash.picoModel.DefaultBlogAccountIndex--;
                     }
 
                     // The local list changes only after the service reports success. The accounts
@@ -296,9 +300,9 @@ namespace PicoBlogger
         {
             if (justView == blogAccountParent.NewPost)
             {
-                // In WritePost mode, Back also sends the current row to the post being written. It
-                // reads BlogAccountsArray[selectedIndex], so it needs at least one account.
-                if (PicoSplash.picoModel.newPost != null)
+                // In WritePost mode, Back also sends the current row to the post being written.
+                // With no accounts there is no row, and the form just closes.
+                if (PicoSplash.picoModel.newPost != null && PicoSplash.picoModel.BlogAccountsArray.Count > 0)
                 {
                     PicoSplash.picoModel.newPost.postToControl.reset((((BlogInfo)PicoSplash.picoModel.BlogAccountsArray[selectedIndex])).BlogName, selectedIndex);
                 }
@@ -439,8 +443,8 @@ namespace PicoBlogger
         private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             // Resizes to the current row count on each paint. This keeps the panel in step after a
-            // delete, but it also drops the narrower width set aside for the scroll bar.
-            panel1.Size = new System.Drawing.Size(this.Width, (itemHeight * PicoSplash.picoModel.BlogAccountsArray.Count));
+            // delete, and leaves the scroll bar its width while it is shown.
+            panel1.Size = new System.Drawing.Size(vScrollBar1.Visible ? this.Width - (int)(10f * xRes) : this.Width, (itemHeight * PicoSplash.picoModel.BlogAccountsArray.Count));
             // Mono paints a panel of no rows too, and a Bitmap of height 0 throws there.
             if (panel1.Height == 0)
             {
@@ -513,6 +517,16 @@ namespace PicoBlogger
                 label1.Visible = false;
                 this.menuItem2.Enabled = true;
                 panel1.Visible = true;
+                // Blogs added on other screens can make the list outgrow the form, or bring it back
+                // after it was empty, so the scroll bar is set up again as in the constructor.
+                if ((itemHeight * PicoSplash.picoModel.BlogAccountsArray.Count) > this.Height)
+                {
+                    vScrollBar1.Visible = true;
+                    vScrollBar1.Location = new System.Drawing.Point(this.Width - (int)(10f * xRes), 0);
+                    vScrollBar1.Size = new System.Drawing.Size((int)(10f * xRes), this.Height);
+                    vScrollBar1.Maximum = ((itemHeight * PicoSplash.picoModel.BlogAccountsArray.Count - this.Height) / itemHeight) + 1;
+                    vScrollBar1.LargeChange = 1;
+                }
                 panel1.Invalidate();
 
                 this.menuItem1.Enabled = true;

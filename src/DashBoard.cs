@@ -2726,12 +2726,12 @@ namespace PicoBlogger
             g1.Dispose();
         }
         /// <summary>
-        /// With more than one blog account the user first picks a blog. Otherwise the first account
-        /// is used directly, so at least one account must exist.
+        /// With one blog account its fans open directly. Otherwise the user first picks a blog, and
+        /// with none the list says "No Blogs".
         /// </summary>
         private void menuItem27_Click(object sender, System.EventArgs e)
         {
-            if (PicoSplash.picoModel.BlogAccountsArray.Count > 1)
+            if (PicoSplash.picoModel.BlogAccountsArray.Count != 1)
             {
                 PicoSplash.picoModel.InitiateBlogAccounts(blogAccountParent.MyFans);
             }

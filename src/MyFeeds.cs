@@ -710,6 +710,9 @@ namespace PicoBlogger
 			label2.Visible		= true;
 			postGridList.Visible = false;
 			postPanel.Visible = false;
+			// With no post there is nothing to delete or open.
+			menuItem4.Enabled	= false;
+			menuItem5.Enabled	= false;
 		}
 
 		private void changeWaitingDialog(object sender, System.EventArgs e)
@@ -1301,6 +1304,9 @@ namespace PicoBlogger
 				{
 					label1.Visible			= true;
 					commGridList.Visible	= false;
+					// With nothing left there is nothing to delete or open.
+					menuItem4.Enabled		= false;
+					menuItem5.Enabled		= false;
 				}
 				
 				totalPagesComments				= (totalNumberComments % itemPerPageComments > 0) ? totalNumberComments / itemPerPageComments + 1 : totalNumberComments / itemPerPageComments;
@@ -1338,6 +1344,9 @@ namespace PicoBlogger
 				{
 					label1.Visible			= true;
 					commGridList.Visible	= false;
+					// With nothing left there is nothing to delete or open.
+					menuItem4.Enabled		= false;
+					menuItem5.Enabled		= false;
 				}
 				
 				totalPagesComments				= (totalNumberComments % itemPerPageComments > 0) ? totalNumberComments / itemPerPageComments + 1 : totalNumberComments / itemPerPageComments;

@@ -112,6 +112,7 @@ namespace PicoBlogger.Tests
                 Click(feeds, "menuItem4_Click");
                 Assert.Empty(ProgramRun.Model.picoDb.getAllComments());
                 Assert.True(ProgramRun.Field<Label>(feeds, "label1").Visible);
+                Assert.False(ProgramRun.Field<MenuItem>(feeds, "menuItem4").Enabled || ProgramRun.Field<MenuItem>(feeds, "menuItem5").Enabled);
             }
         }
 
@@ -140,6 +141,7 @@ namespace PicoBlogger.Tests
 
                 Click(inbox, "menuItem4_Click");
                 Assert.Empty(ProgramRun.Model.picoDb.getAllPM());
+                Assert.False(ProgramRun.Field<MenuItem>(inbox, "menuItem4").Enabled || ProgramRun.Field<MenuItem>(inbox, "menuItem5").Enabled);
             }
         }
 
@@ -168,6 +170,7 @@ namespace PicoBlogger.Tests
                 Click(feeds, "menuItem4_Click");
                 Assert.Empty(ProgramRun.Model.picoDb.getAllPostsSubscribed());
                 Assert.True(ProgramRun.WaitFor(() => feeds.postGridList.GridListImages.Count == 0 && !feeds.postGridList.Visible), "the deleted post is still listed");
+                Assert.False(ProgramRun.Field<MenuItem>(feeds, "menuItem4").Enabled || ProgramRun.Field<MenuItem>(feeds, "menuItem5").Enabled);
             }
         }
 
@@ -241,11 +244,12 @@ namespace PicoBlogger.Tests
             {
                 World w = new World(run);
                 var second = run.Server.Store.AddBlog(w.Ann.Id, 100, "annphotos", "ann", "");
+                run.Server.Store.AddBlog(w.Ann.Id, 100, "anntravel", "ann", "");
                 DashBoard dash = StartAsAnn(run);
 
                 Click(dash, "menuItem9_Click_1");
                 BlogAccounts accounts = ProgramRun.Model.BlogAccountsform;
-                Assert.Equal(new[] { "annblog", "annphotos" }, ProgramRun.Model.BlogAccountsArray.Cast<BlogInfo>().Select(b => b.BlogName));
+                Assert.Equal(new[] { "annblog", "annphotos", "anntravel" }, ProgramRun.Model.BlogAccountsArray.Cast<BlogInfo>().Select(b => b.BlogName));
                 accounts.selectedIndex = 1;
                 Click(accounts, "Options_SetasDefault_Click");
                 Assert.Equal("1", Settings(1));
@@ -268,19 +272,33 @@ namespace PicoBlogger.Tests
                 Assert.Equal(2, ProgramRun.Answer(() => Click(accounts, "Options_Delete_Click"), "Yes", "OK").Count);
                 Assert.Contains(AccountLines(), l => l.Contains("annphotos"));
                 run.Server.Start(run.Server.Port);
+                // A default after the deleted blog moves up with it; a deleted default leaves none.
+                accounts.selectedIndex = 2;
+                Click(accounts, "Options_SetasDefault_Click");
+                accounts.selectedIndex = 1;
                 ProgramRun.Answer(() => Click(accounts, "Options_Delete_Click"), "Yes");
                 Assert.Null(run.Server.Store.Blog(second.Id));
-                Assert.Equal("-1", Settings(1));
+                Assert.Equal("1", Settings(1));
                 Assert.DoesNotContain(AccountLines(), l => l.Contains("annphotos"));
+                ProgramRun.Answer(() => Click(accounts, "Options_Delete_Click"), "Yes");
+                Assert.Equal("-1", Settings(1));
 
                 // A line of the accounts file that can't be read leaves the file as it is.
                 File.AppendAllText(Path.Combine(ProgramRun.Folder, "BlogAccountss.csv"), "\n");
                 Assert.False(ProgramRun.Model.picoDb.ReadBlogAccounts());
                 Assert.Contains(AccountLines(), l => l.Contains("annblog"));
 
-                // With no blog left the list shows "No Blogs" (and stays open), with nothing to open or show fans of.
+                // The last blog is deleted from a post's "Post to"; OK then closes the list.
+                ProgramRun.Model.InitiateNewPost(null, false, false, null, 0);
+                Call(ProgramRun.Model.newPost.postToControl, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                accounts = ProgramRun.Model.BlogAccountsform;
                 accounts.selectedIndex = 0;
                 ProgramRun.Answer(() => Click(accounts, "Options_Delete_Click"), "Yes");
+                Click(accounts, "Back_Click");
+                Assert.True(accounts.IsDisposed);
+                // With no blog left Fans and My Blogs show "No Blogs" (and stay open), with nothing to open or show fans of.
+                Click(dash, "menuItem27_Click");
+                Assert.True(ProgramRun.Model.BlogAccountsform.Visible);
                 Click(dash, "menuItem9_Click_1");
                 accounts = ProgramRun.Model.BlogAccountsform;
                 ProgramRun.WaitFor(() => false, 500);
@@ -289,9 +307,14 @@ namespace PicoBlogger.Tests
                 Assert.False(ProgramRun.Field<MenuItem>(accounts, "menuItem2").Enabled);
                 Call(accounts, "BlogAccounts_KeyDown", accounts, new KeyEventArgs(Keys.Return));
 
-                // More blogs than the screen holds: Down walks to the last one.
+                // More blogs than the screen holds, added on another screen: back at the front the list
+                // shows its scroll bar beside the rows, and Down walks to the last one.
                 File.WriteAllLines(Path.Combine(ProgramRun.Folder, "BlogAccountss.csv"), Enumerable.Range(1, 40).Select(i => "100," + i + ",,blog" + i + ","));
-                ProgramRun.Model.picoDb.ReadBlogAccounts();
+                Call(accounts, "BlogAccounts_Activated", accounts, EventArgs.Empty);
+                VScrollBar bar = ProgramRun.Field<VScrollBar>(accounts, "vScrollBar1");
+                Assert.True(bar.Visible);
+                ProgramRun.Field<Panel>(accounts, "panel1").Refresh();
+                Assert.True(ProgramRun.Field<Panel>(accounts, "panel1").Right <= bar.Left, "the rows cover the scroll bar");
                 Click(dash, "menuItem9_Click_1");
                 accounts = ProgramRun.Model.BlogAccountsform;
                 Assert.True(ProgramRun.Field<VScrollBar>(accounts, "vScrollBar1").Visible);
