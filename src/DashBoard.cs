@@ -638,12 +638,14 @@ namespace PicoBlogger
         }
         /// <summary>
         /// Builds a one-photo post from the newest file in the device picture folder, choosing by
-        /// CreationTime. The folder must hold at least one file, because files[0] is read before
-        /// the loop. The other three showNewPost handlers differ only in the folder and in the post
+        /// CreationTime. With the folder missing or empty there is nothing to post, and nothing
+        /// opens. The other three showNewPost handlers differ only in the folder and in the post
         /// type.
         /// </summary>
         private void showNewPost1(object sender, System.EventArgs e)
         {
+            if (!Directory.Exists("\\My Documents\\My Pictures") || Directory.GetFiles("\\My Documents\\My Pictures").Length == 0)
+                return;
             string[] files = Directory.GetFiles("\\My Documents\\My Pictures");
             int i = 0;
             string thePath = files[0];
@@ -724,6 +726,8 @@ namespace PicoBlogger
         }
         private void showNewPost2(object sender, System.EventArgs e)
         {
+            if (!Directory.Exists("\\My Documents\\My Videos") || Directory.GetFiles("\\My Documents\\My Videos").Length == 0)
+                return;
             string[] files = Directory.GetFiles("\\My Documents\\My Videos");
             int i = 0;
             string thePath = files[0];
@@ -796,6 +800,8 @@ namespace PicoBlogger
         }
         private void showNewPost3(object sender, System.EventArgs e)
         {
+            if (!Directory.Exists("\\Storage Card\\My Documents\\My Pictures") || Directory.GetFiles("\\Storage Card\\My Documents\\My Pictures").Length == 0)
+                return;
             string[] files = Directory.GetFiles("\\Storage Card\\My Documents\\My Pictures");
             int i = 0;
             string thePath = files[0];
@@ -869,6 +875,8 @@ namespace PicoBlogger
         }
         private void showNewPost4(object sender, System.EventArgs e)
         {
+            if (!Directory.Exists("\\Storage Card\\My Documents\\My Videos") || Directory.GetFiles("\\Storage Card\\My Documents\\My Videos").Length == 0)
+                return;
             string[] files = Directory.GetFiles("\\Storage Card\\My Documents\\My Videos");
             int i = 0;
             string thePath = files[0];

@@ -393,10 +393,11 @@ namespace PicoBlogger
 				PicoBlogger.PicoSplash.picoModel.picoDb.saveSettings();
 
 				// Tell the pico station background thread that setting has changed
+				// If nothing is listening, the TcpClient constructor throws a SocketException. The
+				// settings are already saved by then, so the failure is ignored and the form closes.
+				try {
 				int port = 15040;
 				IPAddress ip = IPAddress.Parse("127.0.0.1");
-				// If nothing is listening, the TcpClient constructor throws a SocketException. The
-				// settings are already saved by then, but the form is not closed.
 				TcpClient tcpclntCommandClient = new TcpClient(ip.ToString(), port); //Client!!
 				NetworkStream nStreamCommandClient = tcpclntCommandClient.GetStream();
 				byte commandByte = System.Convert.ToByte('T');
@@ -406,6 +407,7 @@ namespace PicoBlogger
 				tcpclntCommandClient = null;
 				nStreamCommandClient.Close();
 				nStreamCommandClient = null;
+				} catch (Exception) { }
 			}
 
 			// Any failure while showing the dashboard is ignored so the settings form still

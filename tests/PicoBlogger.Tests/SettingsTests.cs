@@ -180,6 +180,13 @@ namespace PicoBlogger.Tests
                 Assert.Equal("False", SettingsCsv()[0]);
                 Click(dash, "menuItem16_Click");
                 Assert.False(ProgramRun.Field<CheckBox>(Form<PicoBloggerSettings>(), "showOnPico").Checked);
+
+                // With nothing listening on the helper's port the change is still saved and the form closes.
+                helper.Dispose();
+                ProgramRun.Field<CheckBox>(Form<PicoBloggerSettings>(), "showOnPico").Checked = true;
+                Click(Form<PicoBloggerSettings>(), "menuItem1_Click");
+                Assert.Null(Form<PicoBloggerSettings>());
+                Assert.Equal("True", SettingsCsv()[0]);
             }
         }
 
@@ -277,6 +284,14 @@ namespace PicoBlogger.Tests
                     Assert.Equal(post.creationTime, post.titel);          // default title "DateTime"
                     Assert.Equal(((BlogInfo)ProgramRun.Model.BlogAccountsArray[0]).BlogID, post.targetBlogID);
                     Assert.Equal("null", SettingsCsv()[2]);
+
+                    // With no videos there is nothing to post: the start goes on and the action is done with.
+                    if (made)
+                    {
+                        Defer("NewPost2");
+                        dash = Restart(run);
+                        Assert.Equal("null", SettingsCsv()[2]);
+                    }
                 }
             }
             finally
