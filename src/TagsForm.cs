@@ -132,9 +132,14 @@ namespace PicoBlogger
          {
                if (textBox1.Text.Trim() != "")
                {
-                  // A tag is added only when it is non-blank and not a duplicate. Either way, the
-                  // input is cleared and the list is redrawn afterwards.
-                  if (CheckDeplicate(textBox1.Text.Trim()) == true)
+                  // A tag is added only when it is non-blank, has no comma and is not a duplicate.
+                  // Either way, the input is cleared and the list is redrawn afterwards. The tags
+                  // file and a post's tags are comma-separated, so a comma would split the name.
+                  if (textBox1.Text.IndexOf(',') >= 0)
+                  {
+                     System.Windows.Forms.MessageBox.Show(PicoSplash.picoModel.picoResourceManager.GetString("TagMessage5"), PicoSplash.picoModel.picoResourceManager.GetString("PicoText"));
+                  }
+                  else if (CheckDeplicate(textBox1.Text.Trim()) == true)
                   {
                      updateFileTags(textBox1.Text.Trim());
                   }
@@ -403,6 +408,14 @@ namespace PicoBlogger
                // existItems runs parallel to the list rows, so row i maps to its TagData even
                // after the search filter has removed rows.
                checkedTags = checkedTags + ((TagData)existItems[i]).tagName + ", ";
+            }
+         }
+         // Tags that a search hides keep their stored checks.
+         for (int i = 0; i < PicoSplash.picoModel.allTagsItems.Count; i++)
+         {
+            if (!existItems.Contains(PicoSplash.picoModel.allTagsItems[i]) && ((TagData)PicoSplash.picoModel.allTagsItems[i]).selection == 'T')//ISCHECK
+            {
+               checkedTags = checkedTags + ((TagData)PicoSplash.picoModel.allTagsItems[i]).tagName + ", ";
             }
          }
          if (checkedTags.Equals("") == true)

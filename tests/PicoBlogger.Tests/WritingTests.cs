@@ -298,6 +298,7 @@ namespace PicoBlogger.Tests
                 Assert.Empty(add("dogs"));
                 Assert.Single(add("cats"));
                 Assert.Single(add(" "));
+                Assert.Single(add("cats, dogs"));
                 Assert.Equal("1,news,T,2,cats,F,3,dogs,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
 
                 // Remove: nothing selected, a tag in use, then cats, the one row a search leaves.
@@ -311,13 +312,15 @@ namespace PicoBlogger.Tests
                 Click(tags, "removeMenu_Click");
                 Assert.Equal("1,news,T,3,dogs,F,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
 
-                // Search, check with Enter, OK: the post takes the checked tags, which a new search still shows.
+                // Search, check with Enter, OK: the post takes the checked tags, which a new search still shows,
+                // and so does OK while a search hides them.
                 box.Text = "d";
                 Assert.Equal(new[] { "dogs" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 list.Items[0].Selected = list.Items[0].Checked = true;
                 Call(tags, "listTags_KeyDown", list, new KeyEventArgs(Keys.Return));
                 box.Text = "";
                 Assert.Equal(new[] { "dogs" }, list.CheckedItems.Cast<ListViewItem>().Select(i => i.Text));
+                box.Text = "n";
                 Click(tags, "menuItem1_Click");
                 Assert.Equal("dogs", post.tagControl.getTag());
                 Assert.Equal("1,news,T,3,dogs,T,", File.ReadAllText(Path.Combine(ProgramRun.Folder, "Tags")));
