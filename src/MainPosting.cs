@@ -277,6 +277,11 @@ namespace PicoBlogger
 			{
 				components.Dispose();
 			}
+			// A progress reader still waiting on the sending service ends with the form.
+			if( disposing && thRunProgress != null )
+			{
+				thRunProgress.Abort();
+			}
 			base.Dispose( disposing );
 		}
 
@@ -540,6 +545,9 @@ namespace PicoBlogger
 				// start the thread to read the progress value from socket
 				if(progValue<100 && readPost==false)
 				{
+					// The flag is set before the thread runs, so a second call right after this
+					// one does not start a second reader.
+					readPost=true;
 					thRunProgress=new Thread(new ThreadStart(readSendingProgress));
 					thRunProgress.Start();
 				}
@@ -1102,7 +1110,8 @@ namespace PicoBlogger
 		{
 			// This flag stops runCurrentPostProgress from starting a second reader while this one
 			// is running. It is cleared only at the end of this method, so a reader that returns
-			// early through the outer catch also clears it.
+			// early through the outer catch also clears it. A reader that starts the next one
+			// leaves it set for that one.
 			readPost=true;
 
 			// Progress for the post being sent is read from a sending service on the same device,
@@ -1161,6 +1170,7 @@ namespace PicoBlogger
 						
 					}
 				}while(progValue<100);
+				client.Close();
 
 				try
 				{
@@ -1176,10 +1186,11 @@ namespace PicoBlogger
 					{
 						try
 						{
-							// This aborts the thread that thRunProgress still refers to, which is
-							// the thread running this code. Any exception raised there is
+							// Only another reader is aborted. This one is not, as an abort would
+							// end it before it starts the next one. Any exception raised there is
 							// swallowed.
-							thRunProgress.Abort();
+							if(thRunProgress!=Thread.CurrentThread)
+								thRunProgress.Abort();
 						}
 						catch(Exception)
 						{
@@ -1187,6 +1198,7 @@ namespace PicoBlogger
 						progValue=0;
 						thRunProgress=new Thread(new ThreadStart(readSendingProgress));
 						thRunProgress.Start();
+						return;
 					}
 				}
 				catch(Exception)
@@ -1673,6 +1685,8 @@ namespace PicoBlogger
 				tabPgaeIndex=0;
 				menuItem3.Text="Drafts";
 				this.Text=PicoSplash.picoModel.picoResourceManager.GetString("OutBoxForm");
+				// The drafts panel lies over the outbox panels, so it is hidden.
+				savedPanel.Visible=false;
 
 				// first read all the outbox's post info from database
 				currentPosting=PicoSplash.picoModel.picoDb.getCurrentPostItem();

@@ -416,12 +416,15 @@ namespace PicoBlogger.Tests
             {
                 BS.BlogRec blog;
                 DashBoard dash = StartSignedIn(run, out blog);
+                NewPostView kept = New(dash);
+                Write(kept, kept.TitleControl, "Kept");
+                Click(kept, "Save_Click");
                 // The server stand-in serves one request at a time under its store's lock: holding it keeps the
                 // first post sending, its 20 MB not all out.
                 System.Threading.Monitor.Enter(run.Server.Store);
                 try
                 {
-                    foreach (string title in new[] { "Slow", "Second" })
+                    foreach (string title in new[] { "Slow", "Second", "Third" })
                     {
                         NewPostView post = New(dash);
                         Write(post, post.TitleControl, title);
@@ -433,17 +436,40 @@ namespace PicoBlogger.Tests
                     // My posts > Outbox
                     MainPosting outbox = MyPosts(0);
                     ProgressBar progress = ProgramRun.Field<ProgressBar>(outbox, "SendingProg");
-                    Assert.True(ProgramRun.WaitFor(() => progress.Value == 50), "no progress");
+                    Assert.True(ProgramRun.WaitFor(() => progress.Value == 50 && ProgramRun.Field<PostItem>(outbox, "currentItem").sendingSize == "50%"), "no progress");
                     Assert.Equal("Slow", ProgramRun.Field<PostItem>(outbox, "currentItem").itemTitel);
-                    Assert.Equal(new[] { "Second" }, Titles(ProgramRun.Field<Panel>(outbox, "pendingPanel")));
+                    Assert.Equal(new[] { "Second", "Third" }, Titles(ProgramRun.Field<Panel>(outbox, "pendingPanel")));
+                    // To the drafts and back: the drafts no longer lie over the outbox.
+                    Click(outbox, "menuItem3_Click_1");
+                    Assert.True(ProgramRun.Field<Panel>(outbox, "savedPanel").Visible);
+                    Click(outbox, "menuItem3_Click_1");
+                    Assert.False(ProgramRun.Field<Panel>(outbox, "savedPanel").Visible);
 
-                    // Delete the pending post, stop the one being sent.
+                    // Delete a pending post. The one being sent is let through, then the next is held: its progress shows.
                     outbox.GetType().GetField("selectedOutboxIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(outbox, 1);
                     Click(outbox, "menuItem3_Click");
-                    Assert.False(ProgramRun.Field<Panel>(outbox, "pendingPanel").Visible);
+                    Assert.Equal(new[] { "Third" }, Titles(ProgramRun.Field<Panel>(outbox, "pendingPanel")));
+                    System.Threading.Monitor.Exit(run.Server.Store);
+                    while (true)
+                    {
+                        System.Threading.Monitor.Enter(run.Server.Store);
+                        if (run.Server.Store.Posts.Any(p => p.Title == "Slow"))
+                            break;
+                        System.Threading.Monitor.Exit(run.Server.Store);
+                        System.Threading.Thread.Sleep(5);
+                    }
+                    Assert.True(ProgramRun.WaitFor(() => progress.Value == 50 && ProgramRun.Field<PostItem>(outbox, "currentItem").itemTitel == "Third"), "the next post's progress is not shown");
+
+                    // Closed while it waits on the helper, the Outbox ends its progress reader.
+                    System.Threading.Thread reader = ProgramRun.Field<System.Threading.Thread>(outbox, "thRunProgress");
+                    outbox.Close();
+                    Assert.True(ProgramRun.WaitFor(() => !reader.IsAlive), "the progress reader outlived the Outbox");
+
+                    // Stop the one being sent.
+                    outbox = MyPosts(0);
                     outbox.GetType().GetField("selectedOutboxIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(outbox, 0);
                     Click(outbox, "menuItem4_Click");
-                    Assert.Equal(new[] { "Slow canceled" }, Posts().Select(r => r["title"] + " " + r["state"]));
+                    Assert.Equal(new[] { "Kept saved", "Third canceled" }, Posts().Select(r => r["title"] + " " + r["state"]));
                     Panel failed = ProgramRun.Field<Panel>(outbox, "failedPanel");
                     Assert.Equal("canceled", failed.Controls.Cast<PostItem>().Single().itemState);
                 }
@@ -456,10 +482,10 @@ namespace PicoBlogger.Tests
                 MainPosting box = ProgramRun.Model.postItems;
                 box.GetType().GetField("selectedOutboxIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(box, 1);
                 Click(box, "retryMenu_Click");
-                BS.PostRec sent = WaitForPost(run, "Slow");
+                BS.PostRec sent = WaitForPost(run, "Third");
                 Assert.Single(run.Server.Store.Attachments.Where(a => a.PostId == sent.Id));
                 Assert.DoesNotContain(run.Server.Store.Posts, p => p.Title == "Second");
-                Assert.Empty(Posts());
+                Assert.Equal(new[] { "Kept saved" }, Posts().Select(r => r["title"] + " " + r["state"]));
                 Click(box, "reLoadAll");
                 Assert.True(ProgramRun.Field<Label>(box, "emptyLabel").Visible);
                 // Stop with no post being sent does nothing.
