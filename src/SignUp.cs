@@ -402,9 +402,14 @@ namespace PicoBlogger
                 picobloggerWebService.BlogServiceProvider[] sp;
                 picobloggerWebService.PicoWebservice30 picoWebService = new global::PicoBlogger.picobloggerWebService.PicoWebservice30();
                 // Signs in again with the stored credentials to get a fresh token, the blog
-                // accounts and the server profile. This replaces any profile set by fillData.
+                // accounts and the server profile. This replaces any profile set by fillData. A
+                // call that throws counts as -9, as the sign-up's own call does.
+                try
+                {
                 error = picoWebService.SignIn(PicoSplash.picoModel.userServiceProviderID,   PicoSplash.picoModel.userName, PicoSplash.picoModel.userPassword, PicoSplash.picoModel.appInfo, out PicoSplash.picoModel.userToken, 
                     out PicoSplash.picoModel.blogAcc, out sp,out PicoSplash.picoModel.userProfile);
+                }
+                catch (Exception) { error = -9; }
                 if (error == 0)
                 {
                     // Null string fields are replaced with empty strings so later saving and
@@ -463,7 +468,8 @@ namespace PicoBlogger
 
                 #region Create picoText account
                 // The wait cursor is shown and the form disabled only while the blocking
-                // CreateBlog call runs. Both are restored before the result is checked.
+                // CreateBlog call runs. Both are restored before the result is checked. A call that
+                // throws counts as the server's failure code -9, and no blog is added.
                 if (checkBox1.Checked)
                 {
                     picobloggerWebService.PicoWebservice30 picoBlogWebService = new global::PicoBlogger.picobloggerWebService.PicoWebservice30();
@@ -471,7 +477,11 @@ namespace PicoBlogger
                     picobloggerWebService.Blog blog;
                     Cursor.Current = Cursors.WaitCursor;
                     this.Enabled = false;
+                    try
+                    {
                     result = picoBlogWebService.CreateBlog(PicoSplash.picoModel.userServiceProviderID, PicoSplash.picoModel.userToken, txt_UserName.Text, "", "", out blog);
+                    }
+                    catch (Exception) { result = -9; blog = null; }
                     Cursor.Current = Cursors.Default;
                     this.Enabled = true;
                     if (result == 0)
