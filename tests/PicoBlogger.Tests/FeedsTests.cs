@@ -313,8 +313,7 @@ namespace PicoBlogger.Tests
                 Call(accounts, "BlogAccounts_Activated", accounts, EventArgs.Empty);
                 VScrollBar bar = ProgramRun.Field<VScrollBar>(accounts, "vScrollBar1");
                 Assert.True(bar.Visible);
-                ProgramRun.Field<Panel>(accounts, "panel1").Refresh();
-                Assert.True(ProgramRun.Field<Panel>(accounts, "panel1").Right <= bar.Left, "the rows cover the scroll bar");
+                Assert.True(ProgramRun.WaitFor(() => ProgramRun.Field<Panel>(accounts, "panel1").Right <= bar.Left, 5000), "the rows cover the scroll bar");
                 Click(dash, "menuItem9_Click_1");
                 accounts = ProgramRun.Model.BlogAccountsform;
                 Assert.True(ProgramRun.Field<VScrollBar>(accounts, "vScrollBar1").Visible);
