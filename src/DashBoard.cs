@@ -644,9 +644,11 @@ namespace PicoBlogger
         /// </summary>
         private void showNewPost1(object sender, System.EventArgs e)
         {
-            if (!Directory.Exists("\\My Documents\\My Pictures") || Directory.GetFiles("\\My Documents\\My Pictures").Length == 0)
+            if (!Directory.Exists("\\My Documents\\My Pictures"))
                 return;
             string[] files = Directory.GetFiles("\\My Documents\\My Pictures");
+            if (files.Length == 0)
+                return;
             int i = 0;
             string thePath = files[0];
             FileInfo thefileInfo = new FileInfo(thePath);
@@ -726,9 +728,11 @@ namespace PicoBlogger
         }
         private void showNewPost2(object sender, System.EventArgs e)
         {
-            if (!Directory.Exists("\\My Documents\\My Videos") || Directory.GetFiles("\\My Documents\\My Videos").Length == 0)
+            if (!Directory.Exists("\\My Documents\\My Videos"))
                 return;
             string[] files = Directory.GetFiles("\\My Documents\\My Videos");
+            if (files.Length == 0)
+                return;
             int i = 0;
             string thePath = files[0];
             FileInfo thefileInfo = new FileInfo(thePath);
@@ -800,9 +804,11 @@ namespace PicoBlogger
         }
         private void showNewPost3(object sender, System.EventArgs e)
         {
-            if (!Directory.Exists("\\Storage Card\\My Documents\\My Pictures") || Directory.GetFiles("\\Storage Card\\My Documents\\My Pictures").Length == 0)
+            if (!Directory.Exists("\\Storage Card\\My Documents\\My Pictures"))
                 return;
             string[] files = Directory.GetFiles("\\Storage Card\\My Documents\\My Pictures");
+            if (files.Length == 0)
+                return;
             int i = 0;
             string thePath = files[0];
             FileInfo thefileInfo = new FileInfo(thePath);
@@ -875,9 +881,11 @@ namespace PicoBlogger
         }
         private void showNewPost4(object sender, System.EventArgs e)
         {
-            if (!Directory.Exists("\\Storage Card\\My Documents\\My Videos") || Directory.GetFiles("\\Storage Card\\My Documents\\My Videos").Length == 0)
+            if (!Directory.Exists("\\Storage Card\\My Documents\\My Videos"))
                 return;
             string[] files = Directory.GetFiles("\\Storage Card\\My Documents\\My Videos");
+            if (files.Length == 0)
+                return;
             int i = 0;
             string thePath = files[0];
             FileInfo thefileInfo = new FileInfo(thePath);
